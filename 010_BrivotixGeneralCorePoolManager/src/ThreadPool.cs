@@ -72,7 +72,7 @@ namespace Brivotix.General.Core.PoolManager
                 // A finished or aborted job gives its slot to the next queued job. The index is
                 // stepped back because RemoveAt shifts the later entries down one place, and the
                 // new job is appended at the end.
-                if (t.getStatus() == StatusThread.FINALIZADA || t.getStatus() == StatusThread.ABORTADA)
+                if (t.getStatus() == StatusThread.FINISHED || t.getStatus() == StatusThread.STOPPED)
                 {
                     Thread __thread = this.getNextThread();
                     // With an empty queue, the scan stops and ended jobs keep their slots until

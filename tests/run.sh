@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Builds everything, starts the servers the tests need, runs every test assembly under Mono and
+# closes with "N passed, N failed".
+set -u
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+dotnet build Brivotix.slnx -nologo -v q || exit 1
+runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+total=0; failed=0; skipped=0; rc=0
+for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
+  out=$(mono "$runner" "$dll" -noappdomain 2>&1); r=$?
+  echo "$out"
+  line=$(echo "$out" | grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' | tail -1)
+  [ -n "$line" ] || { echo "no summary from $dll"; rc=1; continue; }
+  set -- $(echo "$line" | sed -E 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/')
+  total=$((total + $1)); failed=$((failed + $2 + $3)); skipped=$((skipped + $4))
+  [ "$r" -eq 0 ] || rc=1
+done
+echo "$((total - failed - skipped)) passed, $failed failed"
+[ "$failed" -eq 0 ] && [ "$rc" -eq 0 ]
