@@ -5,10 +5,14 @@ set -u
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 dotnet build Brivotix.slnx -nologo -v q || exit 1
-runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+bash scripts/services.sh || exit 1
+# The runner is copied beside each test assembly and run there without an AppDomain of its own, so
+# that AppDomain.CurrentDomain.BaseDirectory is the assembly's folder as it is for the programs.
+runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48
 total=0; failed=0; skipped=0; rc=0
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
-  out=$(mono "$runner" "$dll" -noappdomain 2>&1); r=$?
+  cp -n "$runner"/* "$(dirname "$dll")/"
+  out=$(mono "$(dirname "$dll")/xunit.console.exe" "$dll" -noappdomain 2>&1); r=$?
   echo "$out"
   line=$(echo "$out" | grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' | tail -1)
   [ -n "$line" ] || { echo "no summary from $dll"; rc=1; continue; }
