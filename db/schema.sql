@@ -177,10 +177,171 @@ DELIMITER ;
 CREATE FUNCTION dbo.GetDuplex(info VARCHAR(1000)) RETURNS VARCHAR(3) DETERMINISTIC
   RETURN IF(LOCATE('DUPLEX=1', UPPER(info)) > 0 OR LOCATE('DUPLEX=YES', UPPER(info)) > 0, 'Yes', 'No');
 
--- The rows a new installation needs: the administrator's group and user (id 1), and the general parameters.
-INSERT INTO `Group` (GroupId, Description, FlagQuotaCopy, FlagQuotaEmail, FlagQuotaFtp, FlagQuotaFax, FlagQuotaPrint, FlagQuotaEco,
+-- Users: loaded by id, name, card or PIN (pKey names the column), listed by a part of the name,
+-- saved (pCreate 1 inserts a new row, 0 updates pUserId), deleted, checked for a value that
+-- another user already has, and their password set.
+CREATE VIEW UserView AS
+  SELECT u.*, g.Description AS GroupDescription,
+         IFNULL(c.UserName, 'DELETED') AS CreateUserName, IFNULL(m.UserName, 'DELETED') AS UpdateUserName
+  FROM `User` u
+  LEFT JOIN `Group` g ON g.GroupId = u.GroupId
+  LEFT JOIN `User` c ON c.UserId = u.CreateUser
+  LEFT JOIN `User` m ON m.UserId = u.UpdateUser;
+
+DELIMITER //
+CREATE PROCEDURE user_load(IN pKey VARCHAR(20), IN pValue VARCHAR(255))
+  SELECT * FROM UserView
+  WHERE (pKey = 'UserId' AND UserId = pValue) OR (pKey = 'UserName' AND UserName = pValue)
+     OR (pKey = 'CardID' AND CardID = pValue AND pValue <> '') OR (pKey = 'PinID' AND PinID = pValue AND pValue <> '')//
+CREATE PROCEDURE users_load(IN pFilter VARCHAR(100))
+  SELECT * FROM UserView WHERE UserName LIKE CONCAT('%', pFilter, '%') ORDER BY UserName//
+CREATE PROCEDURE user_exists(IN pKey VARCHAR(20), IN pValue VARCHAR(255), IN pUserId INT)
+  SELECT COUNT(*) FROM `User`
+  WHERE UserId <> pUserId AND ((pKey = 'UserName' AND UserName = pValue)
+     OR (pKey = 'CardID' AND CardID = pValue) OR (pKey = 'PinID' AND PinID = pValue))//
+CREATE PROCEDURE user_save(IN pCreate INT, IN pUserId INT,
+  IN pUserName VARCHAR(100),
+  IN pPassword VARCHAR(255),
+  IN pName VARCHAR(100),
+  IN pSurname VARCHAR(100),
+  IN pEmail VARCHAR(255),
+  IN pGroupId INT,
+  IN pUserType INT,
+  IN pStatus INT,
+  IN pCardID VARCHAR(100),
+  IN pPinID VARCHAR(255),
+  IN pFlagCardID INT,
+  IN pFlagPinID INT,
+  IN pCanCopy INT,
+  IN pCanEmail INT,
+  IN pCanFtp INT,
+  IN pCanFax INT,
+  IN pCanPrint INT,
+  IN pCanEco INT,
+  IN pCurrentQuotaCopy INT,
+  IN pCurrentQuotaEmail INT,
+  IN pCurrentQuotaFtp INT,
+  IN pCurrentQuotaFax INT,
+  IN pCurrentQuotaPrint INT,
+  IN pCurrentQuotaEco INT,
+  IN pUsedQuotaCopy INT,
+  IN pUsedQuotaEmail INT,
+  IN pUsedQuotaFtp INT,
+  IN pUsedQuotaFax INT,
+  IN pUsedQuotaPrint INT,
+  IN pUsedQuotaEco INT,
+  IN pFlagIlimitedCopy INT,
+  IN pFlagIlimitedEmail INT,
+  IN pFlagIlimitedFtp INT,
+  IN pFlagIlimitedFax INT,
+  IN pFlagIlimitedPrint INT,
+  IN pFlagIlimitedEco INT,
+  IN pFlagColorCopy INT,
+  IN pFlagColorPrint INT,
+  IN pFlagNeedPassword INT,
+  IN pFlagAdministratorMFP INT,
+  IN pQuotaType INT,
+  IN pQuotaMonth INT,
+  IN pQuotaYear INT,
+  IN pUpdateUser INT)
+BEGIN
+  IF pCreate = 1 THEN
+    INSERT INTO `User` (UserName, Password, Name, Surname, Email, GroupId, UserType, Status, CardID, PinID, FlagCardID, FlagPinID, CanCopy, CanEmail, CanFtp, CanFax, CanPrint, CanEco, CurrentQuotaCopy, CurrentQuotaEmail, CurrentQuotaFtp, CurrentQuotaFax, CurrentQuotaPrint, CurrentQuotaEco, UsedQuotaCopy, UsedQuotaEmail, UsedQuotaFtp, UsedQuotaFax, UsedQuotaPrint, UsedQuotaEco, FlagIlimitedCopy, FlagIlimitedEmail, FlagIlimitedFtp, FlagIlimitedFax, FlagIlimitedPrint, FlagIlimitedEco, FlagColorCopy, FlagColorPrint, FlagNeedPassword, FlagAdministratorMFP, QuotaType, QuotaMonth, QuotaYear, CreateUser, CreateDate, UpdateUser, UpdateDate)
+      VALUES (pUserName, pPassword, pName, pSurname, pEmail, pGroupId, pUserType, pStatus, pCardID, pPinID, pFlagCardID, pFlagPinID, pCanCopy, pCanEmail, pCanFtp, pCanFax, pCanPrint, pCanEco, pCurrentQuotaCopy, pCurrentQuotaEmail, pCurrentQuotaFtp, pCurrentQuotaFax, pCurrentQuotaPrint, pCurrentQuotaEco, pUsedQuotaCopy, pUsedQuotaEmail, pUsedQuotaFtp, pUsedQuotaFax, pUsedQuotaPrint, pUsedQuotaEco, pFlagIlimitedCopy, pFlagIlimitedEmail, pFlagIlimitedFtp, pFlagIlimitedFax, pFlagIlimitedPrint, pFlagIlimitedEco, pFlagColorCopy, pFlagColorPrint, pFlagNeedPassword, pFlagAdministratorMFP, pQuotaType, pQuotaMonth, pQuotaYear, pUpdateUser, NOW(3), pUpdateUser, NOW(3));
+    SELECT LAST_INSERT_ID() AS UserId;
+  ELSE
+    UPDATE `User` SET
+      UserName = pUserName,
+      Password = pPassword,
+      Name = pName,
+      Surname = pSurname,
+      Email = pEmail,
+      GroupId = pGroupId,
+      UserType = pUserType,
+      Status = pStatus,
+      CardID = pCardID,
+      PinID = pPinID,
+      FlagCardID = pFlagCardID,
+      FlagPinID = pFlagPinID,
+      CanCopy = pCanCopy,
+      CanEmail = pCanEmail,
+      CanFtp = pCanFtp,
+      CanFax = pCanFax,
+      CanPrint = pCanPrint,
+      CanEco = pCanEco,
+      CurrentQuotaCopy = pCurrentQuotaCopy,
+      CurrentQuotaEmail = pCurrentQuotaEmail,
+      CurrentQuotaFtp = pCurrentQuotaFtp,
+      CurrentQuotaFax = pCurrentQuotaFax,
+      CurrentQuotaPrint = pCurrentQuotaPrint,
+      CurrentQuotaEco = pCurrentQuotaEco,
+      UsedQuotaCopy = pUsedQuotaCopy,
+      UsedQuotaEmail = pUsedQuotaEmail,
+      UsedQuotaFtp = pUsedQuotaFtp,
+      UsedQuotaFax = pUsedQuotaFax,
+      UsedQuotaPrint = pUsedQuotaPrint,
+      UsedQuotaEco = pUsedQuotaEco,
+      FlagIlimitedCopy = pFlagIlimitedCopy,
+      FlagIlimitedEmail = pFlagIlimitedEmail,
+      FlagIlimitedFtp = pFlagIlimitedFtp,
+      FlagIlimitedFax = pFlagIlimitedFax,
+      FlagIlimitedPrint = pFlagIlimitedPrint,
+      FlagIlimitedEco = pFlagIlimitedEco,
+      FlagColorCopy = pFlagColorCopy,
+      FlagColorPrint = pFlagColorPrint,
+      FlagNeedPassword = pFlagNeedPassword,
+      FlagAdministratorMFP = pFlagAdministratorMFP,
+      QuotaType = pQuotaType,
+      QuotaMonth = pQuotaMonth,
+      QuotaYear = pQuotaYear,
+      UpdateUser = pUpdateUser, UpdateDate = NOW(3)
+    WHERE UserId = pUserId;
+    SELECT ROW_COUNT() AS UserId;
+  END IF;
+END//
+CREATE PROCEDURE user_set_password(IN pUserId INT, IN pPassword VARCHAR(255), IN pUpdateUser INT)
+BEGIN
+  UPDATE `User` SET Password = pPassword, UpdateUser = pUpdateUser, UpdateDate = NOW(3) WHERE UserId = pUserId;
+  SELECT ROW_COUNT();
+END//
+CREATE PROCEDURE user_delete(IN pUserId INT)
+BEGIN
+  DELETE FROM `User` WHERE UserId = pUserId;
+  SELECT ROW_COUNT();
+END//
+
+-- Groups: listed by a part of the description; their rights copied to their users.
+CREATE PROCEDURE groups_load(IN pFilter VARCHAR(100))
+  SELECT * FROM `Group` WHERE Description LIKE CONCAT('%', pFilter, '%') ORDER BY Description//
+CREATE PROCEDURE groups_update_permission()
+BEGIN
+  UPDATE `User` u JOIN `Group` g ON g.GroupId = u.GroupId SET
+    u.CanCopy = g.FlagQuotaCopy, u.CanEmail = g.FlagQuotaEmail, u.CanFtp = g.FlagQuotaFtp,
+    u.CanFax = g.FlagQuotaFax, u.CanPrint = g.FlagQuotaPrint, u.CanEco = g.FlagQuotaEco,
+    u.FlagIlimitedCopy = g.FlagIlimitedCopy, u.FlagIlimitedEmail = g.FlagIlimitedEmail, u.FlagIlimitedFtp = g.FlagIlimitedFtp,
+    u.FlagIlimitedFax = g.FlagIlimitedFax, u.FlagIlimitedPrint = g.FlagIlimitedPrint, u.FlagIlimitedEco = g.FlagIlimitedEco,
+    u.FlagColorCopy = g.FlagColorCopy, u.FlagColorPrint = g.FlagColorPrint, u.FlagNeedPassword = g.FlagNeedPassword,
+    u.QuotaType = g.QuotaType;
+  SELECT ROW_COUNT();
+END//
+DELIMITER ;
+
+-- The rows a new installation needs: the administrators' group and the administrator (id 1,
+-- password "admin", kept as the service's hash), the users' group and the Unknown user (id 2)
+-- that print jobs without a known user are charged to and new print users copy, and the general
+-- parameters.
+INSERT INTO `Group` (GroupId, Description, QuotaType, FlagQuotaCopy, FlagQuotaEmail, FlagQuotaFtp, FlagQuotaFax, FlagQuotaPrint, FlagQuotaEco,
                      FlagIlimitedCopy, FlagIlimitedEmail, FlagIlimitedFtp, FlagIlimitedFax, FlagIlimitedPrint, FlagIlimitedEco, FlagColorCopy, FlagColorPrint)
-  VALUES (1, 'Administrators', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
+  VALUES (1, 'Administrators', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
+INSERT INTO `Group` (GroupId, Description, QuotaType, FlagQuotaCopy, FlagQuotaEmail, FlagQuotaFtp, FlagQuotaFax, FlagQuotaPrint, FlagQuotaEco,
+                     TotalQuotaCopy, TotalQuotaEmail, TotalQuotaFtp, TotalQuotaFax, TotalQuotaPrint, TotalQuotaEco)
+  VALUES (2, 'Users', 1, 1, 1, 1, 1, 1, 1, 100, 100, 100, 100, 100, 100);
+INSERT INTO `User` (UserId, UserName, Password, Name, GroupId, FlagAdministratorMFP, CanCopy, CanEmail, CanFtp, CanFax, CanPrint, CanEco,
+                    FlagIlimitedCopy, FlagIlimitedEmail, FlagIlimitedFtp, FlagIlimitedFax, FlagIlimitedPrint, FlagIlimitedEco, FlagColorCopy, FlagColorPrint, QuotaType)
+  VALUES (1, 'admin', '4817AAF77C4511A10F3DFC8868FBDA', 'Administrator', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
+INSERT INTO `User` (UserId, UserName, Name, GroupId, CanCopy, CanEmail, CanFtp, CanFax, CanPrint, CanEco,
+                    CurrentQuotaCopy, CurrentQuotaEmail, CurrentQuotaFtp, CurrentQuotaFax, CurrentQuotaPrint, CurrentQuotaEco, QuotaType)
+  VALUES (2, 'Unknown', 'Unknown', 2, 1, 1, 1, 1, 1, 1, 100, 100, 100, 100, 100, 100, 1);
 INSERT INTO GeneralParameter (GeneralParameterId, Description, Value) VALUES
   ('P003', 'Save information on the printer: copy', '1'),
   ('P004', 'Save information on the printer: fax', '1'),

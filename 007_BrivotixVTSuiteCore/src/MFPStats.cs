@@ -4,7 +4,6 @@
 using System;
 using Brivotix.General.Core;
 using Brivotix.General.Core.PoolManager;
-using Brivotix.VTSuite.Core.Objects;
 
 using Brivotix.General.Core.DataBase;
 using System.Data;

@@ -1,5 +1,4 @@
 using System;
-using VTSTranslation;
 using System.Collections;
 using Brivotix.LicenseManager;
 using System.Windows.Forms;
