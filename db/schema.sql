@@ -326,6 +326,41 @@ BEGIN
 END//
 DELIMITER ;
 
+-- Quotas: a use of a function is added to the user's used quota (to the print quota with the
+-- UNIQUE quota type) and written as a Transaction row, whose id answers; a print job's
+-- transaction is found again for its page sizes and page details.
+DELIMITER //
+CREATE PROCEDURE quota_use(IN pUserId INT, IN pGroupId INT, IN pMFPId INT, IN pOperation INT, IN pQuantity INT, IN pUnique INT,
+                           IN pColor INT, IN pDuplex INT, IN pOperativeInf VARCHAR(1000), IN pJobId BIGINT, IN pJobName VARCHAR(255),
+                           IN pJobType VARCHAR(50), IN pClientAddress VARCHAR(100), IN pQueueName VARCHAR(100))
+BEGIN
+  SET @kind = IF(pUnique = 1, 4, pOperation);
+  UPDATE `User` SET UsedQuotaCopy = UsedQuotaCopy + IF(@kind = 0, pQuantity, 0), UsedQuotaEmail = UsedQuotaEmail + IF(@kind = 1, pQuantity, 0),
+         UsedQuotaFtp = UsedQuotaFtp + IF(@kind = 2, pQuantity, 0), UsedQuotaFax = UsedQuotaFax + IF(@kind = 3, pQuantity, 0),
+         UsedQuotaPrint = UsedQuotaPrint + IF(@kind = 4, pQuantity, 0), UsedQuotaEco = UsedQuotaEco + IF(@kind = 5, pQuantity, 0)
+  WHERE UserId = pUserId;
+  INSERT INTO `Transaction` (UserId, GroupId, MFPId, Operation, Quantity, Color, Duplex, OperativeInf, DateOperation, JobId, JobName, JobType, ClientAddress, QueueName)
+    VALUES (pUserId, pGroupId, pMFPId, pOperation, pQuantity, pColor, IF(pDuplex < 0, NULL, pDuplex), pOperativeInf, NOW(3), pJobId, pJobName, pJobType, pClientAddress, pQueueName);
+  SELECT LAST_INSERT_ID() AS TransactionId;
+END//
+CREATE PROCEDURE job_transaction(IN pJobId BIGINT, IN pUserId INT, IN pMFPId INT)
+  SELECT MAX(TransactionId) AS TransactionId FROM `Transaction`
+  WHERE JobId = pJobId AND UserId = pUserId AND MFPId = pMFPId HAVING MAX(TransactionId) IS NOT NULL//
+CREATE PROCEDURE sizepage_add(IN pTransactionId INT, IN pJobId BIGINT, IN pUserId INT, IN pMFPId INT, IN pKind VARCHAR(50), IN pValue VARCHAR(100))
+BEGIN
+  INSERT INTO SizePage (TransactionId, JobId, UserId, MFPId, Kind, Value) VALUES (pTransactionId, pJobId, pUserId, pMFPId, pKind, pValue);
+  SELECT LAST_INSERT_ID();
+END//
+CREATE PROCEDURE detailspage_add(IN pTransactionId INT, IN pJobId BIGINT, IN pUserId INT, IN pGroupId INT, IN pMFPId INT, IN pPageId INT,
+                                 IN pCategory INT, IN pJobType VARCHAR(50), IN pPctTotal DECIMAL(9,2), IN pPctBlack DECIMAL(9,2),
+                                 IN pPctYellow DECIMAL(9,2), IN pPctCyan DECIMAL(9,2), IN pPctMagenta DECIMAL(9,2))
+BEGIN
+  INSERT INTO DetailsPage (TransactionId, JobId, UserId, GroupId, MFPId, PageId, Category, JobType, PctTotal, PctBlack, PctYellow, PctCyan, PctMagenta)
+    VALUES (pTransactionId, pJobId, pUserId, pGroupId, pMFPId, pPageId, pCategory, pJobType, pPctTotal, pPctBlack, pPctYellow, pPctCyan, pPctMagenta);
+  SELECT LAST_INSERT_ID();
+END//
+DELIMITER ;
+
 -- The rows a new installation needs: the administrators' group and the administrator (id 1,
 -- password "admin", kept as the service's hash), the users' group and the Unknown user (id 2)
 -- that print jobs without a known user are charged to and new print users copy, and the general

@@ -2,7 +2,7 @@
 # Starts the local servers that the programs and the tests use, each only if it isn't running:
 # MariaDB on 127.0.0.1:3307 in place of SQL Server, with the stand-in functions and the schema
 # loaded into the database vtsuite (user vtsuite, password vtsuite), and the ODBC data source
-# Brivotix.
+# Brivotix; and an SMTP sink on 127.0.0.1:2525 that prints every mail it gets to .run/smtp.log.
 set -u
 root=$(cd "$(dirname "$0")/.." && pwd)
 run=$root/.run
@@ -24,6 +24,11 @@ if ! up 3307; then
           CREATE USER IF NOT EXISTS vtsuite@'127.0.0.1' IDENTIFIED BY 'vtsuite';
           GRANT ALL ON vtsuite.* TO vtsuite@'127.0.0.1'; GRANT ALL ON dbo.* TO vtsuite@'127.0.0.1';" &&
   sql vtsuite < "$root/stubs/sqlserver.sql" && sql vtsuite < "$root/db/schema.sql" || exit 1
+fi
+
+if ! up 2525; then
+  /usr/bin/python3 -u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:2525 >> "$run/smtp.log" 2>&1 &
+  wait_port 2525 || exit 1
 fi
 
 printf '[Brivotix]\nDriver=MariaDB Unicode\nServer=127.0.0.1\nPort=3307\nDatabase=vtsuite\nInitStmt=SET sql_mode='"'"'MSSQL,NO_BACKSLASH_ESCAPES'"'"'\nOption=2\nCharset=utf8mb4\n' > "$run/dsn.ini"
