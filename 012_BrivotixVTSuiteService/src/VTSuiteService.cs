@@ -8,7 +8,7 @@ namespace Brivotix.VTSuite.Service
 {
     public class VTSuiteService : ServiceBase
     {
-        VTSuiteServer server;
+        Brivotix.VTSuite.Server.VTSuiteServer server;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -53,7 +53,7 @@ namespace Brivotix.VTSuite.Service
             };
             
             // Created only here, so until OnStart has run the field is null.
-            server = new VTSuiteServer();
+            server = new Brivotix.VTSuite.Server.VTSuiteServer();
             server.start();
 
             try

@@ -33,7 +33,8 @@ namespace Brivotix.Tests
             User user = new User(-1, pool, Logger)
             {
                 UserName = Unique("u"), GroupId = 2, QuotaType = QuotaType.EACH, CanPrint = true, CanCopy = true, CanEmail = true,
-                CurrentQuotaPrint = printQuota, CurrentQuotaCopy = copyQuota, CurrentQuotaEmail = 10, FlagIlimitedCopy = unlimitedCopy
+                CurrentQuotaPrint = printQuota, CurrentQuotaCopy = copyQuota, CurrentQuotaEmail = 10, FlagIlimitedCopy = unlimitedCopy,
+                FlagNeedPassword = true
             };
             user.Create();
             return user;

@@ -11,6 +11,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Exception = System.Exception;
 using Thread = Brivotix.General.Core.Threading.Thread;
+using Parameter = Brivotix.VTSuite.Core.Parameter;
 
 namespace VTSuiteServer
 {
@@ -965,8 +966,8 @@ namespace VTSuiteServer
                 dm.UserName = dm.UserName;
                 dm.processXML();
                 communicator.Write(dm.getXML());
-                communicator.Disconnect();
                 logger.Write("Sending to " + socket.RemoteEndPoint.ToString() + " at " + socket.LocalEndPoint.ToString() + " :" + DeletePassword(dm.getXML()));
+                communicator.Disconnect();
             }
             catch (System.Exception e)
             {
@@ -977,9 +978,9 @@ namespace VTSuiteServer
                 dm.Description = "" + e;
                 dm.processXML();
                 communicator.Write(dm.getXML());
-                communicator.Disconnect();
                 logger.Write("ERROR = " + e + " || VTSuiteServerWorker - Process");
                 logger.Write("Sending to " + socket.RemoteEndPoint.ToString() + " at " + socket.LocalEndPoint.ToString() + " :" + DeletePassword(dm.getXML()));
+                communicator.Disconnect();
             }
         }
 

@@ -83,8 +83,9 @@ namespace Brivotix.VTSuite.Server
 			try
 			{
 				this.__continue = false; 
-				// Cleared before the socket closes; the ServerAlive thread keeps its own reference
-				// to the pool.
+				// The heartbeat and the printers' ping end with the server.
+				this.serverAlive.Stop();
+				this.mfpAlives.Stop();
 				this.configurator.Connections = null;
 				// Closing the listener makes a blocked Accept() throw, which ends run() through
 				// its catch.
