@@ -2,7 +2,8 @@
 # Starts the local servers that the programs and the tests use, each only if it isn't running:
 # MariaDB on 127.0.0.1:3307 in place of SQL Server, with the stand-in functions and the schema
 # loaded into the database vtsuite (user vtsuite, password vtsuite), and the ODBC data source
-# Brivotix; and an SMTP sink on 127.0.0.1:2525 that prints every mail it gets to .run/smtp.log.
+# Brivotix; an SMTP sink on 127.0.0.1:2525 that prints every mail it gets to .run/smtp.log; and
+# slapd on 127.0.0.1:3890 in place of Active Directory, with the entries of stubs/ldap.
 set -u
 root=$(cd "$(dirname "$0")/.." && pwd)
 run=$root/.run
@@ -29,6 +30,14 @@ fi
 if ! up 2525; then
   /usr/bin/python3 -u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:2525 >> "$run/smtp.log" 2>&1 &
   wait_port 2525 || exit 1
+fi
+
+if ! up 3890; then
+  rm -rf "$run/ldap" && mkdir -p "$run/ldap"
+  sed "s|@STUBS@|$root/stubs/ldap|; s|@DATA@|$run/ldap|" "$root/stubs/ldap/slapd.conf" > "$run/slapd.conf"
+  slapd -f "$run/slapd.conf" -h ldap://127.0.0.1:3890/ > "$run/slapd.log" 2>&1 || exit 1
+  wait_port 3890 || exit 1
+  ldapadd -x -H ldap://127.0.0.1:3890 -D cn=admin,dc=brivotix,dc=local -w secret -f "$root/stubs/ldap/directory.ldif" > "$run/ldapadd.log" || exit 1
 fi
 
 printf '[Brivotix]\nDriver=MariaDB Unicode\nServer=127.0.0.1\nPort=3307\nDatabase=vtsuite\nInitStmt=SET sql_mode='"'"'MSSQL,NO_BACKSLASH_ESCAPES'"'"'\nOption=2\nCharset=utf8mb4\n' > "$run/dsn.ini"

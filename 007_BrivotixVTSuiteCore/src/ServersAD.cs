@@ -82,6 +82,11 @@ namespace Brivotix.VTSuite.Core
             }
         }
 
+        internal ServerAD Copy()
+        {
+            return (ServerAD)MemberwiseClone();
+        }
+
         /// <summary>
         /// "server\domain" for each domain, separated by ';'.
         /// </summary>
@@ -99,11 +104,15 @@ namespace Brivotix.VTSuite.Core
     /// </summary>
     public class ServersAD : ArrayList
     {
+        /// <summary>
+        /// A copy of the named server, so that a caller narrowing its domains to the one a
+        /// printer names leaves the settings as they are.
+        /// </summary>
         public ServerAD GetServerByName(string name)
         {
             foreach (ServerAD server in this)
                 if (server.Name.Equals(name, StringComparison.OrdinalIgnoreCase))
-                    return server;
+                    return server.Copy();
             return null;
         }
 

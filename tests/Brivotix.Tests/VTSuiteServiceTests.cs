@@ -21,7 +21,11 @@ namespace Brivotix.Tests
         public readonly int Port;
         public readonly Brivotix.VTSuite.Server.VTSuiteServer Server;
 
-        public VTSuiteServerFixture()
+        public VTSuiteServerFixture() : this(settings => settings)
+        {
+        }
+
+        protected VTSuiteServerFixture(Func<string, string> edit)
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -29,7 +33,7 @@ namespace Brivotix.Tests
             probe.Stop();
             string shipped = Path.Combine(Vts.Root(), "012_BrivotixVTSuiteService");
             File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "Brivotix.VTSuite.Server.Config.xml",
-                File.ReadAllText(Path.Combine(shipped, "Brivotix.VTSuite.Server.Config.xml")).Replace("<PortServer>60503<", "<PortServer>" + Port + "<"));
+                edit(File.ReadAllText(Path.Combine(shipped, "Brivotix.VTSuite.Server.Config.xml")).Replace("<PortServer>60503<", "<PortServer>" + Port + "<")));
             File.Copy(Path.Combine(shipped, "IP.txt"), AppDomain.CurrentDomain.BaseDirectory + "IP.txt", true);
             Server = new Brivotix.VTSuite.Server.VTSuiteServer();
             Server.start();
@@ -42,18 +46,18 @@ namespace Brivotix.Tests
         }
     }
 
-    public class VTSuiteServiceTests : IClassFixture<VTSuiteServerFixture>
+    // A printer's side of the conversation.
+    public class Printer
     {
         private readonly int port;
-        private readonly PoolManager pool = Vts.Pool();
 
-        public VTSuiteServiceTests(VTSuiteServerFixture fixture)
+        public Printer(int port)
         {
-            port = fixture.Port;
+            this.port = port;
         }
 
         // Sends a message as a printer does and returns the answer's fields.
-        private Dictionary<string, string> Send(params string[] nameValues)
+        public Dictionary<string, string> Send(params string[] nameValues)
         {
             StringBuilder message = new StringBuilder("<DataMessage>");
             for (int i = 0; i < nameValues.Length; i += 2)
@@ -61,7 +65,7 @@ namespace Brivotix.Tests
             return SendText(message.Append("</DataMessage>").ToString());
         }
 
-        private Dictionary<string, string> SendText(string message)
+        public Dictionary<string, string> SendText(string message)
         {
             using (TcpClient client = new TcpClient("127.0.0.1", port))
             {
@@ -79,9 +83,30 @@ namespace Brivotix.Tests
             }
         }
 
-        private static string B64(string text)
+        public static string B64(string text)
         {
             return new Base64().encode(Encoding.UTF8.GetBytes(text));
+        }
+    }
+
+    public class VTSuiteServiceTests : IClassFixture<VTSuiteServerFixture>
+    {
+        private readonly Printer printer;
+        private readonly PoolManager pool = Vts.Pool();
+
+        public VTSuiteServiceTests(VTSuiteServerFixture fixture)
+        {
+            printer = new Printer(fixture.Port);
+        }
+
+        private Dictionary<string, string> Send(params string[] nameValues)
+        {
+            return printer.Send(nameValues);
+        }
+
+        private static string B64(string text)
+        {
+            return Printer.B64(text);
         }
 
         private static void WaitFor(Func<bool> condition)
@@ -98,7 +123,7 @@ namespace Brivotix.Tests
             Dictionary<string, string> unknown = Send("Command", "PRINT_EVERYTHING");
             Assert.Equal("98", unknown["Result"]);
             Assert.Equal("Command not valid", unknown["Description"]);
-            Assert.Equal("98", SendText("<DataMessage><Command>ECHO</Command>")["Result"]);
+            Assert.Equal("98", printer.SendText("<DataMessage><Command>ECHO</Command>")["Result"]);
         }
 
         [Fact]
