@@ -14,8 +14,8 @@ namespace Brivotix.General.Core
                 // Write calls can open files there.
                 this.appName = appName;
                 //Check if the Logs folder exists
-                if (!System.IO.Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "Logs"))
-                    System.IO.Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "Logs");
+                if (!System.IO.Directory.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs")))
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs"));
             }
 
             //Write a message into a .log file
@@ -27,7 +27,7 @@ namespace Brivotix.General.Core
                     {
                         // One file per application name per day; separators from the short date
                         // format are replaced because they are not allowed in a file name.
-                        String FilePath = AppDomain.CurrentDomain.BaseDirectory + "Logs\\" + this.appName + "_Log_" + DateTime.Now.ToShortDateString().Replace("/", "-").Replace("\\", "-") + ".log";
+                        String FilePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs\\" + this.appName + "_Log_" + DateTime.Now.ToShortDateString().Replace("/", "-").Replace("\\", "-") + ".log");
                         System.IO.StreamWriter fichero = new System.IO.StreamWriter(FilePath, true);
                         // Each entry is the current time followed by the message in brackets and
                         // an extra blank line.
@@ -56,7 +56,7 @@ namespace Brivotix.General.Core
                 {
                     if (DEBUG.isLogging())
                     {
-                        String FilePath = AppDomain.CurrentDomain.BaseDirectory + "Logs\\" + this.appName + "_Log_" + DateTime.Now.ToShortDateString().Replace("/", "-").Replace("\\", "-") + ".log";
+                        String FilePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs\\" + this.appName + "_Log_" + DateTime.Now.ToShortDateString().Replace("/", "-").Replace("\\", "-") + ".log");
                         System.IO.StreamWriter fichero = new System.IO.StreamWriter(FilePath, true);
                         fichero.WriteLine(DateTime.Now + "[" + message + "][" + position + "]\n");
                         fichero.Close();

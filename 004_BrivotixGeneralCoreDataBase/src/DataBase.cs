@@ -802,7 +802,7 @@ namespace Brivotix.General.Core.DataBase
                 {
                     try
                     {
-                        xmlConf.Load(AppDomain.CurrentDomain.BaseDirectory + "Brivotix.General.Core.DataBase.Configuration.xml");
+                        xmlConf.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Brivotix.General.Core.DataBase.Configuration.xml"));
                     }
                     catch (Exception e)
                     {

@@ -628,7 +628,7 @@ namespace Brivotix.General.Core.DataBase
                     try {
                         // The default file is looked up next to the application's base directory,
                         // not the working directory.
-                        oXmlDocument.Load(AppDomain.CurrentDomain.BaseDirectory + "Brivotix.General.Core.DataBase.Configuration.xml");
+                        oXmlDocument.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Brivotix.General.Core.DataBase.Configuration.xml"));
                     } catch (Exception exc) {
                         throw new Exception("Cannot load xml configuration file. Error is: \n" + exc.Message.ToString());
                     }

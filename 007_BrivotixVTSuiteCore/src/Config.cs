@@ -478,7 +478,7 @@ namespace Brivotix.VTSuite.Core
                 // least numConnections seconds, for example 5 connections take 5 seconds or more.
                 for (int i = 0; i < numConnections; i++)
                 {
-                    DataBase dataBase = new DataBase(AppDomain.CurrentDomain.BaseDirectory + "Brivotix.VTSuite.DataBase.Configuration.xml");
+                    DataBase dataBase = new DataBase(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Brivotix.VTSuite.DataBase.Configuration.xml"));
                     dataBase.Connect();
                     connections.Add(dataBase);
                     System.Threading.Thread.Sleep(1000);

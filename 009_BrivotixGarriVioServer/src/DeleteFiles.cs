@@ -59,7 +59,7 @@ namespace Brivotix.GarriVio.Server
                     {
                         // With the filter on, only folders whose name starts with 'E' (the prefix
                         // given to sent folders) are candidates for deletion.
-                        if (dir[dir.LastIndexOf('\\') + 1] == 'E')
+                        if (dir[dir.LastIndexOf(Path.DirectorySeparatorChar) + 1] == 'E')
                         {
                             logger.Write("Procesando " + dir + ":" + Directory.GetCreationTime(dir).ToString() + "-NOW:" + DateTime.Now.ToString());
                             DateTime dateFolder = Directory.GetCreationTime(dir);

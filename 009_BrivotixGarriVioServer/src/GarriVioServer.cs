@@ -29,7 +29,7 @@ namespace Brivotix.GarriVio.Server
                 // the SenderFiles log.
                 logger = new General.Core.Logger("GarriVio.SenderFiles");
                 logger.Write("Go to read parameters");
-                configurator = new Config(AppDomain.CurrentDomain.BaseDirectory + "Brivotix.Config.xml");
+                configurator = new Config(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Brivotix.Config.xml"));
                 // A failed load is only logged; the workers still start with whatever default
                 // values Config holds.
                 if (!configurator.load())

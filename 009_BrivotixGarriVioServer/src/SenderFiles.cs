@@ -72,7 +72,7 @@ namespace Brivotix.GarriVio.Server
             string[] files = Directory.GetFiles(path);
             foreach (string s in files)
             {
-                if (!s.Substring(s.LastIndexOf("\\") + 1).Equals(except))
+                if (!s.Substring(s.LastIndexOf(Path.DirectorySeparatorChar) + 1).Equals(except))
                     cnt++;
             }
             return cnt;
@@ -84,7 +84,7 @@ namespace Brivotix.GarriVio.Server
             string[] files = Directory.GetFiles(path);
             foreach (string s in files)
             {
-                if (!s.Substring(s.LastIndexOf("\\") + 1).Equals(except))
+                if (!s.Substring(s.LastIndexOf(Path.DirectorySeparatorChar) + 1).Equals(except))
                     if (s.IndexOf(".tif") > 0)
                         cnt++;
             }
@@ -129,7 +129,7 @@ namespace Brivotix.GarriVio.Server
                         if (img.Size.Width < config.widthToGire)
                         {
                             //Rotar
-                            if (isPar(s.Substring(s.LastIndexOf("\\") + 1)))
+                            if (isPar(s.Substring(s.LastIndexOf(Path.DirectorySeparatorChar) + 1)))
                             {
                                 // Even ('B') pages turn one way and all other pages the opposite
                                 // way, so facing pages of a scan both end upright.
@@ -255,10 +255,10 @@ namespace Brivotix.GarriVio.Server
                     // INDEX folders use the index credentials and are not rotated or compressed.
                     if (folderPath.IndexOf("INDEX") >= 0)
                     {
-                        // For INDEX the built path uses serverIndex, but the connection below uses
-                        // config.server. The path is used only for the log's folder column.
+                        // An INDEX folder goes to the index server with its own settings. The path
+                        // is used only for the log's folder column.
                         path = config.serverIndex + config.pathServerIndex;
-                        server = config.server;
+                        server = config.serverIndex;
                         pathServerAux = config.pathServerIndex;
 
                         user = config.userNameIndex;
@@ -281,7 +281,7 @@ namespace Brivotix.GarriVio.Server
                     }
                     // The +2 skips the backslash and the one-letter status prefix, so
                     // "...\P123-ABC" gives "123-ABC".
-                    string fileName = folderPath.Substring(folderPath.LastIndexOf('\\') + 2);
+                    string fileName = folderPath.Substring(folderPath.LastIndexOf(Path.DirectorySeparatorChar) + 2);
                     logDebug.Write("fileName:" + fileName);
                     using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
                     {
@@ -304,10 +304,8 @@ namespace Brivotix.GarriVio.Server
                         try
                         {
                             bool processOk = false;
-                            // The choice between FTPS and plain FTP always comes from the main
-                            // protocolo setting, even when the INDEX settings were loaded into
-                            // proto above.
-                            if (config.protocolo == protocol.FTPS)
+                            // FTPS or plain FTP, as the settings loaded into proto above say.
+                            if (proto == protocol.ftps)
                             {
                                 System.Net.FtpClient.FtpsClient ftpCli =
                                     new System.Net.FtpClient.FtpsClient(server, puerto,
@@ -344,7 +342,7 @@ namespace Brivotix.GarriVio.Server
                         if (!flagResend)
                         {
                             StringBuilder newName = new StringBuilder(folderPath);
-                            newName[folderPath.LastIndexOf('\\') + 1] = 'E';
+                            newName[folderPath.LastIndexOf(Path.DirectorySeparatorChar) + 1] = 'E';
                             logDebug.Write("Renaming folder folderPath:" + folderPath + " to " + newName);
                             //Segunda pasada del mismo día
                             if (Directory.Exists(newName.ToString()))
@@ -364,7 +362,7 @@ namespace Brivotix.GarriVio.Server
                     // The folder name must hold at least two '-' separators; otherwise
                     // folderRoot[2] throws and the send fails through the outer catch.
                     string[] folderRoot = (folderPath.Split('-'));
-                    string folderName=folderRoot[0].Substring(folderRoot[0].LastIndexOf("\\")+2);
+                    string folderName=folderRoot[0].Substring(folderRoot[0].LastIndexOf(Path.DirectorySeparatorChar)+2);
                     // The remote name is built as prefix-less name, today's date, office, the two
                     // name parts and the file count; for example "P12-A-B" with 3 files on office
                     // 05 gives "12-yyyyMMdd-05-A-B-3".
@@ -399,7 +397,7 @@ namespace Brivotix.GarriVio.Server
                     if (!flagResend)
                     {
                         StringBuilder newName = new StringBuilder(folderPath);
-                        newName[folderPath.LastIndexOf('\\') + 1] = 'E';
+                        newName[folderPath.LastIndexOf(Path.DirectorySeparatorChar) + 1] = 'E';
                         logDebug.Write("Renaming folder folderPath:" + folderPath + " to " + newName);
                         //Segunda pasada del mismo día
                         if (Directory.Exists(newName.ToString()))
@@ -417,7 +415,7 @@ namespace Brivotix.GarriVio.Server
                                 config.userNameCheques, config.passwordCheques, config.forcePortCheques);
                     string[] files = Directory.GetFiles(folderPath);
                     string[] folderRoot = (folderPath.Split('-'));
-                    string folderName = folderRoot[0].Substring(folderRoot[0].LastIndexOf("\\") + 2);
+                    string folderName = folderRoot[0].Substring(folderRoot[0].LastIndexOf(Path.DirectorySeparatorChar) + 2);
                     string folderNameNew = folderName + "-" + DateTime.Now.ToString("yyyyMMdd") + "-" + config.officeCode + "-" + folderRoot[1] + "-" + folderRoot[2] + "-" + getFileCnt(folderPath, "Thumbs.db").ToString();
                     bool processOk = ftpCli.doCreateDirectory(config.pathServerCheques, folderNameNew);
                     if (!processOk)
@@ -445,7 +443,7 @@ namespace Brivotix.GarriVio.Server
                     if (!flagResend)
                     {
                         StringBuilder newName = new StringBuilder(folderPath);
-                        newName[folderPath.LastIndexOf('\\') + 1] = 'E';
+                        newName[folderPath.LastIndexOf(Path.DirectorySeparatorChar) + 1] = 'E';
                         logDebug.Write("Renaming folder folderPath:" + folderPath + " to " + newName);
                         //Segunda pasada del mismo día
                         if (Directory.Exists(newName.ToString()))
@@ -461,7 +459,7 @@ namespace Brivotix.GarriVio.Server
                 logDebug.Write("username:" + userName);
                 // The log is written only after the rename, so the creation time and counts are
                 // read from the renamed folder.
-                doPutLog("OFI" + config.officeCode, folderPath, folderPath.Substring(folderPath.LastIndexOf('\\') + 2),
+                doPutLog("OFI" + config.officeCode, folderPath, folderPath.Substring(folderPath.LastIndexOf(Path.DirectorySeparatorChar) + 2),
                     userName, getFileCnt(folderPath, "Thumbs.db"), getFileCntTiff(folderPath, "Thumbs.db"),
                     tipoEnvio, System.Environment.MachineName, path.Substring(path.IndexOf("/") + 1), pos);
                 return true;
@@ -484,7 +482,7 @@ namespace Brivotix.GarriVio.Server
                 {
                     // Only 'P'-prefixed folders are pending. Folders already renamed to 'E' are
                     // skipped here and left for DeleteFiles.
-                    if (dir[dir.LastIndexOf('\\') + 1] == 'P')
+                    if (dir[dir.LastIndexOf(Path.DirectorySeparatorChar) + 1] == 'P')
                     {
                         logger.Write("Processing " + dir + ":" + Directory.GetCreationTime(dir).ToString() + "-NOW:" + DateTime.Now.ToString());
                         DateTime creation = Directory.GetCreationTime(dir);

@@ -27,13 +27,13 @@ namespace Brivotix.VTSuite.Server
 			IPs = new ArrayList();
 			// The existence check uses the fixed name IP.txt, while the read below uses
 			// MFPMonitorIPFile; the thread loops only when this check passes.
-			if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory +"IP.txt"))
+			if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IP.txt")))
 			{
 				logger.Write("No IP File. Please create IP.txt file, write MFP IP Address, each for line.");
 			}
 			else
 			{
-				foreach (string line in File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory +this.configurator.MFPMonitorIPFile))
+				foreach (string line in File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, this.configurator.MFPMonitorIPFile)))
 					IPs.Add(line);
 				// Without the file __continue stays false, so run() returns at once after start().
 				this.__continue=true;

@@ -30,7 +30,7 @@ namespace Brivotix.VTSuite.Server
 				this.logger.Write("Go to read parameters");
 
 				//carga datos de configuracion
-				this.configurator = new Config(AppDomain.CurrentDomain.BaseDirectory + "Brivotix.VTSuite.Server.Config.xml");
+				this.configurator = new Config(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Brivotix.VTSuite.Server.Config.xml"));
 				// A failed load leaves default values in place and startup carries on.
 				if (!this.configurator.Load())
 					this.logger.Write("Error loading configuration file. Loaded default values.");
