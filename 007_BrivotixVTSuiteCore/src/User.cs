@@ -444,8 +444,11 @@ namespace Brivotix.VTSuite.Core
                 if (entry == null)
                     return false;
                 string dn = entry.Path.Substring(entry.Path.IndexOf('/', "LDAP://".Length) + 1);
+                // Entries and searchers are disposed, so that their connections are not left to
+                // the finalizer, which can race with the connection's reader thread under Mono.
                 using (DirectoryEntry bound = new DirectoryEntry(domain.Path, dn, password, Binding(authenticationType)))
-                    return new DirectorySearcher(bound, "(objectClass=*)").FindOne() != null;
+                using (DirectorySearcher searcher = new DirectorySearcher(bound, "(objectClass=*)"))
+                    return searcher.FindOne() != null;
             }
             catch (Exception ex)
             {
@@ -513,8 +516,8 @@ namespace Brivotix.VTSuite.Core
             foreach (string special in new[] { "\\", "*", "(", ")" })
                 account = account.Replace(special, "\\" + ((int)special[0]).ToString("x2"));
             using (DirectoryEntry root = new DirectoryEntry(domain.Path, serverUser, serverPassword, Binding(authenticationType)))
+            using (DirectorySearcher searcher = new DirectorySearcher(root, "(" + userAttribute + "=" + account + ")"))
             {
-                DirectorySearcher searcher = new DirectorySearcher(root, "(" + userAttribute + "=" + account + ")");
                 searcher.PropertiesToLoad.Add("memberOf");
                 return searcher.FindOne();
             }

@@ -60,8 +60,9 @@ namespace Brivotix.GarriVio.Server
             try
             {
                 this.__continue = false;
-                // Only this host loop is stopped; the SenderFiles and DeleteFiles workers are not
-                // stopped here.
+                // The sender and the cleaner end with the server.
+                serverAlive.Stop();
+                deleteFiles.Stop();
                 base.stop();
             }
             catch (System.Exception e)

@@ -48,12 +48,13 @@ namespace System.Net.FtpClient
         }
 
         /// <summary>
-        /// Creates the folder name under the remote parent folder.
+        /// Creates the folder name under the remote parent folder; true once it is there.
         /// </summary>
         public bool doCreateDirectory(string remoteParent, string name)
         {
+            string folder = remoteParent.TrimEnd('/') + "/" + name;
             using (FluentFTP.FtpClient client = Connect())
-                return client.CreateDirectory(remoteParent.TrimEnd('/') + "/" + name);
+                return client.CreateDirectory(folder) || client.DirectoryExists(folder);
         }
 
         private FluentFTP.FtpClient Connect()
