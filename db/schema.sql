@@ -326,6 +326,52 @@ BEGIN
 END//
 DELIMITER ;
 
+-- Groups: saved (pCreate 1 inserts a new row, 0 updates pGroupId) and deleted while no user
+-- belongs to them.
+DELIMITER //
+CREATE PROCEDURE group_save(IN pCreate INT, IN pGroupId INT,
+  IN pDescription VARCHAR(100),
+  IN pStatus INT,
+  IN pQuotaType INT,
+  IN pFlagQuotaCopy INT,
+  IN pFlagQuotaEmail INT,
+  IN pFlagQuotaFtp INT,
+  IN pFlagQuotaFax INT,
+  IN pFlagQuotaPrint INT,
+  IN pFlagQuotaEco INT,
+  IN pTotalQuotaCopy INT,
+  IN pTotalQuotaEmail INT,
+  IN pTotalQuotaFtp INT,
+  IN pTotalQuotaFax INT,
+  IN pTotalQuotaPrint INT,
+  IN pTotalQuotaEco INT,
+  IN pFlagIlimitedCopy INT,
+  IN pFlagIlimitedEmail INT,
+  IN pFlagIlimitedFtp INT,
+  IN pFlagIlimitedFax INT,
+  IN pFlagIlimitedPrint INT,
+  IN pFlagIlimitedEco INT,
+  IN pFlagColorCopy INT,
+  IN pFlagColorPrint INT,
+  IN pFlagNeedPassword INT,
+  IN pUpdateUser INT)
+BEGIN
+  IF pCreate = 1 THEN
+    INSERT INTO `Group` (Description, Status, QuotaType, FlagQuotaCopy, FlagQuotaEmail, FlagQuotaFtp, FlagQuotaFax, FlagQuotaPrint, FlagQuotaEco, TotalQuotaCopy, TotalQuotaEmail, TotalQuotaFtp, TotalQuotaFax, TotalQuotaPrint, TotalQuotaEco, FlagIlimitedCopy, FlagIlimitedEmail, FlagIlimitedFtp, FlagIlimitedFax, FlagIlimitedPrint, FlagIlimitedEco, FlagColorCopy, FlagColorPrint, FlagNeedPassword, CreateUser, CreateDate, UpdateUser, UpdateDate)
+      VALUES (pDescription, pStatus, pQuotaType, pFlagQuotaCopy, pFlagQuotaEmail, pFlagQuotaFtp, pFlagQuotaFax, pFlagQuotaPrint, pFlagQuotaEco, pTotalQuotaCopy, pTotalQuotaEmail, pTotalQuotaFtp, pTotalQuotaFax, pTotalQuotaPrint, pTotalQuotaEco, pFlagIlimitedCopy, pFlagIlimitedEmail, pFlagIlimitedFtp, pFlagIlimitedFax, pFlagIlimitedPrint, pFlagIlimitedEco, pFlagColorCopy, pFlagColorPrint, pFlagNeedPassword, pUpdateUser, NOW(3), pUpdateUser, NOW(3));
+    SELECT LAST_INSERT_ID() AS GroupId;
+  ELSE
+    UPDATE `Group` SET Description = pDescription, Status = pStatus, QuotaType = pQuotaType, FlagQuotaCopy = pFlagQuotaCopy, FlagQuotaEmail = pFlagQuotaEmail, FlagQuotaFtp = pFlagQuotaFtp, FlagQuotaFax = pFlagQuotaFax, FlagQuotaPrint = pFlagQuotaPrint, FlagQuotaEco = pFlagQuotaEco, TotalQuotaCopy = pTotalQuotaCopy, TotalQuotaEmail = pTotalQuotaEmail, TotalQuotaFtp = pTotalQuotaFtp, TotalQuotaFax = pTotalQuotaFax, TotalQuotaPrint = pTotalQuotaPrint, TotalQuotaEco = pTotalQuotaEco, FlagIlimitedCopy = pFlagIlimitedCopy, FlagIlimitedEmail = pFlagIlimitedEmail, FlagIlimitedFtp = pFlagIlimitedFtp, FlagIlimitedFax = pFlagIlimitedFax, FlagIlimitedPrint = pFlagIlimitedPrint, FlagIlimitedEco = pFlagIlimitedEco, FlagColorCopy = pFlagColorCopy, FlagColorPrint = pFlagColorPrint, FlagNeedPassword = pFlagNeedPassword, UpdateUser = pUpdateUser, UpdateDate = NOW(3) WHERE GroupId = pGroupId;
+    SELECT ROW_COUNT() AS GroupId;
+  END IF;
+END//
+CREATE PROCEDURE group_delete(IN pGroupId INT)
+BEGIN
+  DELETE FROM `Group` WHERE GroupId = pGroupId AND NOT EXISTS (SELECT 1 FROM `User` WHERE GroupId = pGroupId);
+  SELECT ROW_COUNT();
+END//
+DELIMITER ;
+
 -- Quotas: a use of a function is added to the user's used quota (to the print quota with the
 -- UNIQUE quota type) and written as a Transaction row, whose id answers; a print job's
 -- transaction is found again for its page sizes and page details.

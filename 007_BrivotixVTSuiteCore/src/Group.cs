@@ -1,5 +1,10 @@
 using System;
 using System.Data;
+using System.Diagnostics;
+using Brivotix.General.Core;
+using Brivotix.General.Core.DataBase;
+using Brivotix.General.Core.PoolManager;
+using DbParameter = Brivotix.General.Core.DataBase.Parameter;
 
 namespace Brivotix.VTSuite.Core
 {
@@ -10,6 +15,20 @@ namespace Brivotix.VTSuite.Core
     */
     public class Group
     {
+        private PoolManager connections;
+        private Logger logger = new Logger("VTSuiteService_ErrorLog");
+
+        /// <summary>
+        /// A new group, -1 until created.
+        /// </summary>
+        public Group(PoolManager connections)
+        {
+            this.connections = connections;
+            GroupId = -1;
+            Description = "";
+            Status = Status.ACTIVE;
+        }
+
         public int GroupId { get; set; }
 
         public string Description { get; set; }
@@ -87,6 +106,70 @@ namespace Brivotix.VTSuite.Core
             FlagColorCopy = User.Flag(row, "FlagColorCopy");
             FlagColorPrint = User.Flag(row, "FlagColorPrint");
             FlagNeedPassword = User.Flag(row, "FlagNeedPassword");
+        }
+
+        public bool Create()
+        {
+            return Save(1);
+        }
+
+        public bool Update()
+        {
+            return Save(0);
+        }
+
+        private bool Save(int create)
+        {
+            DataTable dataTable = Call("group_save",
+                new DbParameter("pCreate", create), new DbParameter("pGroupId", GroupId), new DbParameter("pDescription", Description ?? ""),
+                new DbParameter("pStatus", (int)Status), new DbParameter("pQuotaType", (int)QuotaType),
+                Bit("pFlagQuotaCopy", FlagQuotaCopy), Bit("pFlagQuotaEmail", FlagQuotaEmail), Bit("pFlagQuotaFtp", FlagQuotaFtp),
+                Bit("pFlagQuotaFax", FlagQuotaFax), Bit("pFlagQuotaPrint", FlagQuotaPrint), Bit("pFlagQuotaEco", FlagQuotaEco),
+                new DbParameter("pTotalQuotaCopy", TotalQuotaCopy), new DbParameter("pTotalQuotaEmail", TotalQuotaEmail),
+                new DbParameter("pTotalQuotaFtp", TotalQuotaFtp), new DbParameter("pTotalQuotaFax", TotalQuotaFax),
+                new DbParameter("pTotalQuotaPrint", TotalQuotaPrint), new DbParameter("pTotalQuotaEco", TotalQuotaEco),
+                Bit("pFlagIlimitedCopy", FlagIlimitedCopy), Bit("pFlagIlimitedEmail", FlagIlimitedEmail), Bit("pFlagIlimitedFtp", FlagIlimitedFtp),
+                Bit("pFlagIlimitedFax", FlagIlimitedFax), Bit("pFlagIlimitedPrint", FlagIlimitedPrint), Bit("pFlagIlimitedEco", FlagIlimitedEco),
+                Bit("pFlagColorCopy", FlagColorCopy), Bit("pFlagColorPrint", FlagColorPrint), Bit("pFlagNeedPassword", FlagNeedPassword),
+                new DbParameter("pUpdateUser", UUser.GetUserId()));
+            if (dataTable == null || User.Number(dataTable.Rows[0], "GroupId") <= 0)
+                return false;
+            if (create == 1)
+                GroupId = User.Number(dataTable.Rows[0], "GroupId");
+            return true;
+        }
+
+        /// <summary>
+        /// Deletes the group; refused while users belong to it.
+        /// </summary>
+        public bool Delete()
+        {
+            DataTable dataTable = Call("group_delete", new DbParameter("pGroupId", GroupId));
+            return dataTable != null && int.Parse(dataTable.Rows[0][0].ToString()) > 0;
+        }
+
+        private static DbParameter Bit(string name, bool value)
+        {
+            return new DbParameter(name, value ? 1 : 0);
+        }
+
+        private DataTable Call(string procedure, params DbParameter[] parameters)
+        {
+            DataBase dataBase = null;
+            try
+            {
+                dataBase = (DataBase)connections.Get();
+                DataTable dataTable = dataBase.Execute(procedure, parameters);
+                connections.Free(dataBase);
+                return dataTable;
+            }
+            catch (Exception ex)
+            {
+                if (dataBase != null)
+                    connections.Free(dataBase);
+                logger.Write("Error = " + ex + "\r\n" + " StackTrace =" + new StackTrace(true), " || Group - " + procedure);
+                return null;
+            }
         }
 
         public override string ToString()

@@ -34,7 +34,7 @@ namespace Brivotix.VTSuite.Core
                 return 0;
             foreach (DataRow dataRow in dataTable.Rows)
             {
-                Group group = new Group();
+                Group group = new Group(connections);
                 group.Fill(dataRow);
                 Add(group);
             }
