@@ -6,6 +6,12 @@ cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 dotnet build Brivotix.slnx -nologo -v q || exit 1
 bash scripts/services.sh || exit 1
+# The configurator's tests open forms: a virtual display when there is none.
+if [ -z "${DISPLAY:-}" ]; then
+  Xvfb :97 -screen 0 1280x1024x24 > /dev/null 2>&1 &
+  export DISPLAY=:97
+  sleep 1
+fi
 # The runner is copied beside each test assembly and run there without an AppDomain of its own, so
 # that AppDomain.CurrentDomain.BaseDirectory is the assembly's folder as it is for the programs.
 runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48

@@ -507,7 +507,7 @@ namespace Brivotix.VTSuite.AppConfig
 					// An empty column gives FrameworkVersion.Null. Otherwise the last character is
 					// parsed as a digit and one is subtracted, for example a value ending in 4
 					// gives enum value 3.
-					currentmfp.FrameworkVersion = (ls_Data[6].Trim().Equals(""))?FrameworkVersion.Null:((FrameworkVersion)(int.Parse(ls_Data[6].Substring(ls_Data[6].Trim().Length - 1)) - 1));
+					currentmfp.FrameworkVersion = (ls_Data[6].Trim().Equals(""))?FrameworkVersion.Null:((FrameworkVersion)(int.Parse(ls_Data[6].Substring(ls_Data[6].Trim().Length - 1))));
 					currentmfp.Status = (ls_Data[7].ToString().Trim().Equals("Active"))?Status.Active:Status.Inactive;					
 					currentmfp.CreateUserId = int.Parse(ls_Data[8].Trim());
 					currentmfp.CreateUser = ls_Data[9].Trim();

@@ -1,0 +1,216 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Brivotix.General.Core.PoolManager;
+using Brivotix.VTSuite.AppConfig;
+using Brivotix.VTSuite.Core;
+using Xunit;
+
+namespace Brivotix.Tests
+{
+    // The configurator under Xvfb, on rows of the private MariaDB.
+    public class ConfiguratorTests
+    {
+        private readonly PoolManager pool = Vts.Pool();
+
+        private static string Csv(string name)
+        {
+            return Path.Combine(Path.GetTempPath(), Vts.Unique(name) + ".csv");
+        }
+
+        // An Excel export: a SpreadsheetML workbook whose first row holds the grid's headers.
+        internal static void AssertSpreadsheet(string file, string firstHeader, string cell)
+        {
+            System.Xml.XmlDocument book = new System.Xml.XmlDocument();
+            book.Load(file);
+            System.Xml.XmlNamespaceManager ns = new System.Xml.XmlNamespaceManager(book.NameTable);
+            ns.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
+            Assert.Equal(firstHeader, book.SelectSingleNode("//ss:Worksheet/ss:Table/ss:Row[1]/ss:Cell[1]/ss:Data", ns).InnerText);
+            Assert.NotNull(book.SelectSingleNode("//ss:Row/ss:Cell/ss:Data[text()='" + cell + "']", ns));
+        }
+
+        [Fact]
+        public void SigningInShowsTheTabsOfTheUsersRights()
+        {
+            using (Gui gui = new Gui { Answer = "OK" })
+            {
+                Assembly.GetAssembly(typeof(frmConfigurator)).EntryPoint.Invoke(null, new object[] { new[] { "admin", "wrong" } });
+                Assert.Equal(new[] { "VTSuite" }, gui.Captions);
+
+                using (frmConfigurator form = Gui.Open("admin", "admin"))
+                    Assert.Equal(new[] { "Groups", "Users", "Printers", "Parameters", "Reports", "Exit" }, Gui.Tabs(form));
+
+                User clerk = Vts.NewUser(pool, 1, 1, false);
+                using (frmConfigurator form = Gui.Open(clerk.UserName, ""))
+                    Assert.Equal(new[] { "Reports", "Exit" }, Gui.Tabs(form));
+            }
+        }
+
+        [Fact]
+        public void UsersAreListedCreatedEditedCheckedDeletedLoadedAndExported()
+        {
+            using (Gui gui = new Gui())
+            using (frmConfigurator form = Gui.Open("admin", "admin"))
+            {
+                Gui.Click(form, "Users", "New");
+                pnlParameterUsers panel = Gui.All<pnlParameterUsers>(form).First();
+                string name = Vts.Unique("gui");
+                Gui.Find<TextBox>(panel, "txtName").Text = "Gui";
+                Gui.Find<TextBox>(panel, "txtSurname").Text = "Tester";
+                Gui.Find<TextBox>(panel, "txtUserName").Text = name;
+                Gui.Find<TextBox>(panel, "txtPassword").Text = "pw";
+                Gui.Find<TextBox>(panel, "txtConfirmation").Text = "pw";
+                ComboBox group = Gui.Find<ComboBox>(panel, "cbGroup");
+                group.SelectedIndex = group.FindStringExact("Users");
+                Gui.Find<ComboBox>(panel, "cbUserType").SelectedIndex = 0;
+                Gui.Click(form, "Users", "Save");
+                User saved = new User(name, "", pool, Vts.Logger);
+                Assert.True(saved.Load());
+                Assert.Equal("Users", saved.GroupDescription);
+                Assert.Equal(100, saved.CurrentQuotaPrint);
+                ListBox list = Gui.Find<ListBox>(panel, "lstRecords");
+                Assert.Equal(1, list.Items.Count);
+
+                list.SelectedIndex = 0;
+                Gui.Find<TextBox>(panel, "txtSurname").Text = "Edited";
+                Gui.Click(form, "Users", "Save");
+                Assert.True(saved.Load());
+                Assert.Equal("Edited", saved.Surname);
+
+                Gui.Click(form, "Users", "New");
+                Gui.Find<TextBox>(panel, "txtUserName").Text = name + "typed";
+                Gui.Click(form, "Users", "Cancel");
+                Assert.Equal(name, Gui.Find<TextBox>(panel, "txtUserName").Text);
+                Assert.False(new User(name + "typed", "", pool, Vts.Logger).Load());
+
+                User other = Vts.NewUser(pool, 1, 1, false);
+                other.CardID = other.UserName + "card";
+                other.SetPinID("9911" + other.UserName);
+                other.Update();
+                list.SelectedIndex = 0;
+                Gui.Find<CheckBox>(panel, "chkFlagAuthenticationPin").Checked = true;
+                Gui.Find<TextBox>(panel, "txtPinID").Text = "9911" + other.UserName;
+                Gui.Click(form, "Users", "Save");
+                Assert.Equal("PIN", gui.Captions.Last());
+                Gui.Find<TextBox>(panel, "txtPinID").Text = "";
+                Gui.Find<CheckBox>(panel, "chkFlagAuthenticationCard").Checked = true;
+                Gui.Find<TextBox>(panel, "txtCardID").Text = other.UserName + "card";
+                Gui.Click(form, "Users", "Save");
+                Assert.Equal("Card", gui.Captions.Last());
+                Assert.True(saved.Load());
+                Assert.Equal("", saved.CardID);
+
+                string excel = Csv("users") + ".xls";
+                gui.FilePath = excel;
+                Gui.Click(form, "Users", "Export");
+                AssertSpreadsheet(excel, "UserId", name);
+                string export = Csv("users");
+                gui.FilePath = export;
+                Gui.Find<CheckBox>(panel, "chkCsv").Checked = true;
+                Gui.Click(form, "Users", "Export");
+                string[] lines = File.ReadAllLines(export);
+                Assert.StartsWith("#UserId,GroupId,Name,Surname,Email,UserName,", lines[0]);
+                Assert.Contains(lines, line => line.Contains("," + name + ","));
+
+                gui.Answer = "No";
+                Gui.Click(form, "Users", "Delete");
+                Assert.True(saved.Load());
+                gui.Answer = "Yes";
+                Gui.Click(form, "Users", "Delete");
+                Assert.False(new User(name, "", pool, Vts.Logger).Load());
+
+                string load = Csv("load");
+                string loaded = Vts.Unique("csv");
+                File.WriteAllLines(load, new[] { lines[0], lines.First(line => line.Contains("," + name + ",")).Replace("," + name + ",", "," + loaded + ",") });
+                gui.FilePath = load;
+                Gui.Click(form, "Users", "Massive load");
+                Assert.True(new User(loaded, "", pool, Vts.Logger).Load());
+
+                Gui.Find<TextBox>(panel, "txtFilterUserName").Text = "admin";
+                Gui.Click(form, "Users", "Refresh");
+                list.SelectedIndex = list.Items.Cast<User>().ToList().FindIndex(user => user.UserId == 1);
+                Application.DoEvents();
+                Assert.False(Gui.All<Button>(form).First(b => b.Text == "Delete" && b.Visible).Enabled);
+            }
+        }
+
+        [Fact]
+        public void PrintersAreListedCreatedEditedDeletedLoadedAndExported()
+        {
+            using (Gui gui = new Gui())
+            using (frmConfigurator form = Gui.Open("admin", "admin"))
+            {
+                Gui.Click(form, "Printers", "New");
+                pnlParameterMFP panel = Gui.All<pnlParameterMFP>(form).First();
+                string mac = Vts.Unique("g");
+                Gui.Find<TextBox>(panel, "txtDescription").Text = "Printer " + mac;
+                Gui.Find<TextBox>(panel, "txtMacAddress").Text = mac;
+                Gui.Find<TextBox>(panel, "txtSerial").Text = "SN" + mac;
+                Gui.Find<ComboBox>(panel, "cbFramework").SelectedIndex = 2;
+                Gui.Click(form, "Printers", "Save");
+                MFP saved = new MFP(mac, "", "", "", pool);
+                Assert.True(saved.Load());
+                Assert.Equal(FrameworkVersion.V1_2, saved.FrameworkVersion);
+
+                Gui.Find<TextBox>(panel, "txtFilterMfp").Text = mac;
+                Gui.Click(form, "Printers", "Refresh");
+                ListBox list = Gui.Find<ListBox>(panel, "lstRecords");
+                Assert.Equal(1, list.Items.Count);
+                list.SelectedIndex = 0;
+                Gui.Find<TextBox>(panel, "txtDescription").Text = "Edited " + mac;
+                Gui.Click(form, "Printers", "Save");
+                Assert.True(saved.Load());
+                Assert.Equal("Edited " + mac, saved.Description);
+
+                string excel = Csv("printers") + ".xls";
+                gui.FilePath = excel;
+                Gui.Click(form, "Printers", "Export");
+                AssertSpreadsheet(excel, "MFPId", "Edited " + mac);
+                string export = Csv("printers");
+                gui.FilePath = export;
+                Gui.Find<CheckBox>(panel, "chkCsv").Checked = true;
+                Gui.Click(form, "Printers", "Export");
+                Assert.Contains(File.ReadAllLines(export), l => l.Contains("Edited " + mac));
+
+                // Massive load takes the export's columns, all of them filled in.
+                string load = Csv("load");
+                string loaded = Vts.Unique("l");
+                File.WriteAllLines(load, new[] { "#MFPId,Description,MacAddress,...", "0,Loaded " + loaded + "," + loaded + ",SN1,False,True,V1_2,Active,1,admin,,1,admin,,M,True,40," + DateTime.Now + ",,10.0.0.1" });
+                gui.FilePath = load;
+                Gui.Click(form, "Printers", "Massive load");
+                MFP created = new MFP(loaded, "", "", "", pool);
+                Assert.True(created.Load());
+                Assert.Equal(FrameworkVersion.V1_2, created.FrameworkVersion);
+                Assert.True(created.FlagAuthenticationPin);
+                File.WriteAllLines(load, new[] { created.MFPId + ",Updated " + loaded + "," + loaded + ",SN1,False,False,V1_3,Active,1,admin,,1,admin,,M,True,40," + DateTime.Now + ",,10.0.0.1" });
+                Gui.Find<CheckBox>(panel, "chkUpdate").Checked = true;
+                Gui.Click(form, "Printers", "Massive load");
+                Assert.True(created.Load());
+                Assert.Equal("Updated " + loaded, created.Description);
+                Assert.Equal(FrameworkVersion.V1_3, created.FrameworkVersion);
+
+                Gui.Click(form, "Printers", "Refresh");
+                list.SelectedIndex = 0;
+                Gui.Click(form, "Printers", "Delete");
+                Assert.False(new MFP(mac, "", "", "", pool).Load());
+            }
+        }
+
+        [Fact]
+        public void QuitAsksFirstAndExitCloses()
+        {
+            using (Gui gui = new Gui { Answer = "No" })
+            using (frmConfigurator form = Gui.Open("admin", "admin"))
+            {
+                Gui.Click(form, "Exit", "rbQuit");
+                Assert.True(form.Visible);
+                Assert.Equal("Quit", gui.Captions.Last());
+                gui.Answer = "Yes";
+                Gui.Click(form, "Exit", "rbQuit");
+                Assert.False(form.Visible);
+            }
+        }
+    }
+}
