@@ -212,5 +212,131 @@ namespace Brivotix.Tests
                 Assert.False(form.Visible);
             }
         }
+
+        [Fact]
+        public void GroupsAreCreatedEditedDeletedLoadedAndExported()
+        {
+            using (Gui gui = new Gui())
+            using (frmConfigurator form = Gui.Open("admin", "admin"))
+            {
+                Gui.Click(form, "Groups", "New");
+                pnlParameterGroup panel = Gui.All<pnlParameterGroup>(form).First();
+                string name = Vts.Unique("grp");
+                Gui.Find<TextBox>(panel, "txtDescription").Text = name;
+                Gui.Find<TextBox>(panel, "txtTotalQuotaPrint").Text = "70";
+                Gui.Find<CheckBox>(panel, "chkPrint").Checked = true;
+                Gui.Click(form, "Groups", "Save");
+                Groups groups = new Groups(pool);
+                Assert.Equal(1, groups.LoadAll(name));
+                Group saved = (Group)groups[0];
+                Assert.Equal(70, saved.TotalQuotaPrint);
+                Assert.True(saved.FlagQuotaPrint);
+
+                Gui.Find<TextBox>(panel, "txtTotalQuotaPrint").Text = "x";
+                Gui.Click(form, "Groups", "Save");
+                Assert.Equal("Groups", gui.Captions.Last());
+                Gui.Find<TextBox>(panel, "txtTotalQuotaPrint").Text = "90";
+                Gui.Click(form, "Groups", "Save");
+                groups.LoadAll(name);
+                Assert.Equal(90, ((Group)groups[0]).TotalQuotaPrint);
+
+                string export = Csv("groups");
+                gui.FilePath = export;
+                Gui.Click(form, "Groups", "Export");
+                string line = File.ReadAllLines(export).First(l => l.Contains("," + name + ","));
+                Gui.Find<CheckBox>(panel, "chkCsv").Checked = false;
+                gui.FilePath = export + ".xls";
+                Gui.Click(form, "Groups", "Export");
+                AssertSpreadsheet(export + ".xls", "GroupId", name);
+
+                Gui.Click(form, "Groups", "Delete");
+                Assert.Equal(0, groups.LoadAll(name));
+
+                File.WriteAllLines(export, new[] { line });
+                gui.FilePath = export;
+                Gui.Click(form, "Groups", "Massive load");
+                Assert.Equal(1, groups.LoadAll(name));
+                Assert.Equal(90, ((Group)groups[0]).TotalQuotaPrint);
+            }
+        }
+
+        [Fact]
+        public void AGeneralParameterIsChangedAndSaved()
+        {
+            using (frmConfigurator form = Gui.Open("admin", "admin"))
+            {
+                Gui.Click(form, "Parameters", null);
+                pnlParameterGeneral panel = Gui.All<pnlParameterGeneral>(form).First();
+                ListBox list = Gui.Find<ListBox>(panel, "lstRecords");
+                list.SelectedIndex = list.Items.Cast<Parameter>().ToList().FindIndex(parameter => parameter.ParameterId == "M011");
+                Gui.Find<TextBox>(panel, "txtValue").Text = "Scan of $USER";
+                Gui.Click(form, "Parameters", "Save");
+                Parameter saved = new Parameter("M011", pool);
+                Assert.True(saved.loadData());
+                Assert.Equal("Scan of $USER", saved.Value);
+                saved.Value = "Scan from $MACHINE";
+                saved.Update();
+            }
+        }
+
+        [Fact]
+        public void EachReportIsFoundForTheDatesAndExported()
+        {
+            User user = Vts.NewUser(pool, 100, 100, false);
+            MFP mfp = Vts.NewMfp(pool);
+            new Quota(pool, user.UserId, user.GroupId) { MfpId = mfp.MFPId }.decCurrentQuota(Commands.DEC_QUOTA_COPY, "3", false, "copy");
+            using (Gui gui = new Gui())
+            using (frmConfigurator form = Gui.Open("admin", "admin"))
+            {
+                Gui.Click(form, "Reports", null);
+                pnlReportTransaction panel = Gui.All<pnlReportTransaction>(form).First();
+                ComboBox users = Gui.Find<ComboBox>(panel, "cboUser");
+                users.SelectedIndex = users.FindStringExact(user.UserName);
+                DataGridView grid = Gui.Find<DataGridView>(panel, "dataGridView");
+                string[] firstColumns = { "Device", "ID", "Description", "UserName" };
+                for (int report = 0; report < 4; report++)
+                {
+                    Gui.Find<ComboBox>(panel, "cboReport").SelectedIndex = report;
+                    Gui.Click(form, "Reports", "Find");
+                    Assert.Equal(firstColumns[report], grid.Columns[0].HeaderText);
+                    Assert.True(grid.Rows.Count >= 1);
+                }
+                Gui.Find<ComboBox>(panel, "cboReport").SelectedIndex = 3;
+                form.GetType().GetMethod("frmConfigurator_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { form, new KeyEventArgs(Keys.F3) });
+                Assert.Equal("3", grid.Rows[0].Cells["Copy"].Value.ToString());
+
+                string export = Csv("report");
+                gui.FilePath = export;
+                Gui.Click(form, "Reports", "Export");
+                Assert.Contains(File.ReadAllLines(export), line => line.StartsWith(user.UserName + ",3,"));
+                Gui.Find<CheckBox>(panel, "chkCsv").Checked = false;
+                gui.FilePath = export + ".xls";
+                Gui.Click(form, "Reports", "Export");
+                AssertSpreadsheet(export + ".xls", "UserName", user.UserName);
+            }
+        }
+
+        [Fact]
+        public void UpdatePermissionAsksAndAboutShows()
+        {
+            using (Gui gui = new Gui { Answer = "No" })
+            using (frmConfigurator form = Gui.Open("admin", "admin"))
+            {
+                User user = Vts.NewUser(pool, 1, 1, false);
+                user.CanFax = false;
+                user.Update();
+                Gui.Click(form, "Groups", "Update permission");
+                Assert.Equal("Update permission", gui.Captions.Last());
+                Assert.False(new User(user.UserId, pool, Vts.Logger).CanFax);
+                gui.Answer = "Yes";
+                Gui.Click(form, "Groups", "Update permission");
+                Assert.True(new User(user.UserId, pool, Vts.Logger).CanFax);
+                Assert.Equal("", gui.Captions.Last());
+
+                Gui.Click(form, "Groups", "ribbonButton1");
+                Assert.Equal("About", gui.Captions.Last());
+            }
+        }
     }
 }
