@@ -33,7 +33,8 @@ namespace Brivotix.Tests
             probe.Stop();
             string shipped = Path.Combine(Vts.Root(), "012_BrivotixVTSuiteService");
             File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "Brivotix.VTSuite.Server.Config.xml",
-                edit(File.ReadAllText(Path.Combine(shipped, "Brivotix.VTSuite.Server.Config.xml")).Replace("<PortServer>60503<", "<PortServer>" + Port + "<")));
+                edit(File.ReadAllText(Path.Combine(shipped, "Brivotix.VTSuite.Server.Config.xml")).Replace("<PortServer>60503<", "<PortServer>" + Port + "<")
+                    .Replace("<ServerAliveTimeToSleep>60<", "<ServerAliveTimeToSleep>1<").Replace("<MFPMonitorTimeToSleep>60000<", "<MFPMonitorTimeToSleep>1000<")));
             File.Copy(Path.Combine(shipped, "IP.txt"), AppDomain.CurrentDomain.BaseDirectory + "IP.txt", true);
             Server = new Brivotix.VTSuite.Server.VTSuiteServer();
             Server.start();
@@ -266,6 +267,8 @@ namespace Brivotix.Tests
         [Fact]
         public void ServerAliveAndMfpAlivesWriteTheirLogs()
         {
+            // Every DataBase made since the server started set logging from its own settings.
+            DEBUG.setLoggin(true);
             string day = DateTime.Now.ToShortDateString().Replace("/", "-");
             string logs = AppDomain.CurrentDomain.BaseDirectory + "Logs/";
             WaitFor(() => File.Exists(logs + "VTSuite.Service_ServerAlive_Log_" + day + ".log"));
