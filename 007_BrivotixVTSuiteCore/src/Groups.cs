@@ -51,21 +51,8 @@ namespace Brivotix.VTSuite.Core
 
         private DataTable Call(string procedure, params DbParameter[] parameters)
         {
-            DataBase dataBase = null;
-            try
-            {
-                dataBase = (DataBase)connections.Get();
-                DataTable dataTable = dataBase.Execute(procedure, parameters);
-                connections.Free(dataBase);
-                return dataTable;
-            }
-            catch (Exception ex)
-            {
-                if (dataBase != null)
-                    connections.Free(dataBase);
-                logger.Write("Error = " + ex + "\r\n" + " StackTrace =" + new StackTrace(true), " || Groups - " + procedure);
-                return null;
-            }
+            return Procedures.Call(connections, logger, "Groups", procedure, parameters);
         }
-    }
+
+}
 }

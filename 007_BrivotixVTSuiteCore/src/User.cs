@@ -530,25 +530,10 @@ namespace Brivotix.VTSuite.Core
 
         private DataTable Call(string procedure, params DbParameter[] parameters)
         {
-            DataBase dataBase = null;
-            try
-            {
-                dataBase = (DataBase)connections.Get();
-                DataTable dataTable = dataBase.Execute(procedure, parameters);
-                connections.Free(dataBase);
-                return dataTable;
-            }
-            catch (Exception ex)
-            {
-                if (dataBase != null)
-                    connections.Free(dataBase);
-                ErrorCode = NOT_SAVED;
-                logger.Write("Error = " + ex + "\r\n" + " StackTrace =" + new StackTrace(true), " || User - " + procedure);
-                return null;
-            }
+            return Procedures.Call(connections, logger, "User", procedure, parameters);
         }
 
-        public override string ToString()
+public override string ToString()
         {
             return UserName;
         }

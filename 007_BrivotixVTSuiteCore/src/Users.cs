@@ -29,30 +29,17 @@ namespace Brivotix.VTSuite.Core
         */
         public int LoadAll(string ls_filter)
         {
-            DataBase dataBase = null;
-            try
-            {
-                dataBase = (DataBase)connections.Get();
-                DataTable dataTable = dataBase.Execute("users_load", new DbParameter("pFilter", ls_filter ?? ""));
-                connections.Free(dataBase);
-                Clear();
-                if (dataTable == null)
-                    return 0;
-                foreach (DataRow dataRow in dataTable.Rows)
-                {
-                    User user = new User(-1, connections, logger);
-                    user.Fill(dataRow);
-                    Add(user);
-                }
-                return Count;
-            }
-            catch (Exception ex)
-            {
-                if (dataBase != null)
-                    connections.Free(dataBase);
-                logger.Write("Error = " + ex + "\r\n" + " StackTrace =" + new StackTrace(true), " || Users - LoadAll");
+            DataTable dataTable = Procedures.Call(connections, logger, "Users", "users_load", new DbParameter("pFilter", ls_filter ?? ""));
+            Clear();
+            if (dataTable == null)
                 return 0;
+            foreach (DataRow dataRow in dataTable.Rows)
+            {
+                User user = new User(-1, connections, logger);
+                user.Fill(dataRow);
+                Add(user);
             }
+            return Count;
         }
     }
 }
