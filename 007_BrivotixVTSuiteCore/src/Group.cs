@@ -123,14 +123,14 @@ namespace Brivotix.VTSuite.Core
             DataTable dataTable = Call("group_save",
                 new DbParameter("pCreate", create), new DbParameter("pGroupId", GroupId), new DbParameter("pDescription", Description ?? ""),
                 new DbParameter("pStatus", (int)Status), new DbParameter("pQuotaType", (int)QuotaType),
-                Bit("pFlagQuotaCopy", FlagQuotaCopy), Bit("pFlagQuotaEmail", FlagQuotaEmail), Bit("pFlagQuotaFtp", FlagQuotaFtp),
-                Bit("pFlagQuotaFax", FlagQuotaFax), Bit("pFlagQuotaPrint", FlagQuotaPrint), Bit("pFlagQuotaEco", FlagQuotaEco),
+                Procedures.Bit("pFlagQuotaCopy", FlagQuotaCopy), Procedures.Bit("pFlagQuotaEmail", FlagQuotaEmail), Procedures.Bit("pFlagQuotaFtp", FlagQuotaFtp),
+                Procedures.Bit("pFlagQuotaFax", FlagQuotaFax), Procedures.Bit("pFlagQuotaPrint", FlagQuotaPrint), Procedures.Bit("pFlagQuotaEco", FlagQuotaEco),
                 new DbParameter("pTotalQuotaCopy", TotalQuotaCopy), new DbParameter("pTotalQuotaEmail", TotalQuotaEmail),
                 new DbParameter("pTotalQuotaFtp", TotalQuotaFtp), new DbParameter("pTotalQuotaFax", TotalQuotaFax),
                 new DbParameter("pTotalQuotaPrint", TotalQuotaPrint), new DbParameter("pTotalQuotaEco", TotalQuotaEco),
-                Bit("pFlagIlimitedCopy", FlagIlimitedCopy), Bit("pFlagIlimitedEmail", FlagIlimitedEmail), Bit("pFlagIlimitedFtp", FlagIlimitedFtp),
-                Bit("pFlagIlimitedFax", FlagIlimitedFax), Bit("pFlagIlimitedPrint", FlagIlimitedPrint), Bit("pFlagIlimitedEco", FlagIlimitedEco),
-                Bit("pFlagColorCopy", FlagColorCopy), Bit("pFlagColorPrint", FlagColorPrint), Bit("pFlagNeedPassword", FlagNeedPassword),
+                Procedures.Bit("pFlagIlimitedCopy", FlagIlimitedCopy), Procedures.Bit("pFlagIlimitedEmail", FlagIlimitedEmail), Procedures.Bit("pFlagIlimitedFtp", FlagIlimitedFtp),
+                Procedures.Bit("pFlagIlimitedFax", FlagIlimitedFax), Procedures.Bit("pFlagIlimitedPrint", FlagIlimitedPrint), Procedures.Bit("pFlagIlimitedEco", FlagIlimitedEco),
+                Procedures.Bit("pFlagColorCopy", FlagColorCopy), Procedures.Bit("pFlagColorPrint", FlagColorPrint), Procedures.Bit("pFlagNeedPassword", FlagNeedPassword),
                 new DbParameter("pUpdateUser", UUser.GetUserId()));
             if (dataTable == null || User.Number(dataTable.Rows[0], "GroupId") <= 0)
                 return false;
@@ -146,11 +146,6 @@ namespace Brivotix.VTSuite.Core
         {
             DataTable dataTable = Call("group_delete", new DbParameter("pGroupId", GroupId));
             return dataTable != null && int.Parse(dataTable.Rows[0][0].ToString()) > 0;
-        }
-
-        private static DbParameter Bit(string name, bool value)
-        {
-            return new DbParameter(name, value ? 1 : 0);
         }
 
         private DataTable Call(string procedure, params DbParameter[] parameters)

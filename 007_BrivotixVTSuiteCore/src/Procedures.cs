@@ -14,6 +14,14 @@ namespace Brivotix.VTSuite.Core
     internal static class Procedures
     {
         /**
+        * A flag as the schema keeps it, 1 or 0.
+        */
+        public static DbParameter Bit(string name, bool value)
+        {
+            return new DbParameter(name, value ? 1 : 0);
+        }
+
+        /**
         * The procedure's rows, or null when it answers none or fails (the failure is logged as
         * the caller's).
         */

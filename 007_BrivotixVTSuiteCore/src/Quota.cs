@@ -152,28 +152,19 @@ namespace Brivotix.VTSuite.Core
         {
             if (operation != PRINT && !Allowed(operation, quantity))
                 return 0;
-            DataBase dataBase = null;
-            try
+            DataTable dataTable = Procedures.Call(connections, logger, "Quota", "quota_use",
+                new DbParameter("pUserId", userId), new DbParameter("pGroupId", groupId), new DbParameter("pMFPId", MfpId),
+                new DbParameter("pOperation", operation), new DbParameter("pQuantity", quantity),
+                new DbParameter("pUnique", LoadUser().QuotaType == QuotaType.UNIQUE ? 1 : 0),
+                new DbParameter("pColor", color), new DbParameter("pDuplex", duplex), new DbParameter("pOperativeInf", info),
+                new DbParameter("pJobId", jobId), new DbParameter("pJobName", jobName), new DbParameter("pJobType", jobType),
+                new DbParameter("pClientAddress", client), new DbParameter("pQueueName", queue));
+            if (dataTable == null)
             {
-                dataBase = (DataBase)connections.Get();
-                DataTable dataTable = dataBase.Execute("quota_use",
-                    new DbParameter("pUserId", userId), new DbParameter("pGroupId", groupId), new DbParameter("pMFPId", MfpId),
-                    new DbParameter("pOperation", operation), new DbParameter("pQuantity", quantity),
-                    new DbParameter("pUnique", LoadUser().QuotaType == QuotaType.UNIQUE ? 1 : 0),
-                    new DbParameter("pColor", color), new DbParameter("pDuplex", duplex), new DbParameter("pOperativeInf", info),
-                    new DbParameter("pJobId", jobId), new DbParameter("pJobName", jobName), new DbParameter("pJobType", jobType),
-                    new DbParameter("pClientAddress", client), new DbParameter("pQueueName", queue));
-                connections.Free(dataBase);
-                return int.Parse(dataTable.Rows[0][0].ToString());
-            }
-            catch (Exception ex)
-            {
-                if (dataBase != null)
-                    connections.Free(dataBase);
-                logger.Write("Error = " + ex + "\r\n" + " StackTrace =" + new StackTrace(true), " || Quota - decCurrentQuota");
                 Refuse(NOT_SAVED, "Error saving the transaction.");
                 return 0;
             }
+            return int.Parse(dataTable.Rows[0][0].ToString());
         }
 
         // The user, loaded once.

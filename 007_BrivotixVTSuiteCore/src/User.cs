@@ -279,20 +279,20 @@ namespace Brivotix.VTSuite.Core
                 new DbParameter("pName", Name ?? ""), new DbParameter("pSurname", Surname ?? ""), new DbParameter("pEmail", Email ?? ""),
                 new DbParameter("pGroupId", GroupId), new DbParameter("pUserType", (int)UserType), new DbParameter("pStatus", (int)Status),
                 new DbParameter("pCardID", CardID ?? ""), new DbParameter("pPinID", PinID ?? ""),
-                Bit("pFlagCardID", FlagCardID), Bit("pFlagPinID", FlagPinID),
-                Bit("pCanCopy", CanCopy), Bit("pCanEmail", CanEmail), Bit("pCanFtp", CanFtp),
-                Bit("pCanFax", CanFax), Bit("pCanPrint", CanPrint), Bit("pCanEco", CanEco),
+                Procedures.Bit("pFlagCardID", FlagCardID), Procedures.Bit("pFlagPinID", FlagPinID),
+                Procedures.Bit("pCanCopy", CanCopy), Procedures.Bit("pCanEmail", CanEmail), Procedures.Bit("pCanFtp", CanFtp),
+                Procedures.Bit("pCanFax", CanFax), Procedures.Bit("pCanPrint", CanPrint), Procedures.Bit("pCanEco", CanEco),
                 new DbParameter("pCurrentQuotaCopy", CurrentQuotaCopy), new DbParameter("pCurrentQuotaEmail", CurrentQuotaEmail),
                 new DbParameter("pCurrentQuotaFtp", CurrentQuotaFtp), new DbParameter("pCurrentQuotaFax", CurrentQuotaFax),
                 new DbParameter("pCurrentQuotaPrint", CurrentQuotaPrint), new DbParameter("pCurrentQuotaEco", CurrentQuotaEco),
                 new DbParameter("pUsedQuotaCopy", UsedQuotaCopy), new DbParameter("pUsedQuotaEmail", UsedQuotaEmail),
                 new DbParameter("pUsedQuotaFtp", UsedQuotaFtp), new DbParameter("pUsedQuotaFax", UsedQuotaFax),
                 new DbParameter("pUsedQuotaPrint", UsedQuotaPrint), new DbParameter("pUsedQuotaEco", UsedQuotaEco),
-                Bit("pFlagIlimitedCopy", FlagIlimitedCopy), Bit("pFlagIlimitedEmail", FlagIlimitedEmail),
-                Bit("pFlagIlimitedFtp", FlagIlimitedFtp), Bit("pFlagIlimitedFax", FlagIlimitedFax),
-                Bit("pFlagIlimitedPrint", FlagIlimitedPrint), Bit("pFlagIlimitedEco", FlagIlimitedEco),
-                Bit("pFlagColorCopy", FlagColorCopy), Bit("pFlagColorPrint", FlagColorPrint),
-                Bit("pFlagNeedPassword", FlagNeedPassword), Bit("pFlagAdministratorMFP", FlagAdministratorMFP),
+                Procedures.Bit("pFlagIlimitedCopy", FlagIlimitedCopy), Procedures.Bit("pFlagIlimitedEmail", FlagIlimitedEmail),
+                Procedures.Bit("pFlagIlimitedFtp", FlagIlimitedFtp), Procedures.Bit("pFlagIlimitedFax", FlagIlimitedFax),
+                Procedures.Bit("pFlagIlimitedPrint", FlagIlimitedPrint), Procedures.Bit("pFlagIlimitedEco", FlagIlimitedEco),
+                Procedures.Bit("pFlagColorCopy", FlagColorCopy), Procedures.Bit("pFlagColorPrint", FlagColorPrint),
+                Procedures.Bit("pFlagNeedPassword", FlagNeedPassword), Procedures.Bit("pFlagAdministratorMFP", FlagAdministratorMFP),
                 new DbParameter("pQuotaType", (int)QuotaType), new DbParameter("pQuotaMonth", QuotaMonth), new DbParameter("pQuotaYear", QuotaYear),
                 new DbParameter("pUpdateUser", UUser.GetUserId()));
             if (dataTable == null || Number(dataTable.Rows[0], "UserId") <= 0)
@@ -303,11 +303,6 @@ namespace Brivotix.VTSuite.Core
             if (create == 1)
                 UserId = Number(dataTable.Rows[0], "UserId");
             return true;
-        }
-
-        private static DbParameter Bit(string name, bool value)
-        {
-            return new DbParameter(name, value ? 1 : 0);
         }
 
         public bool Delete()
