@@ -93,10 +93,12 @@ namespace Brivotix.Tests
     public class VTSuiteServiceTests : IClassFixture<VTSuiteServerFixture>
     {
         private readonly Printer printer;
+        private readonly int port;
         private readonly PoolManager pool = Vts.Pool();
 
         public VTSuiteServiceTests(VTSuiteServerFixture fixture)
         {
+            port = fixture.Port;
             printer = new Printer(fixture.Port);
         }
 
@@ -125,6 +127,14 @@ namespace Brivotix.Tests
             Assert.Equal("98", unknown["Result"]);
             Assert.Equal("Command not valid", unknown["Description"]);
             Assert.Equal("98", printer.SendText("<DataMessage><Command>ECHO</Command>")["Result"]);
+        }
+
+        [Fact]
+        public void AConnectionClosedWithoutAMessageLeavesTheServiceServing()
+        {
+            new TcpClient("127.0.0.1", port).Close();
+            Thread.Sleep(500);
+            Assert.Equal("00", Send("Command", "ECHO", "MFPIdentificator", "m1")["Result"]);
         }
 
         [Fact]

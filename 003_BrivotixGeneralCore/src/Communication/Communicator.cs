@@ -38,15 +38,23 @@ namespace Brivotix.General.Core.Communication
             return message.ToString();
         }
 
+        /// <summary>
+        /// Sends a message; a side the other end has already closed is not an error.
+        /// </summary>
         public void Write(string message)
         {
-            socket.Send(Encoding.UTF8.GetBytes(message));
+            try
+            {
+                socket.Send(Encoding.UTF8.GetBytes(message));
+            }
+            catch (SocketException)
+            {
+            }
         }
 
         /// <summary>
-        /// Ends the conversation in both directions. The socket itself stays open, so its end
-        /// points can still be read, as the callers do to log them; a side the other end has
-        /// already closed is not an error.
+        /// Ends the conversation in both directions and closes the socket; a side the other end
+        /// has already closed is not an error. Callers read the end points before.
         /// </summary>
         public void Disconnect()
         {
@@ -57,6 +65,7 @@ namespace Brivotix.General.Core.Communication
             catch (SocketException)
             {
             }
+            socket.Close();
         }
     }
 }

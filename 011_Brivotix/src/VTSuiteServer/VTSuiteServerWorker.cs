@@ -137,7 +137,10 @@ namespace VTSuiteServer
             // we need the actual connection to close in order to return it to connection pool
             DataBase dataBase = null;
             dm.ProcessMessage(dataReceive);
-            logger.Write("Init Receive from " + socket.RemoteEndPoint.ToString() + " DataMessage:" + DeletePassword(dataReceive));
+            // Read once: under Mono the end point is asked of the connection each time, and is gone
+            // once the other side has reset it.
+            string remoteEndPoint = socket.RemoteEndPoint.ToString();
+            logger.Write("Init Receive from " + remoteEndPoint + " DataMessage:" + DeletePassword(dataReceive));
             dm.setSocket(socket);
 
             Quota quota = null;
@@ -966,7 +969,7 @@ namespace VTSuiteServer
                 dm.UserName = dm.UserName;
                 dm.processXML();
                 communicator.Write(dm.getXML());
-                logger.Write("Sending to " + socket.RemoteEndPoint.ToString() + " at " + socket.LocalEndPoint.ToString() + " :" + DeletePassword(dm.getXML()));
+                logger.Write("Sending to " + remoteEndPoint + " at " + socket.LocalEndPoint.ToString() + " :" + DeletePassword(dm.getXML()));
                 communicator.Disconnect();
             }
             catch (System.Exception e)
@@ -979,7 +982,7 @@ namespace VTSuiteServer
                 dm.processXML();
                 communicator.Write(dm.getXML());
                 logger.Write("ERROR = " + e + " || VTSuiteServerWorker - Process");
-                logger.Write("Sending to " + socket.RemoteEndPoint.ToString() + " at " + socket.LocalEndPoint.ToString() + " :" + DeletePassword(dm.getXML()));
+                logger.Write("Sending to " + remoteEndPoint + " at " + socket.LocalEndPoint.ToString() + " :" + DeletePassword(dm.getXML()));
                 communicator.Disconnect();
             }
         }
