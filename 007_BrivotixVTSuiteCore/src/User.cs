@@ -439,11 +439,17 @@ namespace Brivotix.VTSuite.Core
                 if (entry == null)
                     return false;
                 string dn = entry.Path.Substring(entry.Path.IndexOf('/', "LDAP://".Length) + 1);
-                // Entries and searchers are disposed, so that their connections are not left to
-                // the finalizer, which can race with the connection's reader thread under Mono.
-                using (DirectoryEntry bound = new DirectoryEntry(domain.Path, dn, password, Binding(authenticationType)))
-                using (DirectorySearcher searcher = new DirectorySearcher(bound, "(objectClass=*)"))
+                DirectoryEntry bound = new DirectoryEntry(domain.Path, dn, password, Binding(authenticationType));
+                DirectorySearcher searcher = new DirectorySearcher(bound, "(objectClass=*)");
+                try
+                {
                     return searcher.FindOne() != null;
+                }
+                finally
+                {
+                    Close(searcher);
+                    Close(bound);
+                }
             }
             catch (Exception ex)
             {
@@ -510,11 +516,34 @@ namespace Brivotix.VTSuite.Core
             string account = UserName.Substring(UserName.IndexOf('\\') + 1);
             foreach (string special in new[] { "\\", "*", "(", ")" })
                 account = account.Replace(special, "\\" + ((int)special[0]).ToString("x2"));
-            using (DirectoryEntry root = new DirectoryEntry(domain.Path, serverUser, serverPassword, Binding(authenticationType)))
-            using (DirectorySearcher searcher = new DirectorySearcher(root, "(" + userAttribute + "=" + account + ")"))
+            DirectoryEntry root = new DirectoryEntry(domain.Path, serverUser, serverPassword, Binding(authenticationType));
+            DirectorySearcher searcher = new DirectorySearcher(root, "(" + userAttribute + "=" + account + ")");
+            try
             {
                 searcher.PropertiesToLoad.Add("memberOf");
                 return searcher.FindOne();
+            }
+            finally
+            {
+                Close(searcher);
+                Close(root);
+            }
+        }
+
+        /// <summary>
+        /// Entries and searchers are disposed, so that their connections are not left to the
+        /// finalizer, which can race with the connection's reader thread under Mono. Disposing
+        /// races with it too: Mono's LDAP client then throws a NullReferenceException from its
+        /// Disconnect, after the answer is in hand.
+        /// </summary>
+        private static void Close(IDisposable directoryObject)
+        {
+            try
+            {
+                directoryObject.Dispose();
+            }
+            catch (NullReferenceException)
+            {
             }
         }
 
