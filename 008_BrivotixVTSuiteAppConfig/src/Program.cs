@@ -29,8 +29,11 @@ namespace Brivotix.VTSuite.AppConfig
             }
             string password = args.Length > 1 ? args[1] : "";
             User user = new User(args.Length > 0 ? args[0] : "", password, connections, logger);
-            if (!user.ValidateUser(new Domain { Name = "" }, password, false, AuthenticationType.Simple, "", "", "",
-                                   ActiveDirectoryType.AD_MS, null, ""))
+            // Only database users sign in here: the configurator has no directory to check a
+            // network user's password against.
+            if (!user.Load() || user.UserType == UserType.NETWORK_USER
+                || !user.ValidateUser(new Domain { Name = "" }, password, false, AuthenticationType.Simple, "", "", "",
+                                      ActiveDirectoryType.AD_MS, null, ""))
             {
                 MessageBox.Show("The user or the password is not valid.", "VTSuite", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return;

@@ -505,8 +505,8 @@ namespace Brivotix.VTSuite.AppConfig
 					currentmfp.FlagAuthenticationCard = ls_Data[4].Trim().Equals("True");
 					currentmfp.FlagAuthenticationPin = ls_Data[5].Trim().Equals("True");
 					// An empty column gives FrameworkVersion.Null. Otherwise the last character is
-					// parsed as a digit and one is subtracted, for example a value ending in 4
-					// gives enum value 3.
+					// parsed as a digit and taken as the enum value, for example a value ending
+					// in 4 (V1_4) gives enum value 4.
 					currentmfp.FrameworkVersion = (ls_Data[6].Trim().Equals(""))?FrameworkVersion.Null:((FrameworkVersion)(int.Parse(ls_Data[6].Substring(ls_Data[6].Trim().Length - 1))));
 					currentmfp.Status = (ls_Data[7].ToString().Trim().Equals("Active"))?Status.Active:Status.Inactive;					
 					currentmfp.CreateUserId = int.Parse(ls_Data[8].Trim());

@@ -16,7 +16,7 @@ namespace System.Windows.Forms
     public class Ribbon : Control
     {
         private readonly FlowLayoutPanel tabStrip = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 30 };
-        private readonly FlowLayoutPanel panels = new FlowLayoutPanel { Dock = DockStyle.Fill };
+        private readonly FlowLayoutPanel panels = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
         private readonly Button orb = new Button { Text = "\u2630", Width = 30, Height = 26, Visible = false };
         private RibbonTab activeTab;
 
@@ -28,6 +28,12 @@ namespace System.Windows.Forms
             Controls.Add(tabStrip);
             orb.Click += delegate { OrbDropDown.Menu().Show(orb, new Point(0, orb.Height)); };
             tabStrip.Controls.Add(orb);
+            // The ribbon's empty part, beside the tabs and the panels, is the ribbon's own.
+            foreach (Control part in new Control[] { tabStrip, panels })
+            {
+                part.Click += delegate(object sender, EventArgs e) { OnClick(e); };
+                part.DoubleClick += delegate(object sender, EventArgs e) { OnDoubleClick(e); };
+            }
         }
 
         public RibbonTabCollection Tabs { get; private set; }
@@ -184,6 +190,16 @@ namespace System.Windows.Forms
 
         public event EventHandler Click;
 
+        internal void OnClick()
+        {
+            if (Click != null)
+                Click(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// A click on the panel's surface, or on an item of it that has no Click handler of its
+        /// own, raises the panel's Click.
+        /// </summary>
         internal GroupBox Box()
         {
             if (box != null)
@@ -192,9 +208,10 @@ namespace System.Windows.Forms
             FlowLayoutPanel buttons = new FlowLayoutPanel { Location = new Point(3, 16), AutoSize = true, WrapContents = false };
             foreach (RibbonItem item in Items)
                 if (!(item is RibbonSeparator))
-                    buttons.Controls.Add(item.Button());
+                    buttons.Controls.Add(item.Button(this));
             box.Controls.Add(buttons);
-            box.Click += delegate { if (Click != null) Click(this, EventArgs.Empty); };
+            box.Click += delegate { OnClick(); };
+            buttons.Click += delegate { OnClick(); };
             return box;
         }
     }
@@ -202,14 +219,14 @@ namespace System.Windows.Forms
     [DesignTimeVisible(false)]
     public class RibbonItem : Component
     {
-        private Button button;
+        private readonly List<Button> buttons = new List<Button>();
         private bool enabled = true;
         private bool visible = true;
         private string text;
 
         public string Name { get; set; }
 
-        public string Text { get { return text; } set { text = value; if (button != null) button.Text = value; } }
+        public string Text { get { return text; } set { text = value; buttons.ForEach(button => button.Text = value); } }
 
         public Image Image { get; set; }
 
@@ -217,9 +234,9 @@ namespace System.Windows.Forms
 
         public Image LargeImage { get; set; }
 
-        public bool Enabled { get { return enabled; } set { enabled = value; if (button != null) button.Enabled = value; } }
+        public bool Enabled { get { return enabled; } set { enabled = value; buttons.ForEach(button => button.Enabled = value); } }
 
-        public bool Visible { get { return visible; } set { visible = value; if (button != null) button.Visible = value; } }
+        public bool Visible { get { return visible; } set { visible = value; buttons.ForEach(button => button.Visible = value); } }
 
         public event EventHandler Click;
 
@@ -229,13 +246,17 @@ namespace System.Windows.Forms
                 Click(this, EventArgs.Empty);
         }
 
-        internal Button Button()
+        // The item's button in a panel: an item of two panels has a button in each.
+        internal Button Button(RibbonPanel panel)
         {
-            if (button == null)
+            Button button = new Button { Text = Text ?? Name, AutoSize = true, Enabled = enabled, Visible = visible, Tag = this };
+            button.Click += delegate
             {
-                button = new Button { Text = Text ?? Name, AutoSize = true, Enabled = enabled, Visible = visible, Tag = this };
-                button.Click += delegate { OnClick(); };
-            }
+                OnClick();
+                if (Click == null)
+                    panel.OnClick();
+            };
+            buttons.Add(button);
             return button;
         }
 

@@ -38,6 +38,10 @@ namespace Brivotix.Tests
             {
                 Assembly.GetAssembly(typeof(frmConfigurator)).EntryPoint.Invoke(null, new object[] { new[] { "admin", "wrong" } });
                 Assert.Equal(new[] { "VTSuite" }, gui.Captions);
+                User network = new User(-1, pool, Vts.Logger) { UserName = "BRIVOTIX\\" + Vts.Unique("n"), GroupId = 1, UserType = UserType.NETWORK_USER, FlagNeedPassword = true };
+                network.Create();
+                Assembly.GetAssembly(typeof(frmConfigurator)).EntryPoint.Invoke(null, new object[] { new[] { network.UserName, "pw" } });
+                Assert.Equal(new[] { "VTSuite", "VTSuite" }, gui.Captions);
 
                 using (frmConfigurator form = Gui.Open("admin", "admin"))
                     Assert.Equal(new[] { "Groups", "Users", "Printers", "Parameters", "Reports", "Exit" }, Gui.Tabs(form));
@@ -336,6 +340,12 @@ namespace Brivotix.Tests
 
                 Gui.Click(form, "Groups", "ribbonButton1");
                 Assert.Equal("About", gui.Captions.Last());
+                gui.Captions.Clear();
+                Gui.Click(form, "Users", "ribbonButton2");
+                Assert.Equal(new[] { "About" }, gui.Captions);
+                Gui.Click(form, "Parameters", null);
+                Gui.Click(form, "Printers", "ribbonButton3");
+                Assert.Equal(new[] { "About", "About" }, gui.Captions);
             }
         }
     }
