@@ -60,9 +60,10 @@ namespace Brivotix.GarriVio.Server
             try
             {
                 this.__continue = false;
-                // The sender and the cleaner end with the server.
-                serverAlive.Stop();
-                deleteFiles.Stop();
+                // The sender and the cleaner end with the server; either is missing when the
+                // constructor failed.
+                serverAlive?.Stop();
+                deleteFiles?.Stop();
                 base.stop();
             }
             catch (System.Exception e)

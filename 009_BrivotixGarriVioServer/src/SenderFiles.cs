@@ -142,6 +142,7 @@ namespace Brivotix.GarriVio.Server
                                 logger.Write("Rotate90:" + s);
                             }
 
+                            MemoryStream encoded = new MemoryStream();
                             ImageCodecInfo l_codec = GetEncoderInfo("image/tiff");
                             if (l_codec != null)
                             {
@@ -151,16 +152,20 @@ namespace Brivotix.GarriVio.Server
                                     (Int64)EncoderValue.CompressionCCITT4);
                                 ll_encoderParameters.Param[0] = l_encoderParameter;
 
-                                // This saves over the same file the image was loaded from. An
-                                // encoder failure lands in the catch below, which skips the file
-                                // silently, so the file is then sent unmodified.
-                                img.Save(s, l_codec, ll_encoderParameters);
+                                // Encoded into memory first and saved over the file it was loaded
+                                // from only once encoding succeeded. An encoder failure lands in
+                                // the catch below, which skips the file silently, so the file is
+                                // then sent unmodified.
+                                img.Save(encoded, l_codec, ll_encoderParameters);
                             }
                             else
                             {
                                 logger.Write("Using Encoder default");
-                                img.Save(s, ImageFormat.Tiff);
+                                img.Save(encoded, ImageFormat.Tiff);
                             }
+                            // Released first: Image.FromFile keeps the file locked.
+                            img.Dispose();
+                            File.WriteAllBytes(s, encoded.ToArray());
                             
                         }
                         // Disposal must happen here, before the next file is read, because

@@ -14,8 +14,11 @@ namespace Brivotix.Tests
     // GarriVioServer as the service starts it, from a settings file beside the tests whose roots
     // are folders made here, sending to the local vsftpd servers (their files are under
     // /home/garrivio) and cleaning old folders.
-    public class GarriVioTests
+    public class GarriVioTests : IDisposable
     {
+        // A 60x80 grayscale JPEG (8 bits, one component), as scanners write them.
+        private const string GrayPage = "/9j/4AAQSkZJRgABAQAAAQABAAD/2wBDABQODxIPDRQSEBIXFRQYHjIhHhwcHj0sLiQySUBMS0dARkVQWnNiUFVtVkVGZIhlbXd7gYKBTmCNl4x9lnN+gXz/wAALCABQADwBAREA/8QAGAABAQEBAQAAAAAAAAAAAAAAAAYHBQT/xAAqEAACAgECBQMDBQAAAAAAAAAAAQIDBAUGESE1dLISQVEVFlNVkpPR0v/aAAgBAQAAPwCk1fVaNHxY5GTCyUJTUEq0m+PBv3a+DkffOmfgy/2R/wBHu0jcmHrGVLHxq74zjBzbsikuHFL2b+TsAAEzv3otPcx8ZGflNsLrV3bS8omgAAEzv3otPcx8ZGflNsLrV3bS8omgAAE7vXGvytJqhjU2XTV6bjXByaXplz5ER9H1P9Oy/wCCX9FDsnAzMXVrp5OLfTB0NKVlbim/VHlzLgAAAAAAAAAAAAAAAAAAAAAAAAAA/9k=";
+
         private readonly string root = Path.Combine(Path.GetTempPath(), "garrivio" + Guid.NewGuid().ToString("N"));
         private readonly string today = DateTime.Now.ToString("yyyyMMdd");
 
@@ -53,6 +56,12 @@ namespace Brivotix.Tests
             return folder;
         }
 
+        public void Dispose()
+        {
+            if (Directory.Exists(root))
+                Directory.Delete(root, true);
+        }
+
         private static void WaitFor(Func<bool> condition)
         {
             Stopwatch watch = Stopwatch.StartNew();
@@ -82,6 +91,15 @@ namespace Brivotix.Tests
             string todaySent = Folder("Scans/E101-TODAY", 0);
             string oldOther = Folder("Temp/X200-OLD", 48);
             string oldNotSent = Folder("Scans/X300-OLD", 48);
+            string gray = Folder("Scans/P126-GRAY", 0);
+            File.WriteAllBytes(Path.Combine(gray, "page0A.jpg"), Convert.FromBase64String(GrayPage));
+            Directory.SetLastWriteTime(gray, DateTime.Now.AddHours(-1));
+            // What earlier runs sent is removed, so what is checked below is this run's.
+            foreach (string file in new[] { "upload/001-123-REF1-2.zip", "upload/001-126-GRAY-1.zip", "index/001-456-REF2-1.zip" })
+                File.Delete("/home/garrivio/" + file);
+            foreach (string folder in new[] { "digiturf/321-" + today + "-001-A-B-1", "cheques/654-" + today + "-001-C-D-1" })
+                if (Directory.Exists("/home/garrivio/" + folder))
+                    Directory.Delete("/home/garrivio/" + folder, true);
             bool writing = true;
             Thread writer = new Thread(() => { while (writing) { File.AppendAllText(Path.Combine(busy, "scan.txt"), "x"); Thread.Sleep(100); } });
             writer.Start();
@@ -89,7 +107,8 @@ namespace Brivotix.Tests
             try
             {
                 WaitFor(() => Directory.Exists(Path.Combine(root, "Scans/E123-REF1")) && Directory.Exists(Path.Combine(root, "INDEX/E456-REF2"))
-                              && Directory.Exists(Path.Combine(root, "Digiturf/E321-A-B")) && Directory.Exists(Path.Combine(root, "Cheques/E654-C-D")));
+                              && Directory.Exists(Path.Combine(root, "Digiturf/E321-A-B")) && Directory.Exists(Path.Combine(root, "Cheques/E654-C-D"))
+                              && Directory.Exists(Path.Combine(root, "Scans/E126-GRAY")));
                 string zip = "/home/garrivio/upload/001-123-REF1-2.zip";
                 Assert.True(File.Exists(zip));
                 using (Image turned = Unzipped(zip, "page0A.jpg"))
@@ -99,6 +118,12 @@ namespace Brivotix.Tests
                 }
                 using (Image wide = Unzipped(zip, "page1A.jpg"))
                     Assert.Equal(ImageFormat.Jpeg, wide.RawFormat);
+                // Mono's TIFF encoder can't write the turned grayscale page: it is sent as it was.
+                using (Image grayPage = Unzipped("/home/garrivio/upload/001-126-GRAY-1.zip", "page0A.jpg"))
+                {
+                    Assert.Equal(ImageFormat.Jpeg, grayPage.RawFormat);
+                    Assert.Equal(new Size(60, 80), grayPage.Size);
+                }
                 using (Image notTurned = Unzipped("/home/garrivio/index/001-456-REF2-1.zip", "page0A.jpg"))
                     Assert.Equal(new Size(100, 300), notTurned.Size);
                 Assert.True(File.Exists("/home/garrivio/digiturf/321-" + today + "-001-A-B-1/page0A.jpg"));
