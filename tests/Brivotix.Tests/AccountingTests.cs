@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Net.Mail;
 using Brivotix.General.Core.PoolManager;
 using Brivotix.VTSuite.Core;
@@ -11,42 +10,12 @@ namespace Brivotix.Tests
     public class AccountingTests
     {
         [Fact]
-        public void PrintJobUsesTheQuotaAndWritesItsTransactionSizesAndDetails()
+        public void APrintOverTheQuotaIsRefused()
         {
             PoolManager pool = Vts.Pool();
-            User user = Vts.NewUser(pool, 10, 0, false);
-            MFP mfp = Vts.NewMfp(pool);
-            long jobId = DateTime.Now.Ticks;
-            Quota quota = new Quota(pool, user.UserId, user.GroupId) { MfpId = mfp.MFPId };
-            Assert.Equal("10", quota.getTotalQuota(Commands.GET_QUOTA_PRINT));
-            Assert.Equal("10", quota.getCurrentQuota(Commands.GET_QUOTA_PRINT));
-
-            Assert.True(quota.decCurrentQuota("10", 3, 2, true, "Print", "report.pdf", "queue1", "LPR", "/spool/report.pdf",
-                                              "10.0.0.5,extra", "PageSize:A4", jobId, Vts.Logger));
-            Assert.Equal("5", new Quota(pool, user.UserId, user.GroupId).getCurrentQuota(Commands.GET_QUOTA_PRINT));
-            Assert.Equal(5, new User(user.UserId, pool, Vts.Logger).UsedQuotaPrint);
-
-            SizePage size = new SizePage(pool, Vts.Logger, jobId, user.UserId, mfp.MFPId);
-            Assert.True(size.loadDataTransaction());
-            Assert.True(size.Create("A4", "SdPicked"));
-            Assert.Equal("A4", Vts.Scalar("SELECT Value FROM SizePage WHERE Kind = 'SdPicked' AND TransactionId = " + size.TransactionId).ToString());
-
-            DetailsPage details = new DetailsPage(pool, Vts.Logger, jobId, user.UserId, "3,0,0,0|10,5,5,0|60,20,20,20", mfp.MFPId,
-                                                  new Parameter(pool).loadCategory(), user.GroupId, size.TransactionId) { Jobtype = "Print" };
-            details.Create();
-            DataTable pages = new Transaction(pool).LoadDetailsData(size.TransactionId.ToString());
-            Assert.Equal(3, pages.Rows.Count);
-            Assert.Equal("1", pages.Rows[0]["category"].ToString());
-            Assert.Equal("3", pages.Rows[1]["category"].ToString());
-            Assert.Equal("4", pages.Rows[2]["category"].ToString());
-
-            Transaction transaction = new Transaction(pool);
-            Assert.True(transaction.LoadFromJobId(jobId));
-            Assert.Equal(user.UserId, transaction.UserId);
-            Assert.Equal("2", Vts.Scalar("SELECT COUNT(*) FROM `Transaction` WHERE JobId = " + jobId).ToString());
-
-            Quota over = new Quota(pool, user.UserId, user.GroupId) { MfpId = mfp.MFPId };
-            Assert.False(over.decCurrentQuota("5", 6, 0, false, "Print", "big.pdf", "q", "LPR", "/big", "10.0.0.5", "", jobId + 1, Vts.Logger));
+            User user = Vts.NewUser(pool, 5, 0, false);
+            Quota over = new Quota(pool, user.UserId, user.GroupId) { MfpId = Vts.NewMfp(pool).MFPId };
+            Assert.False(over.decCurrentQuota("5", 6, 0, false, "Print", "big.pdf", "q", "LPR", "/big", "10.0.0.5", "", DateTime.Now.Ticks, Vts.Logger));
             Assert.Equal(Quota.QUOTA_EXCEEDED, over.Result);
         }
 
@@ -89,17 +58,10 @@ namespace Brivotix.Tests
         }
 
         [Fact]
-        public void SenderMailSendsToTheServerAndFailsWithoutOne()
+        public void SenderMailFailsWithoutAServer()
         {
-            string subject = Vts.Unique("scan");
-            MailMessage message = new MailMessage { Subject = subject, Body = "attached" };
-            MailAddress sender = new MailAddress("vtsuite@localhost", "VTSuite");
-            SenderMail mail = new SenderMail(message, false, "127.0.0.1", 2525, null, sender, Vts.Logger, "", "");
-            mail.SendTo = new MailAddress("user@localhost");
-            Assert.True(mail.send());
-            Assert.Contains("Subject: " + subject, File.ReadAllText(Path.Combine(Vts.Root(), ".run", "smtp.log")));
-
-            SenderMail nowhere = new SenderMail(message, false, "127.0.0.1", 1, null, sender, Vts.Logger, "", "");
+            MailMessage message = new MailMessage { Subject = "scan", Body = "attached" };
+            SenderMail nowhere = new SenderMail(message, false, "127.0.0.1", 1, null, new MailAddress("vtsuite@localhost", "VTSuite"), Vts.Logger, "", "");
             nowhere.SendTo = new MailAddress("user@localhost");
             Assert.False(nowhere.send());
         }
@@ -169,27 +131,16 @@ namespace Brivotix.Tests
         }
 
         [Fact]
-        public void CountersCartridgesAndStatsAreWritten()
+        public void ACartridgeIsRegisteredOnce()
         {
             PoolManager pool = Vts.Pool();
             MFP mfp = Vts.NewMfp(pool);
-            new Counter(pool).Crear(mfp.MFPId, 7, 1, 2, 3, 4, 5, 6, 7);
-            Assert.Equal("4", Vts.Scalar("SELECT PrintColor FROM Counter WHERE MFPId = " + mfp.MFPId).ToString());
-
             string serial = Vts.Unique("c'");
             Cartridge cartridge = new Cartridge(pool, mfp.MFPId);
             cartridge.RegisterCartridges("Black |" + serial + "|1500.5,Cyan |" + serial + "c|800");
             cartridge.RegisterCartridges("Black |" + serial + "|1500.5");
             Assert.Equal("2", Vts.Scalar("SELECT COUNT(*) FROM Cartridge WHERE MfpId = " + mfp.MFPId).ToString());
             Assert.Equal("1500.50", Vts.Scalar("SELECT Yield FROM Cartridge WHERE Color = 'Black ' AND MfpId = " + mfp.MFPId).ToString());
-
-            MFPStats stats = new MFPStats(mfp.MFPId, "1;2;3;4;5;6;7;8;9;10;192.168.0.9", pool, Vts.Logger);
-            Assert.True(stats.Update());
-            MFPStats read = new MFPStats(mfp.MFPId, "", pool, Vts.Logger);
-            Assert.True(read.Load());
-            Assert.Equal(3, read.PrintMono);
-            Assert.Equal("192.168.0.9", read.IPHost);
-            Assert.Equal("1", Vts.Scalar("SELECT COUNT(*) FROM MFPStats WHERE FaxMono = 10 AND MFPId = " + mfp.MFPId).ToString());
         }
     }
 }

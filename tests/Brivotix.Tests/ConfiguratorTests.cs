@@ -105,6 +105,10 @@ namespace Brivotix.Tests
                 Assert.Equal("Card", gui.Captions.Last());
                 Assert.True(saved.Load());
                 Assert.Equal("", saved.CardID);
+                Gui.Find<TextBox>(panel, "txtUserName").Text = other.UserName;
+                Gui.Click(form, "Users", "Save");
+                Assert.Equal("User name", gui.Captions.Last());
+                Gui.Find<TextBox>(panel, "txtUserName").Text = name;
 
                 string excel = Csv("users") + ".xls";
                 gui.FilePath = excel;
@@ -158,11 +162,13 @@ namespace Brivotix.Tests
                 Assert.True(saved.Load());
                 Assert.Equal(FrameworkVersion.V1_2, saved.FrameworkVersion);
 
+                new MFPStats(saved.MFPId, "1;2;3;4;5;6;7;8;9;10;10.0.0.9", pool, Vts.Logger).Update();
                 Gui.Find<TextBox>(panel, "txtFilterMfp").Text = mac;
                 Gui.Click(form, "Printers", "Refresh");
                 ListBox list = Gui.Find<ListBox>(panel, "lstRecords");
                 Assert.Equal(1, list.Items.Count);
                 list.SelectedIndex = 0;
+                Assert.Equal("3", Gui.Find<TextBox>(panel, "txtPrintMono").Text);
                 Gui.Find<TextBox>(panel, "txtDescription").Text = "Edited " + mac;
                 Gui.Click(form, "Printers", "Save");
                 Assert.True(saved.Load());
@@ -267,6 +273,7 @@ namespace Brivotix.Tests
         [Fact]
         public void AGeneralParameterIsChangedAndSaved()
         {
+            using (Gui gui = new Gui())
             using (frmConfigurator form = Gui.Open("admin", "admin"))
             {
                 Gui.Click(form, "Parameters", null);

@@ -20,6 +20,9 @@ namespace Brivotix.Tests
     {
         public readonly int Port;
         public readonly Brivotix.VTSuite.Server.VTSuiteServer Server;
+        // How long the day's logs were before this server started: earlier runs and other servers
+        // write to the same files.
+        private readonly Dictionary<string, long> logsBefore = new Dictionary<string, long>();
 
         public VTSuiteServerFixture() : this(settings => settings)
         {
@@ -36,8 +39,22 @@ namespace Brivotix.Tests
                 edit(File.ReadAllText(Path.Combine(shipped, "Brivotix.VTSuite.Server.Config.xml")).Replace("<PortServer>60503<", "<PortServer>" + Port + "<")
                     .Replace("<ServerAliveTimeToSleep>60<", "<ServerAliveTimeToSleep>1<").Replace("<MFPMonitorTimeToSleep>60000<", "<MFPMonitorTimeToSleep>1000<")));
             File.Copy(Path.Combine(shipped, "IP.txt"), AppDomain.CurrentDomain.BaseDirectory + "IP.txt", true);
+            foreach (string log in new[] { "VTSuite.Service_ServerAlive", "VTSuite.MFPAlives" })
+                logsBefore[log] = File.Exists(LogFile(log)) ? new FileInfo(LogFile(log)).Length : 0;
             Server = new Brivotix.VTSuite.Server.VTSuiteServer();
             Server.start();
+        }
+
+        private static string LogFile(string name)
+        {
+            return AppDomain.CurrentDomain.BaseDirectory + "Logs/" + name + "_Log_" + DateTime.Now.ToShortDateString().Replace("/", "-") + ".log";
+        }
+
+        // What this server wrote to one of those logs.
+        public string Written(string name)
+        {
+            byte[] log = File.Exists(LogFile(name)) ? File.ReadAllBytes(LogFile(name)) : new byte[0];
+            return log.Length > logsBefore[name] ? Encoding.UTF8.GetString(log, (int)logsBefore[name], log.Length - (int)logsBefore[name]) : "";
         }
 
         public void Dispose()
@@ -92,12 +109,14 @@ namespace Brivotix.Tests
 
     public class VTSuiteServiceTests : IClassFixture<VTSuiteServerFixture>
     {
+        private readonly VTSuiteServerFixture fixture;
         private readonly Printer printer;
         private readonly int port;
         private readonly PoolManager pool = Vts.Pool();
 
         public VTSuiteServiceTests(VTSuiteServerFixture fixture)
         {
+            this.fixture = fixture;
             port = fixture.Port;
             printer = new Printer(fixture.Port);
         }
@@ -262,6 +281,8 @@ namespace Brivotix.Tests
             string transaction = Vts.Scalar("SELECT MAX(TransactionId) FROM `Transaction` WHERE JobId = " + jobId).ToString();
             Assert.Equal("2", Vts.Scalar("SELECT COUNT(*) FROM SizePage WHERE TransactionId = " + transaction).ToString());
             WaitFor(() => Vts.Scalar("SELECT COUNT(*) FROM DetailsPage WHERE TransactionId = " + transaction).ToString() == "2");
+            // A page of 80% coverage falls in the settings' fourth category (C004, up to 100).
+            Assert.Equal("4", Vts.Scalar("SELECT Category FROM DetailsPage WHERE PageId = 2 AND TransactionId = " + transaction).ToString());
             Assert.Equal("120", Vts.Scalar("SELECT PrintMono FROM Counter WHERE TransactionId = " + transaction).ToString());
             Assert.Equal("1", Vts.Scalar("SELECT COUNT(*) FROM Cartridge WHERE SerialNumber = '" + serial + "'").ToString());
 
@@ -279,11 +300,8 @@ namespace Brivotix.Tests
         {
             // Every DataBase made since the server started set logging from its own settings.
             DEBUG.setLoggin(true);
-            string day = DateTime.Now.ToShortDateString().Replace("/", "-");
-            string logs = AppDomain.CurrentDomain.BaseDirectory + "Logs/";
-            WaitFor(() => File.Exists(logs + "VTSuite.Service_ServerAlive_Log_" + day + ".log"));
-            Assert.Contains("It's alive->", File.ReadAllText(logs + "VTSuite.Service_ServerAlive_Log_" + day + ".log"));
-            WaitFor(() => File.Exists(logs + "VTSuite.MFPAlives_Log_" + day + ".log") && File.ReadAllText(logs + "VTSuite.MFPAlives_Log_" + day + ".log").Contains("[Success,]"));
+            WaitFor(() => fixture.Written("VTSuite.Service_ServerAlive").Contains("It's alive->"));
+            WaitFor(() => fixture.Written("VTSuite.MFPAlives").Contains("[Success,]"));
         }
     }
 }
