@@ -111,13 +111,11 @@ namespace Brivotix.Tests
     {
         private readonly VTSuiteServerFixture fixture;
         private readonly Printer printer;
-        private readonly int port;
         private readonly PoolManager pool = Vts.Pool();
 
         public VTSuiteServiceTests(VTSuiteServerFixture fixture)
         {
             this.fixture = fixture;
-            port = fixture.Port;
             printer = new Printer(fixture.Port);
         }
 
@@ -151,7 +149,7 @@ namespace Brivotix.Tests
         [Fact]
         public void AConnectionClosedWithoutAMessageLeavesTheServiceServing()
         {
-            new TcpClient("127.0.0.1", port).Close();
+            new TcpClient("127.0.0.1", fixture.Port).Close();
             Thread.Sleep(500);
             Assert.Equal("00", Send("Command", "ECHO", "MFPIdentificator", "m1")["Result"]);
         }
