@@ -150,6 +150,13 @@ namespace Brivotix.Tests
         public void AConnectionClosedWithoutAMessageLeavesTheServiceServing()
         {
             new TcpClient("127.0.0.1", fixture.Port).Close();
+            // Reset while the service waits for the message, as a printer switched off mid-connection
+            // does: the socket alone, and (Mono's TcpClient.Close) after closing its side.
+            TcpClient reset = new TcpClient("127.0.0.1", fixture.Port) { LingerState = new LingerOption(true, 0) };
+            TcpClient closedThenReset = new TcpClient("127.0.0.1", fixture.Port) { LingerState = new LingerOption(true, 0) };
+            Thread.Sleep(500);
+            reset.Client.Close();
+            closedThenReset.Close();
             Thread.Sleep(500);
             Assert.Equal("00", Send("Command", "ECHO", "MFPIdentificator", "m1")["Result"]);
         }

@@ -19,7 +19,7 @@ namespace Brivotix.General.Core.Communication
 
         /// <summary>
         /// Reads one whole message: until its first element is closed, or until the other side
-        /// stops sending.
+        /// stops sending, by closing or by resetting the connection.
         /// </summary>
         public string Read()
         {
@@ -28,12 +28,18 @@ namespace Brivotix.General.Core.Communication
             Decoder decoder = Encoding.UTF8.GetDecoder();
             char[] chars = new char[buffer.Length];
             int read;
-            while ((read = socket.Receive(buffer)) > 0)
+            try
             {
-                message.Append(chars, 0, decoder.GetChars(buffer, 0, read, chars, 0));
-                Match root = Regex.Match(message.ToString(), @"^\s*(<\?[^>]*\?>\s*)?<([\w.:-]+)");
-                if (root.Success && message.ToString().TrimEnd().EndsWith("</" + root.Groups[2].Value + ">"))
-                    break;
+                while ((read = socket.Receive(buffer)) > 0)
+                {
+                    message.Append(chars, 0, decoder.GetChars(buffer, 0, read, chars, 0));
+                    Match root = Regex.Match(message.ToString(), @"^\s*(<\?[^>]*\?>\s*)?<([\w.:-]+)");
+                    if (root.Success && message.ToString().TrimEnd().EndsWith("</" + root.Groups[2].Value + ">"))
+                        break;
+                }
+            }
+            catch (SocketException)
+            {
             }
             return message.ToString();
         }

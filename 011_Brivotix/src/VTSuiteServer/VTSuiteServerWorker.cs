@@ -138,8 +138,15 @@ namespace VTSuiteServer
             DataBase dataBase = null;
             dm.ProcessMessage(dataReceive);
             // Read once: under Mono the end point is asked of the connection each time, and is gone
-            // once the other side has reset it.
-            string remoteEndPoint = socket.RemoteEndPoint.ToString();
+            // (null, or a SocketException) once the other side has reset it; it then stays empty.
+            string remoteEndPoint = "";
+            try
+            {
+                remoteEndPoint = "" + socket.RemoteEndPoint;
+            }
+            catch (SocketException)
+            {
+            }
             logger.Write("Init Receive from " + remoteEndPoint + " DataMessage:" + DeletePassword(dataReceive));
             dm.setSocket(socket);
 
