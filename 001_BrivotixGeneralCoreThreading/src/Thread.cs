@@ -32,24 +32,21 @@ namespace Brivotix.General.Core.Threading
             this.name = "THREAD_" + Thread.instanceCounter;
         }
 
-        /// <summary>
-        /// A second start() creates a new worker while the first may still be RUNNING; that worker
-        /// throws here.
-        /// </summary>
         private void execute()
+        {
+            this.run();
+            // Reached only after run() returns: the worker ends on its own as FINISHED.
+            this.status = StatusThread.FINISHED;
+        }
+
+        /// <summary>
+        /// A second start() while the first worker is still RUNNING throws here, to its caller.
+        /// </summary>
+        public void start()
         {
             if (status == StatusThread.RUNNING)
                 throw new Exception("Thread is running");
             this.status = StatusThread.RUNNING;
-            this.run();
-            // Reached only after run() returns: the status becomes STOPPED, never FINISHED, and
-            // the worker aborts itself, raising ThreadAbortException.
-            this.stop();
-        }
-
-        public void start()
-        {
-
             this.__thread = new System.Threading.Thread(new ThreadStart(this.execute));
             this.__thread.Name = name;
             this.__thread.Start();
@@ -77,7 +74,7 @@ namespace Brivotix.General.Core.Threading
 
         ~Thread()
         {
-            // FINISHED is set only when the garbage collector finalizes the object.
+            // FINISHED is also set when the garbage collector finalizes the object.
             this.status = StatusThread.FINISHED;
         }
         public abstract void run();

@@ -168,8 +168,8 @@ namespace Brivotix.General.Core.DataBase
                 logger.Write("Need connection first.");
                 throw new Exception("Need connection first.");
             }
-            // Every later query on this instance enlists in oTran until Disconnect clears it.
-            // Commit and Rollback do not reset it.
+            // Every later query on this instance enlists in oTran until Commit, Rollback or
+            // Disconnect clears it.
             oTran = oCn.BeginTransaction();            
         }
 
@@ -183,6 +183,7 @@ namespace Brivotix.General.Core.DataBase
             if ((oCn.State == ConnectionState.Open) && (oTran != null))
             {
                 oTran.Commit();
+                oTran = null;
             }
         }
 
@@ -194,6 +195,7 @@ namespace Brivotix.General.Core.DataBase
             if ((oCn.State == ConnectionState.Open) && (oTran != null))
             {
                 oTran.Rollback();
+                oTran = null;
             }
         }
 
@@ -318,14 +320,6 @@ namespace Brivotix.General.Core.DataBase
 
                     OleDbDataReader oRead = oCommand.ExecuteReader();
 
-                    // Output values are copied back into the caller's Parameter objects by index.
-                    // This works because the OleDb collection was filled in the same order as the
-                    // array.
-                    for (int i = 0; i < parameters.GetLength(0); i++)
-                    {
-                        if ((parameters[i].Direction == Parameter.Directions.InOut) || (parameters[i].Direction == Parameter.Directions.Out))
-                            parameters[i].Value = oCommand.Parameters[i].Value;
-                    }
                     DataTable oTable;
                     // As with the plain query overload, no rows yields null rather than an empty
                     // table. The reader and command are released before returning.
@@ -334,6 +328,12 @@ namespace Brivotix.General.Core.DataBase
                     else
                     {
                         oRead.Close();
+                        // The provider fills the output values only once the reader is closed.
+                        for (int i = 0; i < parameters.GetLength(0); i++)
+                        {
+                            if ((parameters[i].Direction == Parameter.Directions.InOut) || (parameters[i].Direction == Parameter.Directions.Out))
+                                parameters[i].Value = oCommand.Parameters[i].Value;
+                        }
                         oCommand.Dispose();
                         if (!isHandledConnected)
                         {
@@ -366,6 +366,15 @@ namespace Brivotix.General.Core.DataBase
 
                     oRead.Close();
                     oRead = null;
+
+                    // Output values are copied back into the caller's Parameter objects by index,
+                    // once the reader is closed. This works because the OleDb collection was filled
+                    // in the same order as the array.
+                    for (int i = 0; i < parameters.GetLength(0); i++)
+                    {
+                        if ((parameters[i].Direction == Parameter.Directions.InOut) || (parameters[i].Direction == Parameter.Directions.Out))
+                            parameters[i].Value = oCommand.Parameters[i].Value;
+                    }
                     oCommand.Dispose();
                     oCommand = null;
 
@@ -491,9 +500,10 @@ namespace Brivotix.General.Core.DataBase
                 oCommand.CommandType = CommandType.Text;
 
                 object newId = oCommand.ExecuteScalar();
-                // The provider returns the identity as a decimal, for example 42m becomes 42. A
-                // statement that generated no identity yields DBNull, which maps to -1.
-                long t = (newId == null || newId is DBNull) ? -1 : decimal.ToInt64((decimal)newId);
+                // The provider returns the identity as a number, a decimal for SQL Server and an
+                // integer for Access, for example 42m becomes 42. A statement that generated no
+                // identity yields DBNull, which maps to -1.
+                long t = (newId == null || newId is DBNull) ? -1 : Convert.ToInt64(newId);
                 oCommand.Dispose();
                 oCommand = null;
                 this.logger.Write("End ExecuteInsert");

@@ -124,11 +124,12 @@ namespace Brivotix.General.Core.DataBase
         public void CommitTransaction()
 		{
             // Both calls are silent no-ops when there is no open connection or no transaction.
-            // oTran is not cleared afterwards, so later commands keep referring to the finished
-            // transaction until Disconnect.
+            // oTran is cleared afterwards, so later commands run outside the finished transaction.
             if (oCn.State == System.Data.ConnectionState.Open)
-                if (oTran != null)
-                    oTran.Commit();			
+                if (oTran != null) {
+                    oTran.Commit();
+                    oTran = null;
+                }
 		}
         
         /// <summary>
@@ -136,8 +137,10 @@ namespace Brivotix.General.Core.DataBase
         /// </summary>
         public void RollbackTransaction() {
             if (oCn.State == System.Data.ConnectionState.Open)
-                if (oTran != null)
+                if (oTran != null) {
                     oTran.Rollback();
+                    oTran = null;
+                }
         }
 
 
@@ -265,21 +268,25 @@ namespace Brivotix.General.Core.DataBase
                     }
 
                     oReader = cmdProc.ExecuteReader();
-                    // Output values are copied back by position, so cmdProc.Parameters[i] matches
-                    // parameters[i] only because both were built in the same order. They are
-                    // copied before the reader is read, so some drivers may not have filled them
-                    // yet.
-                    for (int i = 0; i < parameters.GetLength(0); i++)
-                    {
-                        if (parameters[i].Direction == Parameter.Directions.InOut || parameters[i].Direction == Parameter.Directions.Out)
-                            parameters[i].Value = cmdProc.Parameters[i].Value;
-                    }
-                    // With no rows, null is returned at once, without closing the reader,
-                    // disposing the command or closing the connection.
+                    // With no rows, null is returned once the reader is closed, the output values
+                    // are copied, the command is disposed and the connection is closed.
                     if (oReader.HasRows)
                         oDataSet = new DataTable();
                     else
+                    {
+                        oReader.Close();
+                        for (int i = 0; i < parameters.GetLength(0); i++)
+                        {
+                            if (parameters[i].Direction == Parameter.Directions.InOut || parameters[i].Direction == Parameter.Directions.Out)
+                                parameters[i].Value = cmdProc.Parameters[i].Value;
+                        }
+                        cmdProc.Dispose();
+                        if (!isHandledConnected)
+                        {
+                            CloseConnection();
+                        }
                         return null;
+                    }
 
                     intCount = 0;
                     while (oReader.Read())
@@ -302,6 +309,14 @@ namespace Brivotix.General.Core.DataBase
                     }
                     oReader.Close();
                     oReader = null;
+                    // Output values are copied back by position, so cmdProc.Parameters[i] matches
+                    // parameters[i] only because both were built in the same order. They are
+                    // copied once the reader is closed, as the driver fills them only then.
+                    for (int i = 0; i < parameters.GetLength(0); i++)
+                    {
+                        if (parameters[i].Direction == Parameter.Directions.InOut || parameters[i].Direction == Parameter.Directions.Out)
+                            parameters[i].Value = cmdProc.Parameters[i].Value;
+                    }
                     cmdProc.Dispose();
                     cmdProc = null;
                     if (!isHandledConnected)
@@ -407,10 +422,9 @@ namespace Brivotix.General.Core.DataBase
                 cmdProc.CommandTimeout = intCommandTimeOut;
                 cmdProc.CommandType = System.Data.CommandType.Text;
                 Object id = cmdProc.ExecuteScalar();
-                // @@IDENTITY comes back as a decimal through ODBC, so it is unboxed to decimal
-                // before the cast to long, e.g. 42m becomes 42. A null result gives -1. A DBNull
-                // would fail the cast, not return -1.
-                long returnid = id == null ? -1 : (long)((decimal)id);
+                // @@IDENTITY comes back as a decimal through ODBC and is converted to long, e.g.
+                // 42m becomes 42. A null or DBNull result gives -1.
+                long returnid = (id == null || id is DBNull) ? -1 : Convert.ToInt64(id);
                 cmdProc.Dispose();
                 cmdProc = null;
                 if (!isHandledConnected) {
@@ -727,7 +741,7 @@ namespace Brivotix.General.Core.DataBase
         /// <seealso cref="Parameter.Types" />
         private void SetParameterType (OdbcParameter oleParam, Parameter.Types type) {			
 			// Types not listed keep the type ADO.NET inferred from the value. Currency maps to
-			// Double and Single maps to Int, as written here.
+			// Double and Single to Real.
 			switch(type) {
 				case Parameter.Types.Boolean:
 					oleParam.OdbcType = OdbcType.Bit;
@@ -748,7 +762,7 @@ namespace Brivotix.General.Core.DataBase
 					oleParam.OdbcType = OdbcType.Numeric;
 					break;
 				case Parameter.Types.Single:
-					oleParam.OdbcType = OdbcType.Int;
+					oleParam.OdbcType = OdbcType.Real;
 					break;
 				case Parameter.Types.Varchar:
 					oleParam.OdbcType = OdbcType.VarChar;

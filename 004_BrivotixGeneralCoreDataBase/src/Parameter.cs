@@ -142,8 +142,8 @@ namespace Brivotix.General.Core.DataBase
 			oParameterValue = value;
 			oType = Types.Varchar;
 			// The size is the length of the value's text, so "abc" gives 3 and 12345 gives 5. A
-			// null value throws here.
-			intSize = value.ToString().Length;
+			// null value (a database null) gives 0.
+			intSize = Convert.ToString(value).Length;
 			oDirection = Directions.In;
 		}
 
@@ -160,7 +160,7 @@ namespace Brivotix.General.Core.DataBase
 			oType = type;
 			// For types other than Varchar and Char, the size stays 0 so the provider infers it.
 			if((type == Types.Varchar) || (type == Types.Char))
-				intSize = value.ToString().Length;
+				intSize = Convert.ToString(value).Length;
 			oDirection = Directions.In;
 		}
 
@@ -177,8 +177,9 @@ namespace Brivotix.General.Core.DataBase
 			oDirection = direction;
 			oType = Types.Varchar;
 			// The size follows the input text. An Out parameter needs a value whose text is at
-			// least as long as the expected result, or the output may be truncated.
-			intSize = value.ToString().Length;
+			// least as long as the expected result, or the output may be truncated. A null value
+			// gives 0.
+			intSize = Convert.ToString(value).Length;
 		}
 
 		/// <summary>

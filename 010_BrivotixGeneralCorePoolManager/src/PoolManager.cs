@@ -74,14 +74,16 @@ namespace Brivotix.General.Core.PoolManager
 
         public void Clear()
         {
-            this.list.Clear();
+            lock (this.list)
+                this.list.Clear();
         }
 
         public void Add(object item)
         {
             // Every added item starts FREE, and adding the same object twice creates two separate
             // entries.
-            this.list.Add(new StatusItem(item));
+            lock (this.list)
+                this.list.Add(new StatusItem(item));
         }
 
         public int getRetry()
@@ -129,18 +131,22 @@ namespace Brivotix.General.Core.PoolManager
         /// <summary>
         /// Returns the first FREE item and marks it BUSY in the same pass, so the caller owns it
         /// until it is passed to Free. Returns null when every item is busy or the list is empty.
+        /// The pass holds the list's lock, so two threads never take the same item.
         /// </summary>
         private object get()
         {
-            foreach (StatusItem item in this.list)
+            lock (this.list)
             {
-                if (item.getStatus() == eStatusItem.FREE)
+                foreach (StatusItem item in this.list)
                 {
-                    item._lock();
-                    return item.getItem();
+                    if (item.getStatus() == eStatusItem.FREE)
+                    {
+                        item._lock();
+                        return item.getItem();
+                    }
                 }
+                return null;
             }
-            return null;
         }
 
         /// <summary>
@@ -149,12 +155,15 @@ namespace Brivotix.General.Core.PoolManager
         /// </summary>
         public void Free(object obj)
         {
-            foreach (StatusItem item in this.list)
+            lock (this.list)
             {
-                if (item.getItem().Equals(obj))
+                foreach (StatusItem item in this.list)
                 {
-                    item.free();
-                    return;
+                    if (item.getItem().Equals(obj))
+                    {
+                        item.free();
+                        return;
+                    }
                 }
             }
         }

@@ -10,7 +10,7 @@ namespace Brivotix.General.Core.PoolManager
         ArrayList __collection, __collectionThread;
         short cntThreadsRunning;
 
-        bool __continue;
+        volatile bool __continue;
 
         public ThreadPool(ArrayList collection, short cntThreadsRunning)
         {
@@ -30,7 +30,9 @@ namespace Brivotix.General.Core.PoolManager
 
         public void Add(Thread __thread)
         {
-            this.__collection.Add(__thread);
+            // The queue is shared with the pool's own thread, which takes jobs from it.
+            lock (this.__collection)
+                this.__collection.Add(__thread);
         }
 
         private void fillCollectionThreads()
@@ -49,14 +51,17 @@ namespace Brivotix.General.Core.PoolManager
 
         private Thread getNextThread()
         {
-            if (this.__collection.Count <= 0) return null;
+            lock (this.__collection)
+            {
+                if (this.__collection.Count <= 0) return null;
 
-            // Jobs are taken first in, first out, and each one is removed from the queue when it
-            // is handed out.
-            Thread __thread = (Thread) this.__collection[0];
-            this.__collection.RemoveAt(0);
+                // Jobs are taken first in, first out, and each one is removed from the queue when
+                // it is handed out.
+                Thread __thread = (Thread) this.__collection[0];
+                this.__collection.RemoveAt(0);
 
-            return __thread;
+                return __thread;
+            }
         }
 
         private void updateThreads()

@@ -17,6 +17,7 @@ namespace Brivotix.Tests
             db.ExecuteNonQuery("CREATE OR REPLACE PROCEDURE DbTestFind(IN pName VARCHAR(50)) SELECT Id, Name FROM DbTestItem WHERE Name = pName");
             db.ExecuteNonQuery("CREATE OR REPLACE PROCEDURE DbTestRename(IN pOld VARCHAR(50), IN pNew VARCHAR(50)) UPDATE DbTestItem SET Name = pNew WHERE Name = pOld");
             db.ExecuteNonQuery("CREATE OR REPLACE PROCEDURE DbTestCount(INOUT pCount INT) SET pCount = (SELECT COUNT(*) FROM DbTestItem)");
+            db.ExecuteNonQuery("CREATE OR REPLACE PROCEDURE DbTestEcho(IN pValue FLOAT) SELECT pValue");
         }
 
         static dynamic Open(string kind) { return kind == "OleDb" ? (object)new DataBase(true) : new DataBaseODBC(true); }
@@ -57,6 +58,14 @@ namespace Brivotix.Tests
             Parameter count = new Parameter("pCount", 0, Parameter.Types.Single, Parameter.Directions.InOut);
             db.ExecuteNonQuery(Procedure(kind, "DbTestCount", 1), count);
             Assert.Equal(db.ExecuteScalar("SELECT COUNT(*) FROM DbTestItem").ToString(), count.Value.ToString());
+
+            // Through the reader overload a procedure hands back its output once its rows are read, and
+            // one that finds no rows leaves the connection to the next command; a Single keeps its fraction.
+            Parameter counted = new Parameter("pCount", 0, Parameter.Types.Single, Parameter.Directions.InOut);
+            db.Execute(Procedure(kind, "DbTestCount", 1), counted);
+            Assert.Equal(count.Value.ToString(), counted.Value.ToString());
+            Assert.Null(db.Execute(Procedure(kind, "DbTestFind", 1), new Parameter("pName", "none")));
+            Assert.Equal("2.5", db.ExecuteScalar(Procedure(kind, "DbTestEcho", 1), new Parameter("pValue", 2.5f, Parameter.Types.Single)).ToString());
         }
 
         [Theory]

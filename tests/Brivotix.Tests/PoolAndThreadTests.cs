@@ -54,6 +54,11 @@ namespace Brivotix.Tests
             job.stop();
             // The run of a minute ends well before its time: stop() aborted the thread.
             WaitFor(() => job.ended);
+
+            // A run that returns ends its thread as FINISHED.
+            Job quick = new Job(0);
+            quick.start();
+            WaitFor(() => quick.getStatus() == StatusThread.FINISHED);
         }
 
         [Fact]
@@ -72,6 +77,33 @@ namespace Brivotix.Tests
             pool.Free("b");
             Assert.Equal("[BUSY-FREE-]", pool.ToString());
             Assert.Equal("b", pool.Get());
+        }
+
+        [Fact]
+        public void PoolManagerHandsEachItemToOneThreadAtATime()
+        {
+            PoolManager pool = new PoolManager();
+            pool.setSleep(0);
+            for (int i = 0; i < 2; i++) pool.Add(i);
+            int[] holders = new int[2];
+            int shared = 0;
+            System.Threading.Thread[] threads = new System.Threading.Thread[8];
+            for (int t = 0; t < threads.Length; t++)
+            {
+                threads[t] = new System.Threading.Thread(() =>
+                {
+                    for (int n = 0; n < 20000; n++)
+                    {
+                        int item = (int)pool.Get();
+                        if (Interlocked.Increment(ref holders[item]) > 1) Interlocked.Increment(ref shared);
+                        Interlocked.Decrement(ref holders[item]);
+                        pool.Free(item);
+                    }
+                });
+                threads[t].Start();
+            }
+            foreach (System.Threading.Thread thread in threads) thread.Join();
+            Assert.Equal(0, shared);
         }
 
         [Fact]
