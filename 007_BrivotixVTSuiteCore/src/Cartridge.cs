@@ -93,7 +93,6 @@ namespace Brivotix.VTSuite.Core
                 {
                     loadDataCartridge = true;
                 }
-                connections.Free(dataBase);
                 return loadDataCartridge;
             }
             catch (Exception e)

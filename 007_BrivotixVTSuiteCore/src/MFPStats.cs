@@ -178,12 +178,12 @@ namespace Brivotix.VTSuite.Core
                             "," + this.ScanBlank + "," + this.ScanColor + "," + this.ScanMono + "," + this.FaxBlank + "," + this.FaxColor + "," + this.FaxMono + ")";
 
                     db = (DataBase)this.connections.Get();
-                    // The value returned by ExecuteInsert replaces mfpId, so later calls on this
-                    // object use that value in their WHERE clauses.
-                    this.mfpId = (int)db.ExecuteInsert(query);
+                    // The history row's id is kept apart, so later calls on this object still use
+                    // the printer's mfpId in their WHERE clauses.
+                    long statsId = db.ExecuteInsert(query);
                     this.connections.Free(db);
                     // A negative insert result counts as failure.
-                    return (mfpId < 0 ? false : true);
+                    return (statsId < 0 ? false : true);
 
 
                 }

@@ -42,11 +42,13 @@ namespace Brivotix.VTSuite.Core
                     stringSQL += " WHERE Description like '%" + SqlText.Escape(ls_filter) + "%'";
                 }
 
-                DataBase dataBaseConn = (DataBase)connections.Get();
+                dataBase = (DataBase)connections.Get();
 
-                DataTable dataTable = dataBaseConn.Execute(stringSQL);
+                DataTable dataTable = dataBase.Execute(stringSQL);
 
-                connections.Free(dataBaseConn);
+                connections.Free(dataBase);
+                // Freed once: the catch below frees only a connection still held.
+                dataBase = null;
 
                 // On a null table the list keeps its earlier contents and -1 is returned; an
                 // exception returns 0, the same as an empty result.

@@ -247,8 +247,8 @@ namespace Brivotix.VTSuite.Core
 
                 StackTrace stackTrace = new StackTrace(true);
                 logger.Write("Error = " + ex + "\r\n" + " StackTrace =" + stackTrace, " || Parameter - loadCategory");
-                // On error the exception text is returned in place of the list.
-                return ex.ToString();
+                // On error the list is empty, as when no rows match.
+                return "";
             }
         }
         /**

@@ -45,6 +45,7 @@ namespace Brivotix.VTSuite.Core
                 // The connection is freed before the loop, because each loadData below takes a
                 // connection of its own, one at a time.
                 connections.Free(dataBase);
+                dataBase = null;
 
                 // On a null table the list keeps its earlier contents and -1 is returned; an
                 // exception returns 0, the same as an empty result.

@@ -1026,6 +1026,7 @@ namespace Brivotix.VTSuite.Core
                 DataTable dataTable = dataBase.Execute(SQLSentence);
 
                 connections.Free(dataBase);
+                dataBase = null;
 
                 // When no rows match, sum yields DBNull, and its string form is empty. The caller
                 // therefore gets an empty string, not "0".
@@ -1068,6 +1069,7 @@ namespace Brivotix.VTSuite.Core
                 DataTable dataTable = dataBase.Execute(SQLSentence);
 
                 connections.Free(dataBase);
+                dataBase = null;
 
                 if (dataTable == null)
                 {

@@ -37,39 +37,43 @@ namespace Brivotix.VTSuite.Service
 
         protected override void OnStart(string[] args)
         {   
-            // Service is automatically delayed 2 min to start
-             try
+            // Service is automatically delayed 2 min to start. The delay and the start run on a
+            // background thread, so OnStart returns to the service control manager at once.
+            new Thread(() =>
             {
-                EventLog.WriteEntry("Starting delay on VT", EventLogEntryType.Information);
-                // Blocks OnStart for 120000 ms, two minutes, so the service stays in the
-                // start-pending state that whole time.
-                Thread.Sleep(120000);
-                EventLog.WriteEntry("Ending delay on VT", EventLogEntryType.Information);
-            }
-            catch (Exception)
-            {
-                // ignore, recommend logging exception
-                EventLog.WriteEntry("Error on delay VT", EventLogEntryType.Information);
-            };
-            
-            // Created only here, so until OnStart has run the field is null.
-            server = new Brivotix.VTSuite.Server.VTSuiteServer();
-            server.start();
+                 try
+                {
+                    EventLog.WriteEntry("Starting delay on VT", EventLogEntryType.Information);
+                    // Sleeps 120000 ms, two minutes, before the server is created.
+                    Thread.Sleep(120000);
+                    EventLog.WriteEntry("Ending delay on VT", EventLogEntryType.Information);
+                }
+                catch (Exception)
+                {
+                    // ignore, recommend logging exception
+                    EventLog.WriteEntry("Error on delay VT", EventLogEntryType.Information);
+                };
+                
+                // Created only here, so until the delay has passed the field is null.
+                server = new Brivotix.VTSuite.Server.VTSuiteServer();
+                server.start();
 
-            try
-            {
-                EventLog.WriteEntry("VTSuite Service Initilized", EventLogEntryType.Information);
-            }
-            catch (Exception)
-            {
-                // ignore, recommend logging exception
-            };
+                try
+                {
+                    EventLog.WriteEntry("VTSuite Service Initilized", EventLogEntryType.Information);
+                }
+                catch (Exception)
+                {
+                    // ignore, recommend logging exception
+                };
+            }) { IsBackground = true }.Start();
         }
 
         protected override void OnStop()
         {
-            // Relies on OnStart having set the server; if it never ran, this call has no instance.
-            server.Stop();
+            // A stop during the delay finds no server yet; the pending start ends with the process.
+            if (server != null)
+                server.Stop();
             
             try
             {
@@ -93,7 +97,7 @@ namespace Brivotix.VTSuite.Service
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            this.ServiceName = "VTSuite.Service";
+            this.ServiceName = "Brivotix.VTSuite.Service";
             this.AutoLog = true;
         }
     }

@@ -37,8 +37,11 @@ namespace Brivotix.Tests
             string shipped = Path.Combine(Vts.Root(), "012_BrivotixVTSuiteService");
             File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "Brivotix.VTSuite.Server.Config.xml",
                 edit(File.ReadAllText(Path.Combine(shipped, "Brivotix.VTSuite.Server.Config.xml")).Replace("<PortServer>60503<", "<PortServer>" + Port + "<")
-                    .Replace("<ServerAliveTimeToSleep>60<", "<ServerAliveTimeToSleep>1<").Replace("<MFPMonitorTimeToSleep>60000<", "<MFPMonitorTimeToSleep>1000<")));
-            File.Copy(Path.Combine(shipped, "IP.txt"), AppDomain.CurrentDomain.BaseDirectory + "IP.txt", true);
+                    .Replace("<ServerAliveTimeToSleep>60<", "<ServerAliveTimeToSleep>1<").Replace("<MFPMonitorTimeToSleep>60000<", "<MFPMonitorTimeToSleep>1000<")
+                    .Replace("<MFPMonitorIPFile>IP.txt<", "<MFPMonitorIPFile>Printers.txt<")));
+            // The printers' list under the name the settings give it.
+            File.Copy(Path.Combine(shipped, "IP.txt"), AppDomain.CurrentDomain.BaseDirectory + "Printers.txt", true);
+            File.Delete(AppDomain.CurrentDomain.BaseDirectory + "IP.txt");
             foreach (string log in new[] { "VTSuite.Service_ServerAlive", "VTSuite.MFPAlives" })
                 logsBefore[log] = File.Exists(LogFile(log)) ? new FileInfo(LogFile(log)).Length : 0;
             Server = new Brivotix.VTSuite.Server.VTSuiteServer();
@@ -295,9 +298,19 @@ namespace Brivotix.Tests
             Assert.Equal("00", Send("Command", "DEC_QUOTA_PRINT", "UserName", unknownUser, "MFPIdentificator", mfp.MacAddress,
                 "Description", (jobId + 1).ToString(), "JobType", "Print", "Mono", "1", "TBlack", "")["Result"]);
             Assert.True(new User(unknownUser, "", pool, Vts.Logger).Load());
+            // A job's later part, sent with no user name, is charged to the user of the job.
+            Assert.Equal("00", Send("Command", "DEC_QUOTA_PRINT", "UserName", "", "MFPIdentificator", mfp.MacAddress,
+                "Description", jobId.ToString(), "JobType", "Print", "Mono", "1", "TBlack", "")["Result"]);
+            Assert.Equal(4, new User(user.UserId, pool, Vts.Logger).UsedQuotaPrint);
 
             Assert.Equal("00", Send("Command", "SET_STATS", "MFPIdentificator", mfp.MacAddress, "Description", "", "Result", "1;2;3;4;5;6;7;8;9;10;10.0.0.9")["Result"]);
             Assert.Equal("10.0.0.9", Vts.Scalar("SELECT IPHost FROM MFP WHERE MFPId = " + mfp.MFPId).ToString());
+            // Stats updated twice through one object still go to their printer.
+            MFPStats stats = new MFPStats(mfp.MFPId, "1;2;3;4;5;6;7;8;9;10;10.0.0.9", pool, Vts.Logger);
+            Assert.True(stats.Update());
+            stats.PrintMono = 33;
+            Assert.True(stats.Update());
+            Assert.Equal("33", Vts.Scalar("SELECT PrintMono FROM MFP WHERE MFPId = " + mfp.MFPId).ToString());
         }
 
         [Fact]

@@ -97,7 +97,7 @@ namespace VTSuiteServer
             }
             else
             {
-                saveInfo = saveInfo + "1";
+                saveInfo = saveInfo + "1,";
             }
             par = new Parameter("P008", configurator.Connections);
             if (par.loadData())
@@ -429,7 +429,7 @@ namespace VTSuiteServer
 
                         bool success2 = false;
                         ServersAD servers = configurator.Servers;
-                        if (configurator.PlaceToAuthenticate == PlaceToAuthenticate.Network && !dm.Domains.Equals(""))
+                        if (configurator.PlaceToAuthenticate == PlaceToAuthenticate.Network && !dm.Domains.Equals("") && domainValidator.Length > 1)
                         {
                             domainValidator = dm.Domains.Split('\\');
                             ServerAD serverOneTime = servers.GetServerByName(domainValidator[0]);
@@ -886,7 +886,8 @@ namespace VTSuiteServer
                             theMFP.LastFunction = "DEC_QUOTA_PRINT";
                             theMFP.Update();
                         }
-                        if (!userName.Equals(""))
+                        // With no user name the job is charged to the user of its transaction.
+                        if (!dm.UserName.Equals(""))
                         {
                             user = new User(userName, password, configurator.Connections, logger);
                             

@@ -25,11 +25,10 @@ namespace Brivotix.VTSuite.Server
 			this.configurator = configurator;
 			this.logger = new Brivotix.General.Core.Logger("VTSuite.MFPAlives");
 			IPs = new ArrayList();
-			// The existence check uses the fixed name IP.txt, while the read below uses
-			// MFPMonitorIPFile; the thread loops only when this check passes.
-			if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IP.txt")))
+			// The file the settings name as MFPMonitorIPFile; the thread loops only when it exists.
+			if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, this.configurator.MFPMonitorIPFile)))
 			{
-				logger.Write("No IP File. Please create IP.txt file, write MFP IP Address, each for line.");
+				logger.Write("No IP File. Please create " + this.configurator.MFPMonitorIPFile + " file, write MFP IP Address, each for line.");
 			}
 			else
 			{
@@ -76,6 +75,7 @@ namespace Brivotix.VTSuite.Server
 			}
 			text+="]";
 			logger.Write(text);
+			sender.Dispose();
 		}
 
 		public override void run()

@@ -49,9 +49,9 @@ namespace Brivotix.VTSuite.Server
 				catch (System.Exception e)
 				{
 					this.logger.Write("Error initializing service:" + e);
-					// A bind or listen failure ends the whole process with exit code 0, before any
+					// A bind or listen failure ends the whole process with exit code 1, before any
 					// background thread starts.
-					System.Environment.Exit(0);
+					System.Environment.Exit(1);
 				}
 				// Set only after a successful bind, so run() never loops on an unbound socket.
 				this.__continue = true;
