@@ -313,8 +313,8 @@ namespace Brivotix.VTSuite.AppConfig {
             DoAboutMethod();
         }
         private void DoAboutMethod() {
-            frmAbout about = new frmAbout();
-            about.ShowDialog();
+            using (frmAbout about = new frmAbout())
+                about.ShowDialog();
         }
         private void ribbonPanel1_Click(object sender, EventArgs e) {
             DoAboutMethod();
@@ -457,13 +457,14 @@ namespace Brivotix.VTSuite.AppConfig {
         /// focus.
         /// </summary>
         private void frmConfigurator_KeyUp(object sender, KeyEventArgs e) {
-            if (e.KeyCode == Keys.F3) pnlParametersReports.FindMethod();
+            // The reports panel exists once the reports tab has been shown.
+            if (e.KeyCode == Keys.F3 && pnlParametersReports != null) pnlParametersReports.FindMethod();
         }
 
         private void rbUpdatePermission_Click(object sender, EventArgs e) {
             // Each click creates a new Groups over the shared connection pool. The bool from
             // UpdatePermission decides between the OK box and the error box.
-            if (MessageBox.Show(rm.GetString("Button.PermissionUpdate.Title"), rm.GetString("Button.PermissionUpdate.Message"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
+            if (MessageBox.Show(rm.GetString("Button.PermissionUpdate.Message"), rm.GetString("Button.PermissionUpdate.Title"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
                 Core.Groups ug = new Core.Groups(connections);
                 if (ug.UpdatePermission()) MessageBox.Show("OK"); else MessageBox.Show("Error, See log.", "Error");
             }

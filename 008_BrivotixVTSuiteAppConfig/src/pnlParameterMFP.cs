@@ -78,6 +78,9 @@ namespace Brivotix.VTSuite.AppConfig
 			cbFramework.Items.Add(FrameworkVersion.V1_5.ToString());
 			cbFramework.Items.Add(FrameworkVersion.Null.ToString());
 
+			// An empty list until the first refresh, so filtering finds nothing to narrow.
+			mfps = new MFPs(connections);
+
 			modeNone();
 		}
 		
@@ -364,7 +367,7 @@ namespace Brivotix.VTSuite.AppConfig
 			{
                 if(cbFramework.SelectedIndex == -1)
         		{
-        			txtDescription.Focus();
+        			cbFramework.Focus();
         			throw(new Exception(rm.GetString("Validate.Framework")));
         		}
 				if( txtDescription.Text == "")

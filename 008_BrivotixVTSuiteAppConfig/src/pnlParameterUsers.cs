@@ -1146,9 +1146,8 @@ namespace Brivotix.VTSuite.AppConfig
 
                 lstRecords.DataSource = newUsers;
 
-                tbControl.Enabled = lstRecords.SelectedIndex >= 0;
-                btnSaveButton.Enabled = lstRecords.SelectedIndex >= 0;
-                btnDeleteButton.Enabled = lstRecords.SelectedIndex >= 0;
+                // The same rules as any selection: no delete in new mode nor for users 1 and 2.
+                modeNone();
             }
         }
 
@@ -1324,9 +1323,8 @@ namespace Brivotix.VTSuite.AppConfig
 
         public bool exportToCSV(string filename, DataGridView dataGridView)
         {
-            // The writer appends, so choosing an existing file adds a second header and more rows
-            // after its old content.
-            TextWriter tw = new StreamWriter(filename, true);
+            // The writer replaces an existing file's content.
+            TextWriter tw = new StreamWriter(filename, false);
             // Values are written unquoted and every line ends with a trailing comma. Columns
             // follow the grid's order, so LoadUpdate can read the file back only if that order
             // matches the layout it expects.
@@ -1418,6 +1416,9 @@ namespace Brivotix.VTSuite.AppConfig
             SolidBrush textColor = new SolidBrush(Color.DimGray);
 
             e.Graphics.DrawString(tabP.Text, e.Font, textColor, rec, sF);
+            sB.Dispose();
+            textColor.Dispose();
+            sF.Dispose();
         }
 
         /// <summary>
@@ -1435,7 +1436,8 @@ namespace Brivotix.VTSuite.AppConfig
             cbGroup.ValueMember = "GroupId";
             cbGroup.DisplayMember = "Description";
 
-            if (lstRecords.SelectedIndex >= 0)
+            // A new user being typed keeps its form.
+            if (lstRecords.SelectedIndex >= 0 && !flagNew)
             {
                 // The selected user is shown as held in the list, without Load.
                 currentUser = (User)lstRecords.SelectedItem;

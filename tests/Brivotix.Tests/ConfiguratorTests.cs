@@ -118,7 +118,10 @@ namespace Brivotix.Tests
                 gui.FilePath = export;
                 Gui.Find<CheckBox>(panel, "chkCsv").Checked = true;
                 Gui.Click(form, "Users", "Export");
+                // A second export to the same file replaces it.
+                panel.exportToCSV(export, Gui.Find<DataGridView>(panel, "dataGridView"));
                 string[] lines = File.ReadAllLines(export);
+                Assert.Single(lines, line => line.StartsWith("#"));
                 Assert.StartsWith("#UserId,GroupId,Name,Surname,Email,UserName,", lines[0]);
                 Assert.Contains(lines, line => line.Contains("," + name + ","));
 
@@ -140,7 +143,14 @@ namespace Brivotix.Tests
                 Gui.Click(form, "Users", "Refresh");
                 list.SelectedIndex = list.Items.Cast<User>().ToList().FindIndex(user => user.UserId == 1);
                 Application.DoEvents();
-                Assert.False(Gui.All<Button>(form).First(b => b.Text == "Delete" && b.Visible).Enabled);
+                Button delete = Gui.All<Button>(form).First(b => b.Text == "Delete" && b.Visible);
+                Assert.False(delete.Enabled);
+                // Filtering as one types, down to the administrator, keeps it undeletable.
+                Gui.Find<CheckBox>(panel, "chkAutomatic").Checked = true;
+                Gui.Find<TextBox>(panel, "txtFilterUserName").Text = "dmin";
+                Application.DoEvents();
+                Assert.Equal(1, ((User)list.SelectedItem).UserId);
+                Assert.False(delete.Enabled);
             }
         }
 
@@ -150,8 +160,14 @@ namespace Brivotix.Tests
             using (Gui gui = new Gui())
             using (frmConfigurator form = Gui.Open("admin", "admin"))
             {
-                Gui.Click(form, "Printers", "New");
+                // F3 finds nothing before the reports tab was shown; filtering before any refresh
+                // narrows nothing.
+                form.GetType().GetMethod("frmConfigurator_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { form, new KeyEventArgs(Keys.F3) });
+                Gui.Click(form, "Printers", null);
                 pnlParameterMFP panel = Gui.All<pnlParameterMFP>(form).First();
+                Gui.Find<Button>(panel, "btnFilter").PerformClick();
+                Gui.Click(form, "Printers", "New");
                 string mac = Vts.Unique("g");
                 Gui.Find<TextBox>(panel, "txtDescription").Text = "Printer " + mac;
                 Gui.Find<TextBox>(panel, "txtMacAddress").Text = mac;
