@@ -77,7 +77,7 @@ namespace Brivotix.GarriVio.Service
         {
             components = new System.ComponentModel.Container();
 
-            this.ServiceName = "GarriVio.Service";
+            this.ServiceName = "Brivotix.GarriVio.Service";
             this.AutoLog = true;
         }
     }

@@ -276,24 +276,24 @@ namespace Brivotix.GarriVio.Core
             nodes = root.GetElementsByTagName("ServerCheques");
             if (nodes != null && nodes.Count > 0)
                 this.serverCheques = ((XmlElement)nodes.Item(0)).InnerText;
-            logger.Write("this.pathServerDigiturf:" + pathServerDigiturf);
+            logger.Write("this.serverCheques:" + serverCheques);
 
             this.portCheques = 990;
             nodes = root.GetElementsByTagName("PortCheques");
             if (nodes != null && nodes.Count > 0)
                 this.portCheques = int.Parse(((XmlElement)nodes.Item(0)).InnerText.ToString());
-            logger.Write("this.pathServerDigiturf:" + pathServerDigiturf);
+            logger.Write("this.portCheques:" + portCheques);
 
             nodes = root.GetElementsByTagName("ForcePortCheques");
             this.forcePortCheques = false;
             if (nodes != null && nodes.Count > 0)
                 this.forcePortCheques = ((XmlElement)nodes.Item(0)).InnerText.ToString().ToLower().Equals("true") == true ? true : false;
-            logger.Write("this.pathServerDigiturf:" + pathServerDigiturf);
+            logger.Write("this.forcePortCheques:" + forcePortCheques.ToString());
 
             nodes = root.GetElementsByTagName("UserNameCheques");
             if (nodes != null && nodes.Count > 0)
                 this.userNameCheques = ((XmlElement)nodes.Item(0)).InnerText;
-            logger.Write("this.pathServerDigiturf:" + pathServerDigiturf);
+            logger.Write("this.userNameCheques:" + userNameCheques);
 
             nodes = root.GetElementsByTagName("PasswordCheques");
             if (nodes != null && nodes.Count > 0)
@@ -303,19 +303,19 @@ namespace Brivotix.GarriVio.Core
             nodes = root.GetElementsByTagName("PathServerCheques");
             if (nodes != null && nodes.Count > 0)
                 pathServerCheques = ((XmlElement)nodes.Item(0)).InnerText;
-            logger.Write("this.pathServerDigiturf:" + pathServerDigiturf);
+            logger.Write("this.pathServerCheques:" + pathServerCheques);
 
             this.refresh = 60;
             nodes = root.GetElementsByTagName("TimeRefreshVisor");
             if (nodes != null && nodes.Count > 0)
                 refresh = int.Parse(((XmlElement)nodes.Item(0)).InnerText);
-            logger.Write("this.pathServerDigiturf:" + pathServerDigiturf);
+            logger.Write("this.refresh:" + refresh);
 
             this.widthToGire = 2000;
             nodes = root.GetElementsByTagName("WidthToGire");
             if (nodes != null && nodes.Count > 0)
                 widthToGire = int.Parse(((XmlElement)nodes.Item(0)).InnerText);
-            logger.Write("this.pathServerDigiturf:" + pathServerDigiturf);
+            logger.Write("this.widthToGire:" + widthToGire);
             
             // "Path" matches any element with that exact name in the whole document, but not
             // PathServer and the like, because tag matching is on the full name.

@@ -23,9 +23,9 @@ namespace Brivotix.GarriVio.Core
                  // Messages are appended to Log_digitalizacion.go inside the given folder, which
                  // must already exist.
                  String lFileName = path+ @"\Log_digitalizacion.go";
-                 System.IO.StreamWriter lStream = new System.IO.StreamWriter(lFileName, true);
-                 lStream.WriteLine(message + "\n");
-                 lStream.Close();
+                 // Closed on a failed write too, so the file is not left locked.
+                 using (System.IO.StreamWriter lStream = new System.IO.StreamWriter(lFileName, true))
+                     lStream.WriteLine(message + "\n");
              }
              catch (Exception exception)
              {

@@ -31,13 +31,13 @@ namespace Brivotix.GarriVio.Server
         private void doDeleteFolder(string pathFolder)
         {
             // Files must go first because Directory.Delete without the recursive flag fails on a
-            // non-empty folder; a nested subfolder still makes it fail, and that failure is only
-            // logged.
-            foreach (string f in Directory.GetFiles(pathFolder))
-                File.Delete(f);
-
+            // non-empty folder; a nested subfolder or a file that can't be deleted still makes it
+            // fail, and that failure is only logged, so the other folders are still cleaned.
             try
             {
+                foreach (string f in Directory.GetFiles(pathFolder))
+                    File.Delete(f);
+
                 logger.Write("Deleting " + pathFolder);
                 Directory.Delete(pathFolder);
             }
