@@ -16,7 +16,7 @@ namespace Brivotix.General.Core.Threading
 
         private StatusThread status;
 
-        private System.Threading.Thread __thread;
+        private System.Threading.Thread thread;
 
         public Thread(String name)
         {
@@ -47,9 +47,9 @@ namespace Brivotix.General.Core.Threading
             if (status == StatusThread.RUNNING)
                 throw new Exception("Thread is running");
             this.status = StatusThread.RUNNING;
-            this.__thread = new System.Threading.Thread(new ThreadStart(this.execute));
-            this.__thread.Name = name;
-            this.__thread.Start();
+            this.thread = new System.Threading.Thread(new ThreadStart(this.execute));
+            this.thread.Name = name;
+            this.thread.Start();
 
         }
 
@@ -60,16 +60,16 @@ namespace Brivotix.General.Core.Threading
         public void Abort()
         {
             // Unlike stop(), leaves the status unchanged; throws if start() was never called.
-            this.__thread.Abort();
+            this.thread.Abort();
         }
         public void stop()
         {
             this.status = StatusThread.STOPPED;
-            this.__thread.Abort();
+            this.thread.Abort();
         }
-        public void sleep(int miliseconds)
+        public void sleep(int milliseconds)
         {
-            System.Threading.Thread.Sleep(miliseconds);
+            System.Threading.Thread.Sleep(milliseconds);
         }
 
         ~Thread()
