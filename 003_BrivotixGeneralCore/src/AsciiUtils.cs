@@ -20,14 +20,14 @@ namespace Brivotix.General.Core
 
         public static string htmlEncode(string message)
         {
-            String[] sHexArray = { "<", ">", " ", "¡", "¿", "Á", "É", "Í", "Ó", "Ú", "á", "é", "í", "ó", "ú", "Ñ", "ñ", "¦" };
+            String[] sCharArray = { "<", ">", " ", "¡", "¿", "Á", "É", "Í", "Ó", "Ú", "á", "é", "í", "ó", "ú", "Ñ", "ñ", "¦" };
             String[] sHTMLArray = { "&lt;", "&gt;", "&nbsp;", "&iexcl;", "&iquest;", "&Aacute;", "&Eacute;", "&Iacute;", "&Oacute;", "&Uacute;", "&aacute;", "&eacute;", "&iacute;", "&oacute;", "&uacute;", "&Ntilde;", "&ntilde;", "&brvbar;" };
 
-            for (int i = 0; i < sHexArray.Length; i++)
+            for (int i = 0; i < sCharArray.Length; i++)
             {
                 // Entities are only inserted after "<" and ">" are handled, and "&" itself is
                 // never encoded, so decoding cannot tell an original "&lt;" from an encoded "<".
-                message = message.Replace(sHexArray[i], sHTMLArray[i]);
+                message = message.Replace(sCharArray[i], sHTMLArray[i]);
             }
             return message;
         } //htmlEncode
@@ -36,14 +36,14 @@ namespace Brivotix.General.Core
         {
             if (message == null)
                 return null;
-            String[] sHexArray = { "<", ">", " ", "¡", "¿", "Á", "É", "Í", "Ó", "Ú", "á", "é", "í", "ó", "ú", "Ñ", "ñ", "¦" };
+            String[] sCharArray = { "<", ">", " ", "¡", "¿", "Á", "É", "Í", "Ó", "Ú", "á", "é", "í", "ó", "ú", "Ñ", "ñ", "¦" };
             String[] sHTMLArray = { "&lt;", "&gt;", "&nbsp;", "&iexcl;", "&iquest;", "&Aacute;", "&Eacute;", "&Iacute;", "&Oacute;", "&Uacute;", "&aacute;", "&eacute;", "&iacute;", "&oacute;", "&uacute;", "&Ntilde;", "&ntilde;", "&brvbar;" };
 
-            for (int i = 0; i < sHexArray.Length; i++)
+            for (int i = 0; i < sCharArray.Length; i++)
             {
                 // Replaces each entity with its character in the same table order used by
                 // htmlEncode, so both tables must stay aligned index by index.
-                message = message.Replace(sHTMLArray[i], sHexArray[i]);
+                message = message.Replace(sHTMLArray[i], sCharArray[i]);
             }
             return message;
         } //htmlDecode

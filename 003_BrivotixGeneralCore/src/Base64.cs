@@ -22,11 +22,10 @@ public class Base64
        
         for (int i = 0; i <= end; i++)
         {
-            byte b = raw[(offset + i)];
-			int neuter = ( b < 0 ) ? b + 256 : b;
+            byte b = raw[offset + i];
 			// Packs up to three bytes into the top of a 24-bit block, first byte highest; missing
 			// bytes stay zero.
-			block += neuter << (8 * (2 - i));
+			block += b << (8 * (2 - i));
 		}//for
 		
 		char[] base64 = new char[4];

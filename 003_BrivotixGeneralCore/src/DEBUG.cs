@@ -30,7 +30,7 @@ namespace Brivotix.General.Core
         }
 
         //Sets if the log is activated
-        public static void setLoggin(bool mLogging)
+        public static void setLogging(bool mLogging)
         {
             // Turning this on is what makes Logger.Write produce output; while off, Write does
             // nothing.

@@ -853,7 +853,7 @@ namespace Brivotix.General.Core.DataBase
                             // Any other text disables it.
                             isLoggin = nodeElem.InnerText.ToLower().Trim().Equals("yes");
                             logger.Write("Loggin:" + isLoggin.ToString());
-                            DEBUG.setLoggin(isLoggin);
+                            DEBUG.setLogging(isLoggin);
                             break;
                         case "Password":
                             try
@@ -868,9 +868,9 @@ namespace Brivotix.General.Core.DataBase
                                 // failure, then restored. The password then stays unset and the
                                 // load continues.
                                 bool aux1 = DEBUG.isLogging();
-                                DEBUG.setLoggin(true);
+                                DEBUG.setLogging(true);
                                 logger.Write("Error getting password from configuration file:" + e + "\nRemember, Password must be blinding by Brivotix.BlindingPassword.exe");
-                                DEBUG.setLoggin(aux1);
+                                DEBUG.setLogging(aux1);
                             }
                             break;
                         case "DataBaseType":

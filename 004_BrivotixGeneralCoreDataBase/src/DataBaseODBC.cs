@@ -678,10 +678,10 @@ namespace Brivotix.General.Core.DataBase
                                 strPassword = System.Text.Encoding.UTF8.GetString(new Base64().decode(xNode.InnerText));
                             } catch (Exception ex) {
                                 bool old = DEBUG.isLogging();
-                                DEBUG.setLoggin(true);
+                                DEBUG.setLogging(true);
                                 new Logger("Brivotix.Database").Write("Error getting password from configuratio file:" + ex + "\n" +
                                     "Remember, Password must be blinding by Brivotix.BlindingPassword.exe");
-                                DEBUG.setLoggin(old);
+                                DEBUG.setLogging(old);
                             }
                             break;
                         case "CommandTimeOut":

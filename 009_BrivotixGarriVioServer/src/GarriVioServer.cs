@@ -20,7 +20,7 @@ namespace Brivotix.GarriVio.Server
         public GarriVioServer()
         {
             General.Core.DEBUG.setDemo(true);
-            General.Core.DEBUG.setLoggin(true);
+            General.Core.DEBUG.setLogging(true);
             logger = new General.Core.Logger("GarriVio.Service");
             try
             {

@@ -40,16 +40,16 @@ namespace Brivotix.Tests
             string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs",
                 app + "_Log_" + DateTime.Now.ToShortDateString().Replace("/", "-") + ".log");
             Logger logger = new Logger(app);
-            DEBUG.setLoggin(false);
+            DEBUG.setLogging(false);
             logger.Write("hidden");
             Assert.False(File.Exists(file));
-            DEBUG.setLoggin(true);
+            DEBUG.setLogging(true);
             try
             {
                 logger.Write("first");
                 logger.Write("second", "here");
             }
-            finally { DEBUG.setLoggin(false); }
+            finally { DEBUG.setLogging(false); }
             string text = File.ReadAllText(file);
             Assert.Contains("[first]", text);
             Assert.Contains("[second][here]", text);

@@ -63,7 +63,7 @@ namespace Brivotix.Tests
         public void Dispose()
         {
             Server.Stop();
-            DEBUG.setLoggin(false);
+            DEBUG.setLogging(false);
         }
     }
 
@@ -317,7 +317,7 @@ namespace Brivotix.Tests
         public void ServerAliveAndMfpAlivesWriteTheirLogs()
         {
             // Every DataBase made since the server started set logging from its own settings.
-            DEBUG.setLoggin(true);
+            DEBUG.setLogging(true);
             WaitFor(() => fixture.Written("VTSuite.Service_ServerAlive").Contains("It's alive->"));
             WaitFor(() => fixture.Written("VTSuite.MFPAlives").Contains("[Success,]"));
         }

@@ -36,7 +36,7 @@ namespace Brivotix.VTSuite.Server
 					this.logger.Write("Error loading configuration file. Loaded default values.");
 
 				DEBUG.setDemo(this.configurator.ModeDemo);
-				DEBUG.setLoggin(this.configurator.ModeLog);
+				DEBUG.setLogging(this.configurator.ModeLog);
 
 				this.server = new Socket(this.configurator.LocalEndPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 				try
