@@ -39,7 +39,7 @@ namespace Brivotix.General.Core.DataBase
 		protected OleDbConnection oCn;
         private int intCommandTimeOut;
 
-		private bool isLoggin = false;
+		private bool isLogging = false;
 		private OleDbTransaction oTran;
 		private Logger logger;
 		private bool isHandledConnected = true;
@@ -488,7 +488,7 @@ namespace Brivotix.General.Core.DataBase
 
                 // The insert and the identity query must run on the same open connection.
                 // @@IDENTITY is per-session and is read immediately after the insert.
-                int rowsAffected = oCommand.ExecuteNonQuery();
+                oCommand.ExecuteNonQuery();
 
                 oCommand.Dispose();
                 //Get insert ID
@@ -503,7 +503,7 @@ namespace Brivotix.General.Core.DataBase
                 // The provider returns the identity as a number, a decimal for SQL Server and an
                 // integer for Access, for example 42m becomes 42. A statement that generated no
                 // identity yields DBNull, which maps to -1.
-                long t = (newId == null || newId is DBNull) ? -1 : Convert.ToInt64(newId);
+                long identity = (newId == null || newId is DBNull) ? -1 : Convert.ToInt64(newId);
                 oCommand.Dispose();
                 oCommand = null;
                 this.logger.Write("End ExecuteInsert");
@@ -513,7 +513,7 @@ namespace Brivotix.General.Core.DataBase
                     this.CloseConnection();
                 }
 
-                return t;
+                return identity;
             }
 		}
 
@@ -802,10 +802,10 @@ namespace Brivotix.General.Core.DataBase
                     }
                     catch (Exception e)
                     {
-                        logger.Write("Cannot load xml configuration file. Error is: \n" + e.Message.ToString());
+                        logger.Write("Cannot load xml configuration file. Error is: \n" + e.Message);
                         // A load failure is rethrown as a plain Exception that carries only the
                         // message, so the constructor fails.
-                        throw new Exception("Cannot load xml configuration file. Error is: \n" + e.Message.ToString());
+                        throw new Exception("Cannot load xml configuration file. Error is: \n" + e.Message);
                     }
                 }
                 else
@@ -816,17 +816,17 @@ namespace Brivotix.General.Core.DataBase
                     }
                     catch (Exception e)
                     {
-                        logger.Write("Cannot load xml configuration file. Error is: \n" + e.Message.ToString());
-                        throw new Exception("Cannot load xml configuration file. Error is: \n" + e.Message.ToString());
+                        logger.Write("Cannot load xml configuration file. Error is: \n" + e.Message);
+                        throw new Exception("Cannot load xml configuration file. Error is: \n" + e.Message);
                     }
                 }
 
-                XmlElement xmlElem = xmlConf.DocumentElement;
-                XmlNodeList xmlElem2 = xmlElem.GetElementsByTagName("Connection");
+                XmlElement xmlRoot = xmlConf.DocumentElement;
+                XmlNodeList xmlConnections = xmlRoot.GetElementsByTagName("Connection");
                 // Only the first Connection element is read. A file without one throws a
                 // NullReferenceException on the next line.
-                XmlNode xmlElem3 = xmlElem2.Item(0);
-                foreach (XmlNode nodeElem in xmlElem3.ChildNodes)
+                XmlNode xmlConnection = xmlConnections.Item(0);
+                foreach (XmlNode nodeElem in xmlConnection.ChildNodes)
                 {
                     // Unknown child elements are ignored. Missing ones leave their fields null, or
                     // 0 for the timeout.
@@ -851,9 +851,9 @@ namespace Brivotix.General.Core.DataBase
                         case "Log":
                             // Only "yes" enables logging, compared case-insensitively and trimmed.
                             // Any other text disables it.
-                            isLoggin = nodeElem.InnerText.ToLower().Trim().Equals("yes");
-                            logger.Write("Loggin:" + isLoggin.ToString());
-                            DEBUG.setLogging(isLoggin);
+                            isLogging = nodeElem.InnerText.ToLower().Trim().Equals("yes");
+                            logger.Write("Loggin:" + isLogging.ToString());
+                            DEBUG.setLogging(isLogging);
                             break;
                         case "Password":
                             try
@@ -867,10 +867,10 @@ namespace Brivotix.General.Core.DataBase
                                 // Logging is forced on just long enough to record the decode
                                 // failure, then restored. The password then stays unset and the
                                 // load continues.
-                                bool aux1 = DEBUG.isLogging();
+                                bool wasLogging = DEBUG.isLogging();
                                 DEBUG.setLogging(true);
                                 logger.Write("Error getting password from configuration file:" + e + "\nRemember, Password must be blinding by Brivotix.BlindingPassword.exe");
-                                DEBUG.setLogging(aux1);
+                                DEBUG.setLogging(wasLogging);
                             }
                             break;
                         case "DataBaseType":

@@ -4,7 +4,6 @@ using System.Data.Odbc;
 using System.Xml;
 using System.Text;
 using System.Text.RegularExpressions;
-using Brivotix.General.Core.DataBase;
 
 
 namespace Brivotix.General.Core.DataBase
@@ -234,7 +233,7 @@ namespace Brivotix.General.Core.DataBase
                 lock (this)
                 {
                     OdbcDataReader oReader;
-                    DataTable oDataSet;
+                    DataTable oData;
                     OdbcParameter oParam;
                     DataColumn oCol;
                     DataRow oRow;
@@ -271,7 +270,7 @@ namespace Brivotix.General.Core.DataBase
                     // With no rows, null is returned once the reader is closed, the output values
                     // are copied, the command is disposed and the connection is closed.
                     if (oReader.HasRows)
-                        oDataSet = new DataTable();
+                        oData = new DataTable();
                     else
                     {
                         oReader.Close();
@@ -298,13 +297,13 @@ namespace Brivotix.General.Core.DataBase
                             for (int i=0;i<oReader.FieldCount;i++)
                             {
                                 oCol = new DataColumn(oReader.GetName(i));
-                                oDataSet.Columns.Add(oCol);
+                                oData.Columns.Add(oCol);
                             }
                         }
-                        oRow = oDataSet.NewRow();
+                        oRow = oData.NewRow();
                         for (int i=0;i<oReader.FieldCount;i++)
                             oRow[i] = oReader[i];
-                        oDataSet.Rows.Add(oRow);
+                        oData.Rows.Add(oRow);
                         intCount++;
                     }
                     oReader.Close();
@@ -323,7 +322,7 @@ namespace Brivotix.General.Core.DataBase
                     {
                         CloseConnection();
                     }
-                    return oDataSet;
+                    return oData;
                 }
             }
             catch (Exception e) {
@@ -636,7 +635,7 @@ namespace Brivotix.General.Core.DataBase
                     try {
                         oXmlDocument.Load(filePath);
                     } catch (Exception exc) {
-                        throw new Exception("Cannot load xml configuration file. Error is: \n" + exc.Message.ToString());
+                        throw new Exception("Cannot load xml configuration file. Error is: \n" + exc.Message);
                     }
                 } else {
                     try {
@@ -644,18 +643,18 @@ namespace Brivotix.General.Core.DataBase
                         // not the working directory.
                         oXmlDocument.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Brivotix.General.Core.DataBase.Configuration.xml"));
                     } catch (Exception exc) {
-                        throw new Exception("Cannot load xml configuration file. Error is: \n" + exc.Message.ToString());
+                        throw new Exception("Cannot load xml configuration file. Error is: \n" + exc.Message);
                     }
                 }
 
                 XmlElement oRoot = oXmlDocument.DocumentElement;
                 // Only the first Connection element is read. If there is none, Item(0) is null and
                 // the loop throws.
-                XmlNodeList XMLList = oRoot.GetElementsByTagName("Connection");
+                XmlNodeList oConnections = oRoot.GetElementsByTagName("Connection");
 
                 //Connección a la base de datos
-                XmlNode xmlAppSettings = XMLList.Item(0);
-                foreach (XmlNode xNode in xmlAppSettings.ChildNodes) {
+                XmlNode oConnection = oConnections.Item(0);
+                foreach (XmlNode xNode in oConnection.ChildNodes) {
                     switch (xNode.Name) {
                         case "Provider":
                             strProvider = xNode.InnerText;
@@ -716,20 +715,20 @@ namespace Brivotix.General.Core.DataBase
         /// </summary>
         /// <seealso cref="OdbcParameter" />
         /// <seealso cref="Parameter.Directions" />
-        private void SetParameterDirection(OdbcParameter oleParam, Parameter.Directions direction) {
+        private void SetParameterDirection(OdbcParameter oParam, Parameter.Directions direction) {
             // An unknown value leaves the OdbcParameter default, which is Input.
             switch (direction) {
                 case Parameter.Directions.In:
-                    oleParam.Direction = System.Data.ParameterDirection.Input;
+                    oParam.Direction = System.Data.ParameterDirection.Input;
                     break;
                 case Parameter.Directions.InOut:
-                    oleParam.Direction = System.Data.ParameterDirection.InputOutput;
+                    oParam.Direction = System.Data.ParameterDirection.InputOutput;
                     break;
                 case Parameter.Directions.Out:
-                    oleParam.Direction = System.Data.ParameterDirection.Output;
+                    oParam.Direction = System.Data.ParameterDirection.Output;
                     break;
                 case Parameter.Directions.Return:
-                    oleParam.Direction = System.Data.ParameterDirection.ReturnValue;
+                    oParam.Direction = System.Data.ParameterDirection.ReturnValue;
                     break;
             }
         }
@@ -739,33 +738,33 @@ namespace Brivotix.General.Core.DataBase
         /// </summary>
         /// <seealso cref="OdbcParameter" />
         /// <seealso cref="Parameter.Types" />
-        private void SetParameterType (OdbcParameter oleParam, Parameter.Types type) {			
+        private void SetParameterType (OdbcParameter oParam, Parameter.Types type) {			
 			// Types not listed keep the type ADO.NET inferred from the value. Currency maps to
 			// Double and Single to Real.
 			switch(type) {
 				case Parameter.Types.Boolean:
-					oleParam.OdbcType = OdbcType.Bit;
+					oParam.OdbcType = OdbcType.Bit;
 					break;
 				case Parameter.Types.Char:
-					oleParam.OdbcType = OdbcType.Char;
+					oParam.OdbcType = OdbcType.Char;
 					break;
 				case Parameter.Types.Currency:
-					oleParam.OdbcType = OdbcType.Double;
+					oParam.OdbcType = OdbcType.Double;
 					break;
 				case Parameter.Types.Date:
-					oleParam.OdbcType = OdbcType.Date;
+					oParam.OdbcType = OdbcType.Date;
 					break;
 				case Parameter.Types.Decimal:
-					oleParam.OdbcType = OdbcType.Decimal;
+					oParam.OdbcType = OdbcType.Decimal;
 					break;
 				case Parameter.Types.Numeric:
-					oleParam.OdbcType = OdbcType.Numeric;
+					oParam.OdbcType = OdbcType.Numeric;
 					break;
 				case Parameter.Types.Single:
-					oleParam.OdbcType = OdbcType.Real;
+					oParam.OdbcType = OdbcType.Real;
 					break;
 				case Parameter.Types.Varchar:
-					oleParam.OdbcType = OdbcType.VarChar;
+					oParam.OdbcType = OdbcType.VarChar;
 					break;
 			}
 		}
