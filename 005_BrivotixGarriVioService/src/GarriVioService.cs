@@ -31,10 +31,10 @@ namespace Brivotix.GarriVio.Service
 
         protected override void OnStart(string[] args)
         {
-            // The server is started through the Thread base cast, so it runs on its own thread and
-            // OnStart returns to the service control manager without waiting on its work.
+            // The server runs on its own thread, so OnStart returns to the service control
+            // manager without waiting on its work.
             server = new Server.GarriVioServer();
-            ((Brivotix.General.Core.Threading.Thread)server).start();
+            server.start();
 
             try
             {

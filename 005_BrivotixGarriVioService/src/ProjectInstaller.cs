@@ -9,7 +9,7 @@ namespace Brivotix.GarriVio.Service
     [System.ComponentModel.RunInstaller(true)]
     public class ProjectInstaller : Installer
     {
-        private ServiceProcessInstaller CaptureServiceInstaller;
+        private ServiceProcessInstaller ProcessInstaller;
         private ServiceInstaller ServiceInstaller;
         private System.ComponentModel.IContainer components = null;
 
@@ -29,14 +29,14 @@ namespace Brivotix.GarriVio.Service
 
         private void InitializeComponent()
         {
-            this.CaptureServiceInstaller = new System.ServiceProcess.ServiceProcessInstaller();
+            this.ProcessInstaller = new System.ServiceProcess.ServiceProcessInstaller();
             this.ServiceInstaller = new System.ServiceProcess.ServiceInstaller();
             // 
-            // CaptureServiceInstaller
+            // ProcessInstaller
             // 
-            this.CaptureServiceInstaller.Account = System.ServiceProcess.ServiceAccount.LocalSystem;
-            this.CaptureServiceInstaller.Password = null;
-            this.CaptureServiceInstaller.Username = null;
+            this.ProcessInstaller.Account = System.ServiceProcess.ServiceAccount.LocalSystem;
+            this.ProcessInstaller.Password = null;
+            this.ProcessInstaller.Username = null;
             // 
             // ServiceInstaller
             // 
@@ -48,7 +48,7 @@ namespace Brivotix.GarriVio.Service
             // ProjectInstaller
             // 
             this.Installers.AddRange(new System.Configuration.Install.Installer[] {
-            this.CaptureServiceInstaller,
+            this.ProcessInstaller,
             this.ServiceInstaller});
         }
     }
