@@ -31,7 +31,7 @@ namespace Brivotix.GarriVio.Core
         public string password;
         public int port;
         public bool forcePort;
-        public int timeInMinuts;
+        public int timeInMinutes;
         public int timeWarning;
         public string serverIndex;
         public string pathServerIndex;
@@ -39,7 +39,7 @@ namespace Brivotix.GarriVio.Core
         public string passwordIndex;
         public int portIndex;
         public bool forcePortIndex;
-        public int timeInMinutsIndex;
+        public int timeInMinutesIndex;
         public protocol protocoloIndex;
 
         public string serverDigiturf;
@@ -90,7 +90,7 @@ namespace Brivotix.GarriVio.Core
             // Each scalar setting takes only the first matching element found anywhere under the
             // root, since GetElementsByTagName searches all descendants, not just direct children.
             if (nodes != null && nodes.Count > 0)
-                officeCode = ((XmlElement)nodes.Item(0)).InnerText;
+                officeCode = nodes.Item(0).InnerText;
             logger.Write("this.officeCode:" + officeCode);
 
             //Tiempo dormido del programa
@@ -101,7 +101,7 @@ namespace Brivotix.GarriVio.Core
                 nodes = root.GetElementsByTagName("TimeToSleep");
 
                 if (nodes != null && nodes.Count > 0)
-                    timeToSleep = int.Parse(((XmlElement)nodes.Item(0)).InnerText);
+                    timeToSleep = int.Parse(nodes.Item(0).InnerText);
             }
             catch (Exception ex)
             {
@@ -119,20 +119,20 @@ namespace Brivotix.GarriVio.Core
             {
                 for (int i = 0; i < nodes.Count; i++)
                 {
-                    rootPath.Add(((XmlElement)nodes.Item(i)).InnerText);                    
-                    logger.Write("rootPath["+i+"]:"+ ((XmlElement)nodes.Item(i)).InnerText);
+                    rootPath.Add(nodes.Item(i).InnerText);                    
+                    logger.Write("rootPath["+i+"]:"+ nodes.Item(i).InnerText);
                 }
             }
 
             this.protocolo = protocol.ftps;
             nodes = root.GetElementsByTagName("Protocol");
             if (nodes != null && nodes.Count > 0)
-                this.protocolo = ((XmlElement)nodes.Item(0)).InnerText.ToLower().Equals("ftp") == true ? protocol.ftp : protocol.ftps;
+                this.protocolo = nodes.Item(0).InnerText.ToLower().Equals("ftp") ? protocol.ftp : protocol.ftps;
             logger.Write("this.protocolo:" + protocolo.ToString());
 
             nodes = root.GetElementsByTagName("Server");
             if (nodes != null && nodes.Count > 0)
-                server = ((XmlElement)nodes.Item(0)).InnerText;            
+                server = nodes.Item(0).InnerText;            
             logger.Write("this.server:" + server);
 
             // 990 is the default for every stream's port and is used whenever the Port element is
@@ -140,84 +140,84 @@ namespace Brivotix.GarriVio.Core
             this.port = 990;
             nodes = root.GetElementsByTagName("Port");
             if (nodes != null && nodes.Count > 0)
-                this.port = int.Parse(((XmlElement)nodes.Item(0)).InnerText.ToString());            
+                this.port = int.Parse(nodes.Item(0).InnerText);            
             logger.Write("this.port:" + port.ToString());
 
             nodes = root.GetElementsByTagName("ForcePort");
             this.forcePort = false;
             if (nodes != null && nodes.Count > 0)
-                this.forcePort = ((XmlElement)nodes.Item(0)).InnerText.ToString().ToLower().Equals("true") == true ? true : false;            
+                this.forcePort = nodes.Item(0).InnerText.ToLower().Equals("true");            
             logger.Write("this.forcePort:" + forcePort.ToString());
 
             nodes = root.GetElementsByTagName("UserName");
             if (nodes != null && nodes.Count > 0)
-                userName = ((XmlElement)nodes.Item(0)).InnerText;            
+                userName = nodes.Item(0).InnerText;            
             logger.Write("this.userName:" + userName);
 
             nodes = root.GetElementsByTagName("Password");
             if (nodes != null && nodes.Count > 0)
-                password = Encoding.UTF8.GetString(new Base64().decode(((XmlElement)nodes.Item(0)).InnerText));
+                password = Encoding.UTF8.GetString(new Base64().decode(nodes.Item(0).InnerText));
 
             // Defaults of 5 minutes for sending and 2 for the warning apply only when the element
             // is absent.
-            this.timeInMinuts = 5;
+            this.timeInMinutes = 5;
             nodes = root.GetElementsByTagName("TimeToSendFiles");
             if (nodes != null && nodes.Count > 0)
-                timeInMinuts = int.Parse(((XmlElement)nodes.Item(0)).InnerText);            
-            logger.Write("this.TimeToSendFiles:" + timeInMinuts.ToString());
+                timeInMinutes = int.Parse(nodes.Item(0).InnerText);            
+            logger.Write("this.TimeToSendFiles:" + timeInMinutes.ToString());
 
             nodes = root.GetElementsByTagName("PathServer");
             if (nodes != null && nodes.Count > 0)
-                pathServer = ((XmlElement)nodes.Item(0)).InnerText;            
+                pathServer = nodes.Item(0).InnerText;            
             logger.Write("this.pathServer:" + pathServer);
 
             this.timeWarning = 2;
             nodes = root.GetElementsByTagName("TimeToWarning");
             if (nodes != null && nodes.Count > 0)
-                timeWarning = int.Parse(((XmlElement)nodes.Item(0)).InnerText);            
+                timeWarning = int.Parse(nodes.Item(0).InnerText);            
             logger.Write("this.timeWarning:" + timeWarning.ToString());
 
             this.protocoloIndex = protocol.ftps;
             nodes = root.GetElementsByTagName("ProtocolIndex");
             if (nodes != null && nodes.Count > 0)
-                this.protocoloIndex = ((XmlElement)nodes.Item(0)).InnerText.ToLower().Equals("ftp") == true ? protocol.ftp : protocol.ftps;            
+                this.protocoloIndex = nodes.Item(0).InnerText.ToLower().Equals("ftp") ? protocol.ftp : protocol.ftps;            
             logger.Write("this.protocoloIndex:" + protocoloIndex.ToString());
 
             nodes = root.GetElementsByTagName("ServerIndex");            
             if (nodes != null && nodes.Count > 0)            
-                this.serverIndex = ((XmlElement)nodes.Item(0)).InnerText;            
+                this.serverIndex = nodes.Item(0).InnerText;            
             logger.Write("this.serverIndex:" + serverIndex);
 
             this.portIndex = 990;
             nodes = root.GetElementsByTagName("PortIndex");            
             if (nodes != null && nodes.Count > 0)
-                this.portIndex = int.Parse(((XmlElement)nodes.Item(0)).InnerText.ToString());            
+                this.portIndex = int.Parse(nodes.Item(0).InnerText);            
             logger.Write("this.portIndex:" + portIndex.ToString());
 
             nodes = root.GetElementsByTagName("ForcePortIndex");
             this.forcePortIndex = false;
             if (nodes != null && nodes.Count > 0)
-                this.forcePortIndex = ((XmlElement)nodes.Item(0)).InnerText.ToString().ToLower().Equals("true") == true ? true : false;            
+                this.forcePortIndex = nodes.Item(0).InnerText.ToLower().Equals("true");            
             logger.Write("this.forcePortIndex:" + forcePortIndex.ToString());
 
             nodes = root.GetElementsByTagName("UserNameIndex");
             if (nodes != null && nodes.Count > 0)            
-                this.userNameIndex = ((XmlElement)nodes.Item(0)).InnerText;
+                this.userNameIndex = nodes.Item(0).InnerText;
             logger.Write("this.userNameIndex:" + userNameIndex);
 
             nodes = root.GetElementsByTagName("PasswordIndex");
             if (nodes != null && nodes.Count > 0)
-                this.passwordIndex = Encoding.UTF8.GetString(new Base64().decode(((XmlElement)nodes.Item(0)).InnerText));
+                this.passwordIndex = Encoding.UTF8.GetString(new Base64().decode(nodes.Item(0).InnerText));
 
-            this.timeInMinutsIndex = 5;
+            this.timeInMinutesIndex = 5;
             nodes = root.GetElementsByTagName("TimeToSendFilesIndex");
             if (nodes != null && nodes.Count > 0)
-                timeInMinutsIndex = int.Parse(((XmlElement)nodes.Item(0)).InnerText);            
-            logger.Write("this.timeInMinutsIndex:" + timeInMinutsIndex.ToString());
+                timeInMinutesIndex = int.Parse(nodes.Item(0).InnerText);            
+            logger.Write("this.timeInMinutesIndex:" + timeInMinutesIndex.ToString());
 
             nodes = root.GetElementsByTagName("PathServerIndex");
             if (nodes != null && nodes.Count > 0)
-                pathServerIndex = ((XmlElement)nodes.Item(0)).InnerText;            
+                pathServerIndex = nodes.Item(0).InnerText;            
             logger.Write("this.pathServerIndex:" + pathServerIndex);
 
             rootPathDigiturf = new ArrayList();
@@ -226,40 +226,40 @@ namespace Brivotix.GarriVio.Core
             {
                 for (int i = 0; i < nodes.Count; i++)
                 {
-                    rootPathDigiturf.Add(((XmlElement)nodes.Item(i)).InnerText);
-                    logger.Write("this.rootPathDigiturf[" + i + "]:" + ((XmlElement)nodes.Item(i)).InnerText);
+                    rootPathDigiturf.Add(nodes.Item(i).InnerText);
+                    logger.Write("this.rootPathDigiturf[" + i + "]:" + nodes.Item(i).InnerText);
                 }
             }
 
             nodes = root.GetElementsByTagName("ServerDigiturf");
             if (nodes != null && nodes.Count > 0)
-                this.serverDigiturf = ((XmlElement)nodes.Item(0)).InnerText;
+                this.serverDigiturf = nodes.Item(0).InnerText;
             logger.Write("this.serverDigiturf:" + serverDigiturf);
 
             this.portDigiturf = 990;
             nodes = root.GetElementsByTagName("PortDigiturf");
             if (nodes != null && nodes.Count > 0)
-                this.portDigiturf = int.Parse(((XmlElement)nodes.Item(0)).InnerText.ToString());
+                this.portDigiturf = int.Parse(nodes.Item(0).InnerText);
             logger.Write("this.portDigiturf:" + portDigiturf.ToString());
 
             nodes = root.GetElementsByTagName("ForcePortDigiturf");
             this.forcePortDigiturf = false;
             if (nodes != null && nodes.Count > 0)
-                this.forcePortDigiturf = ((XmlElement)nodes.Item(0)).InnerText.ToString().ToLower().Equals("true") == true ? true : false;
+                this.forcePortDigiturf = nodes.Item(0).InnerText.ToLower().Equals("true");
             logger.Write("this.forcePortDigiturf:" + forcePortDigiturf.ToString());
 
             nodes = root.GetElementsByTagName("UserNameDigiturf");
             if (nodes != null && nodes.Count > 0)
-                this.userNameDigiturf = ((XmlElement)nodes.Item(0)).InnerText;
+                this.userNameDigiturf = nodes.Item(0).InnerText;
             logger.Write("this.userNameDigiturf:" + userNameDigiturf);
 
             nodes = root.GetElementsByTagName("PasswordDigiturf");
             if (nodes != null && nodes.Count > 0)
-                this.passwordDigiturf = Encoding.UTF8.GetString(new Base64().decode(((XmlElement)nodes.Item(0)).InnerText));
+                this.passwordDigiturf = Encoding.UTF8.GetString(new Base64().decode(nodes.Item(0).InnerText));
 
             nodes = root.GetElementsByTagName("PathServerDigiturf");
             if (nodes != null && nodes.Count > 0)
-                pathServerDigiturf = ((XmlElement)nodes.Item(0)).InnerText;
+                pathServerDigiturf = nodes.Item(0).InnerText;
             logger.Write("this.pathServerDigiturf:" + pathServerDigiturf);
 
             //Con Cheques
@@ -269,52 +269,52 @@ namespace Brivotix.GarriVio.Core
             {
                 for (int i = 0; i < nodes.Count; i++)
                 {
-                    rootPathCheques.Add(((XmlElement)nodes.Item(i)).InnerText);
-                    logger.Write("this.rootPathCheques[" + i + "]:" + ((XmlElement)nodes.Item(i)).InnerText);
+                    rootPathCheques.Add(nodes.Item(i).InnerText);
+                    logger.Write("this.rootPathCheques[" + i + "]:" + nodes.Item(i).InnerText);
                 }
             }
             nodes = root.GetElementsByTagName("ServerCheques");
             if (nodes != null && nodes.Count > 0)
-                this.serverCheques = ((XmlElement)nodes.Item(0)).InnerText;
+                this.serverCheques = nodes.Item(0).InnerText;
             logger.Write("this.serverCheques:" + serverCheques);
 
             this.portCheques = 990;
             nodes = root.GetElementsByTagName("PortCheques");
             if (nodes != null && nodes.Count > 0)
-                this.portCheques = int.Parse(((XmlElement)nodes.Item(0)).InnerText.ToString());
+                this.portCheques = int.Parse(nodes.Item(0).InnerText);
             logger.Write("this.portCheques:" + portCheques);
 
             nodes = root.GetElementsByTagName("ForcePortCheques");
             this.forcePortCheques = false;
             if (nodes != null && nodes.Count > 0)
-                this.forcePortCheques = ((XmlElement)nodes.Item(0)).InnerText.ToString().ToLower().Equals("true") == true ? true : false;
+                this.forcePortCheques = nodes.Item(0).InnerText.ToLower().Equals("true");
             logger.Write("this.forcePortCheques:" + forcePortCheques.ToString());
 
             nodes = root.GetElementsByTagName("UserNameCheques");
             if (nodes != null && nodes.Count > 0)
-                this.userNameCheques = ((XmlElement)nodes.Item(0)).InnerText;
+                this.userNameCheques = nodes.Item(0).InnerText;
             logger.Write("this.userNameCheques:" + userNameCheques);
 
             nodes = root.GetElementsByTagName("PasswordCheques");
             if (nodes != null && nodes.Count > 0)
-                this.passwordCheques = Encoding.UTF8.GetString(new Base64().decode(((XmlElement)nodes.Item(0)).InnerText));
+                this.passwordCheques = Encoding.UTF8.GetString(new Base64().decode(nodes.Item(0).InnerText));
             logger.Write("this.pathServerDigiturf:" + pathServerDigiturf);
 
             nodes = root.GetElementsByTagName("PathServerCheques");
             if (nodes != null && nodes.Count > 0)
-                pathServerCheques = ((XmlElement)nodes.Item(0)).InnerText;
+                pathServerCheques = nodes.Item(0).InnerText;
             logger.Write("this.pathServerCheques:" + pathServerCheques);
 
             this.refresh = 60;
             nodes = root.GetElementsByTagName("TimeRefreshVisor");
             if (nodes != null && nodes.Count > 0)
-                refresh = int.Parse(((XmlElement)nodes.Item(0)).InnerText);
+                refresh = int.Parse(nodes.Item(0).InnerText);
             logger.Write("this.refresh:" + refresh);
 
             this.widthToGire = 2000;
             nodes = root.GetElementsByTagName("WidthToGire");
             if (nodes != null && nodes.Count > 0)
-                widthToGire = int.Parse(((XmlElement)nodes.Item(0)).InnerText);
+                widthToGire = int.Parse(nodes.Item(0).InnerText);
             logger.Write("this.widthToGire:" + widthToGire);
             
             // "Path" matches any element with that exact name in the whole document, but not
@@ -330,9 +330,9 @@ namespace Brivotix.GarriVio.Core
                     XmlNode node = nodes.Item(i);
                     // Each entry is "text;filter", with "N" when the filter attribute is absent,
                     // e.g. a Path with text C:\scan and no attribute becomes "C:\scan;N".
-                    String filt = node.Attributes.GetNamedItem("filter") != null ? ((XmlAttribute)node.Attributes.GetNamedItem("filter")).InnerText : "N";
+                    String filter = node.Attributes.GetNamedItem("filter") != null ? node.Attributes.GetNamedItem("filter").InnerText : "N";
                     // Callers split on ';', so a path containing ';' would break that split.
-                    pathsToDelete[i] = node.InnerText + ";" + filt;
+                    pathsToDelete[i] = node.InnerText + ";" + filter;
                     logger.Write("this.pathsToDelete{" + i + "]:" + pathsToDelete[i]);
                 }
             }

@@ -492,15 +492,15 @@ namespace Brivotix.GarriVio.Server
                         logger.Write("Processing " + dir + ":" + Directory.GetCreationTime(dir).ToString() + "-NOW:" + DateTime.Now.ToString());
                         DateTime creation = Directory.GetCreationTime(dir);
                         logger.Write("Create date:" + creation.ToString());
-                        int intervalMinutes = config.timeInMinuts;
+                        int intervalMinutes = config.timeInMinutes;
                         if (dir.IndexOf("INDEX") >= 0)
                         {
-                            logger.Write("Using for INDEX:" + config.timeInMinutsIndex.ToString());
-                            intervalMinutes = config.timeInMinutsIndex;
+                            logger.Write("Using for INDEX:" + config.timeInMinutesIndex.ToString());
+                            intervalMinutes = config.timeInMinutesIndex;
                         }
                         else
                         {
-                            intervalMinutes = config.timeInMinuts;
+                            intervalMinutes = config.timeInMinutes;
                         }
 
                         // A folder is sent only once its creation time plus the interval (the
