@@ -78,7 +78,7 @@ namespace Brivotix.VTSuite.Core
             DataBase dataBase = null;
             try
             {
-                bool loadDataCartridge = false;
+                bool found = false;
                 // An entry with no '|' has no second field. The lookup then throws and returns
                 // false, so Crear is tried and logs its own failure.
                 string[] InfoS = info.Split(new Char[] { '|' });  
@@ -87,13 +87,13 @@ namespace Brivotix.VTSuite.Core
                 string sql = " SELECT *  FROM [Cartridge]  WHERE [mfpId] = " + mfpId  + " AND SerialNumber='" +  InfoS[1].Replace("'", "''") + "'";
 
                 dataBase = (DataBase)connections.Get();
-                var dtUser = dataBase.Execute(sql);
+                var dtCartridge = dataBase.Execute(sql);
                 connections.Free(dataBase);
-                if (dtUser != null)
+                if (dtCartridge != null)
                 {
-                    loadDataCartridge = true;
+                    found = true;
                 }
-                return loadDataCartridge;
+                return found;
             }
             catch (Exception e)
             {
@@ -122,13 +122,13 @@ namespace Brivotix.VTSuite.Core
                 string sql = "INSERT INTO Cartridge ([MfpId],[Color],[SerialNumber],[Yield],[DateInstalled])"
                     + "VALUES ( " +
                     "" + mfpId + "," +
-                    "'" + InfoS[0].ToString().Replace("'", "''") + "'," +
-                    "'" + InfoS[1].ToString().Replace("'", "''") + "'," +
-                    "" + decimal.Parse(InfoS[2].ToString(), CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + "," +
+                    "'" + InfoS[0].Replace("'", "''") + "'," +
+                    "'" + InfoS[1].Replace("'", "''") + "'," +
+                    "" + decimal.Parse(InfoS[2], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + "," +
                     "getdate()" +
                     ")";
                 dataBase = (DataBase) connections.Get();
-                int i = dataBase.ExecuteNonQuery(sql);
+                dataBase.ExecuteNonQuery(sql);
                 connections.Free(dataBase);
             }
             catch (Exception e)

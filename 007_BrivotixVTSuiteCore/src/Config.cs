@@ -327,149 +327,149 @@ namespace Brivotix.VTSuite.Core
                 XmlElement element = doc.DocumentElement;
 
                 // Read IP server
-                XmlNodeList aux = element.GetElementsByTagName("IPServer");
+                XmlNodeList nodes = element.GetElementsByTagName("IPServer");
                 // GetElementsByTagName searches the whole tree, so the first matching element
                 // anywhere in the document wins.
-                if (aux != null && aux.Count > 0)
-                    serverIP = aux.Item(0).InnerText;
+                if (nodes != null && nodes.Count > 0)
+                    serverIP = nodes.Item(0).InnerText;
 
                 // Read port server
-                aux = element.GetElementsByTagName("PortServer");
+                nodes = element.GetElementsByTagName("PortServer");
                 // The endpoint is rebuilt after both IP and port are read, so this order matters.
                 // It uses the first address DNS returns for serverIP. A name that resolves to
                 // nothing throws, and Load returns false.
-                if (aux != null && aux.Count > 0)
-                    serverPort = Convert.ToInt32(aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    serverPort = Convert.ToInt32(nodes.Item(0).InnerText);
 
                 // Define EndPoint
                 localEndPoint = new IPEndPoint( Dns.GetHostAddresses( serverIP)[0], serverPort);
 
                 // Read mode log
-                aux = element.GetElementsByTagName("Log");
+                nodes = element.GetElementsByTagName("Log");
                 // Only "yes" in any letter case counts as true. Any other text gives false.
-                if (aux != null && aux.Count > 0)
-                    modeLog = aux.Item(0).InnerText.ToLower().Equals("yes");
+                if (nodes != null && nodes.Count > 0)
+                    modeLog = nodes.Item(0).InnerText.ToLower().Equals("yes");
 
                 // Read mode demo
-                aux = element.GetElementsByTagName("Demo");
-                if (aux != null && aux.Count > 0)
-                    modeDemo = aux.Item(0).InnerText.ToLower().Equals("yes");
+                nodes = element.GetElementsByTagName("Demo");
+                if (nodes != null && nodes.Count > 0)
+                    modeDemo = nodes.Item(0).InnerText.ToLower().Equals("yes");
 
                 // Read serverAliveActive
-                aux = element.GetElementsByTagName("ServerAliveActive");
-                if (aux != null && aux.Count > 0)
-                    serverAliveActive = aux.Item(0).InnerText.ToLower().Equals("yes");
+                nodes = element.GetElementsByTagName("ServerAliveActive");
+                if (nodes != null && nodes.Count > 0)
+                    serverAliveActive = nodes.Item(0).InnerText.ToLower().Equals("yes");
 
                 // Read serverAliveTimeToSleep
-                aux = element.GetElementsByTagName("ServerAliveTimeToSleep");
+                nodes = element.GetElementsByTagName("ServerAliveTimeToSleep");
                 // The file value is in seconds and is stored in milliseconds, for example 300
                 // gives 300000. The default is already in milliseconds.
-                if (aux != null && aux.Count > 0)
-                    serverAliveTimeToSleep = Convert.ToInt32(aux.Item(0).InnerText) * 1000;
+                if (nodes != null && nodes.Count > 0)
+                    serverAliveTimeToSleep = Convert.ToInt32(nodes.Item(0).InnerText) * 1000;
 
                  // Read monitorTimeToRefresh
-                aux = element.GetElementsByTagName("MonitorTimeToRefresh");
+                nodes = element.GetElementsByTagName("MonitorTimeToRefresh");
                 // Taken as-is with no unit conversion, unlike ServerAliveTimeToSleep.
-                if (aux != null && aux.Count > 0)
-                    monitorTimeToRefresh = Convert.ToInt32(aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    monitorTimeToRefresh = Convert.ToInt32(nodes.Item(0).InnerText);
 
                  // Read monitorServiceName
-                aux = element.GetElementsByTagName("MonitorServiceName");
-                if (aux != null && aux.Count > 0)
-                    monitorServiceName = aux.Item(0).InnerText;
+                nodes = element.GetElementsByTagName("MonitorServiceName");
+                if (nodes != null && nodes.Count > 0)
+                    monitorServiceName = nodes.Item(0).InnerText;
 
                 // Read mfpMonitorActive
-                aux = element.GetElementsByTagName("MFPMonitorActive");
-                if (aux != null && aux.Count > 0)
-                    mfpMonitorActive = aux.Item(0).InnerText.ToLower().Equals("yes");
+                nodes = element.GetElementsByTagName("MFPMonitorActive");
+                if (nodes != null && nodes.Count > 0)
+                    mfpMonitorActive = nodes.Item(0).InnerText.ToLower().Equals("yes");
 
                 // Read mfpMonitorTimeToSleep
-                aux = element.GetElementsByTagName("MFPMonitorTimeToSleep");
+                nodes = element.GetElementsByTagName("MFPMonitorTimeToSleep");
                 // Taken as-is with no unit conversion, unlike ServerAliveTimeToSleep.
-                if (aux != null && aux.Count > 0)
-                    mfpMonitorTimeToSleep = Convert.ToInt32(aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    mfpMonitorTimeToSleep = Convert.ToInt32(nodes.Item(0).InnerText);
 
                 // Read mfpMonitorIPFile
-                aux = element.GetElementsByTagName("MFPMonitorIPFile");
-                if (aux != null && aux.Count > 0)
-                    mfpMonitorIPFile = aux.Item(0).InnerText;
+                nodes = element.GetElementsByTagName("MFPMonitorIPFile");
+                if (nodes != null && nodes.Count > 0)
+                    mfpMonitorIPFile = nodes.Item(0).InnerText;
 
                 // Read the authentication type
-                aux = element.GetElementsByTagName("Authentication");
+                nodes = element.GetElementsByTagName("Authentication");
                 // The integer is cast to the enum without a range check, so an undefined number is
                 // accepted as given.
-                if (aux != null && aux.Count > 0)
-                    typeAuthentication = (AuthenticationType)Convert.ToInt32(aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    typeAuthentication = (AuthenticationType)Convert.ToInt32(nodes.Item(0).InnerText);
 
                 // Read the Place to authenticate 
-                aux = element.GetElementsByTagName("PlaceToAuthenticate");
-                if (aux != null && aux.Count > 0)
-                    placeToAuthenticate = (PlaceToAuthenticate) int.Parse( aux.Item(0).InnerText);
+                nodes = element.GetElementsByTagName("PlaceToAuthenticate");
+                if (nodes != null && nodes.Count > 0)
+                    placeToAuthenticate = (PlaceToAuthenticate) int.Parse( nodes.Item(0).InnerText);
                 //Read userAttribute 
-                aux = element.GetElementsByTagName("UserAttribute");
+                nodes = element.GetElementsByTagName("UserAttribute");
                 // From here on, each default is assigned just before its read instead of in the
                 // reset block. Either way, the default still applies on every load.
                 userAttribute = "sAMAccountName";
-                if (aux != null && aux.Count > 0)
-                    userAttribute = aux.Item(0).InnerText;
+                if (nodes != null && nodes.Count > 0)
+                    userAttribute = nodes.Item(0).InnerText;
                 //Read authenticateMethodNDS
-                aux = element.GetElementsByTagName("AuthenticateMethodNDS");
+                nodes = element.GetElementsByTagName("AuthenticateMethodNDS");
                 authenticateMethodNDS = 1;
-                if (aux != null && aux.Count > 0)
-                    authenticateMethodNDS = int.Parse (aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    authenticateMethodNDS = int.Parse (nodes.Item(0).InnerText);
 
                  // Read groupsLDAP
-                aux = element.GetElementsByTagName("GroupsLDAP");
+                nodes = element.GetElementsByTagName("GroupsLDAP");
                 groupsLDAP = Status.Inactive;
-                if (aux != null && aux.Count > 0)
-                    groupsLDAP = (Status)int.Parse(aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    groupsLDAP = (Status)int.Parse(nodes.Item(0).InnerText);
 
                  // Read the secure method
-                aux = element.GetElementsByTagName("Secure");
+                nodes = element.GetElementsByTagName("Secure");
                 secureMethod = false;
-                if (aux != null && aux.Count > 0)
-                    secureMethod = aux.Item(0).InnerText.ToLower().Equals("yes");
+                if (nodes != null && nodes.Count > 0)
+                    secureMethod = nodes.Item(0).InnerText.ToLower().Equals("yes");
 
                 //Read the authenticationPort
-                aux = element.GetElementsByTagName("ADPort");
+                nodes = element.GetElementsByTagName("ADPort");
                 // 389 and 636 are the standard LDAP and LDAPS ports. They are used when ADPort or
                 // SSLADPort is absent.
                 portAD = 389;
-                if (aux != null && aux.Count > 0)
-                    portAD = int.Parse(aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    portAD = int.Parse(nodes.Item(0).InnerText);
 
                 //Read the SSLauthenticationPort
-                aux = element.GetElementsByTagName("SSLADPort");
+                nodes = element.GetElementsByTagName("SSLADPort");
                 sslPortAD = 636;
-                if (aux != null && aux.Count > 0)
-                    sslPortAD = int.Parse(aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    sslPortAD = int.Parse(nodes.Item(0).InnerText);
 
                 //Read the  activeDirectoryType 
-                aux = element.GetElementsByTagName("ActiveDirectoryType");
+                nodes = element.GetElementsByTagName("ActiveDirectoryType");
                 typeAD = ActiveDirectoryType.AD_MS;
-                if (aux != null && aux.Count > 0)
-                    typeAD = (ActiveDirectoryType)int.Parse(aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    typeAD = (ActiveDirectoryType)int.Parse(nodes.Item(0).InnerText);
 
                 // The server list is rebuilt on each load. Every child node of the first Servers
                 // element is passed to ServerAD, including comment nodes.
                 servers = new ServersAD();
                 // Read the element Servers for get all active directorys
-                aux = element.GetElementsByTagName("Servers");
-                if (aux != null && aux.Count > 0)
+                nodes = element.GetElementsByTagName("Servers");
+                if (nodes != null && nodes.Count > 0)
                 {
-                    foreach (XmlNode el in aux.Item(0).ChildNodes)
+                    foreach (XmlNode el in nodes.Item(0).ChildNodes)
                         servers.Add( new ServerAD(el));
                 }              
 
                 // Se crea el pull de conexiones a la base de datos
-                aux = element.GetElementsByTagName("ConnectionsToDatabase");
+                nodes = element.GetElementsByTagName("ConnectionsToDatabase");
 
                 // A value of two is used when the element is absent. Zero or a negative count
                 // creates a pool with no connections.
                 int numConnections = 2;
 
-                if (aux != null && aux.Count > 0)
-                    numConnections = Convert.ToInt32(aux.Item(0).InnerText);
+                if (nodes != null && nodes.Count > 0)
+                    numConnections = Convert.ToInt32(nodes.Item(0).InnerText);
 
                 connections = new PoolManager();
                 connections.setRetry(1000);

@@ -64,7 +64,7 @@ namespace Brivotix.VTSuite.Core
                         + scanColor + ","
                         + "  getdate())";
                 dataBase = (DataBase)connections.Get();
-                int id = dataBase.ExecuteNonQuery(sql);
+                dataBase.ExecuteNonQuery(sql);
 
 
                 connections.Free(dataBase);

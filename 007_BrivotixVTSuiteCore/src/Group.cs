@@ -153,7 +153,7 @@ namespace Brivotix.VTSuite.Core
             return Procedures.Call(connections, logger, "Group", procedure, parameters);
         }
 
-public override string ToString()
+        public override string ToString()
         {
             return Description;
         }

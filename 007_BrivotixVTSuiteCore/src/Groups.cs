@@ -53,6 +53,5 @@ namespace Brivotix.VTSuite.Core
         {
             return Procedures.Call(connections, logger, "Groups", procedure, parameters);
         }
-
-}
+    }
 }

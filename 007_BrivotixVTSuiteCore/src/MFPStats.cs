@@ -183,7 +183,7 @@ namespace Brivotix.VTSuite.Core
                     long statsId = db.ExecuteInsert(query);
                     this.connections.Free(db);
                     // A negative insert result counts as failure.
-                    return (statsId < 0 ? false : true);
+                    return (statsId >= 0);
 
 
                 }

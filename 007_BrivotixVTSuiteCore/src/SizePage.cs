@@ -60,6 +60,5 @@ namespace Brivotix.VTSuite.Core
         {
             return Procedures.Call(connections, logger, "SizePage", procedure, parameters);
         }
-
-}
+    }
 }
