@@ -360,7 +360,7 @@ namespace Brivotix.VTSuite.AppConfig {
                 // maximized one.
                 if (currentWidth!=0 && currentWidth != 0) {
                     this.Width = currentWidth;
-                    this.Height = currentHeigth;
+                    this.Height = currentHeight;
                 }
             }
             else if (this.WindowState == FormWindowState.Maximized) {
@@ -380,10 +380,10 @@ namespace Brivotix.VTSuite.AppConfig {
             }
           
         }
-        private int currentHeigth;
+        private int currentHeight;
         private int currentWidth;
         private void frmConfigurator_Shown(object sender, EventArgs e) {
-            currentHeigth = this.Height;
+            currentHeight = this.Height;
             currentWidth = this.Width;
           
         }
@@ -465,8 +465,8 @@ namespace Brivotix.VTSuite.AppConfig {
             // Each click creates a new Groups over the shared connection pool. The bool from
             // UpdatePermission decides between the OK box and the error box.
             if (MessageBox.Show(rm.GetString("Button.PermissionUpdate.Message"), rm.GetString("Button.PermissionUpdate.Title"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
-                Core.Groups ug = new Core.Groups(connections);
-                if (ug.UpdatePermission()) MessageBox.Show("OK"); else MessageBox.Show("Error, See log.", "Error");
+                Core.Groups groups = new Core.Groups(connections);
+                if (groups.UpdatePermission()) MessageBox.Show("OK"); else MessageBox.Show("Error, See log.", "Error");
             }
         }
     }

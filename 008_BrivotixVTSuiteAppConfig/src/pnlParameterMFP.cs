@@ -680,22 +680,22 @@ namespace Brivotix.VTSuite.AppConfig
 			TextWriter writer = new StreamWriter(filename, false);
 			// The header starts with '#' so the load routines skip it. Every line, header
 			// included, ends with a trailing comma.
-			string tmp = "#";
+			string line = "#";
 			foreach (DataGridViewColumn c in dataGridView.Columns)
 			{
-				tmp = tmp + c.HeaderText + ",";
+				line = line + c.HeaderText + ",";
 			}
-			writer.WriteLine(tmp);
+			writer.WriteLine(line);
 			for (int r = 0; r < dataGridView.RowCount; r++)
 			{
-				tmp = "";
+				line = "";
 				for (int c = 0; c < dataGridView.ColumnCount; c++)
 				{
 					DataGridViewCell cell = dataGridView[c, r];
 					// The cell's formatted display text is written without quoting.
-					tmp = tmp + cell.FormattedValue.ToString() + ",";
+					line = line + cell.FormattedValue.ToString() + ",";
 				}
-				writer.WriteLine(tmp);
+				writer.WriteLine(line);
 			}
 
 			writer.Close();

@@ -994,7 +994,7 @@ namespace Brivotix.VTSuite.AppConfig
             // password, 36 to 41 the unlimited flags, 48 status and 50 quota type. Columns 42 to
             // 47 and 49 are not read, but a line needs at least 51 fields or it is reported as
             // failed.
-            string sw = "";
+            string failedLines = "";
             foreach (string line in ls_ChainFile)
             {
                 // exportToCSV starts its header line with '#', so a file it wrote can be loaded
@@ -1074,26 +1074,26 @@ namespace Brivotix.VTSuite.AppConfig
                 {
                     // A row that fails to parse is collected for the error message and nothing is
                     // written for it; later rows are still processed.
-                    sw += line + "\n";
+                    failedLines += line + "\n";
                     continue;
                 }
                 // Create or Update returning false also puts the row in the error list.
                 if (makeNew)
                 {
                     if (!currentUser.Create())
-                        sw += line + "\n";
+                        failedLines += line + "\n";
                 }
                 else
                 {
                     if (!currentUser.Update())
-                        sw += line + "\n";
+                        failedLines += line + "\n";
                 }
             }
             // The list is refreshed once, after all rows, using the current filter text.
             UpdateData(txtFilterUserName.Text);
-            if (!(sw.Equals("")))
+            if (!(failedLines.Equals("")))
                 MessageBox.Show("Error on "
-                + ((makeNew) ? "create" : "update") + " Users:" + "\n" + sw,
+                + ((makeNew) ? "create" : "update") + " Users:" + "\n" + failedLines,
                     "Error loading Users",
                      MessageBoxButtons.OK,
                      MessageBoxIcon.Error);
