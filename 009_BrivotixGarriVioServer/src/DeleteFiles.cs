@@ -15,17 +15,17 @@ namespace Brivotix.GarriVio.Server
     {
         private Config configurator;
         private Logger logger;
-        bool __continue;
+        bool running;
         public DeleteFiles(Config configurator)
         {
             this.configurator = configurator;
             logger = new Logger("GarriVio.DeleteFiles");
-            this.__continue = true;
+            this.running = true;
             logger.Write("DeleteFiles created!");
         }
         public void Stop()
         {
-            this.__continue = false;
+            this.running = false;
             base.stop();
         }
         private void doDeleteFolder(string pathFolder)
@@ -100,7 +100,7 @@ namespace Brivotix.GarriVio.Server
 
             try
             {
-                while (__continue)
+                while (running)
                 {
                     for (int i = 0; i < pathToDelete.Length; i++)
                     {

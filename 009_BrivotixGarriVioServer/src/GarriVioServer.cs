@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using Brivotix.GarriVio.Core;
-using Brivotix.GarriVio.Server;
 
 namespace Brivotix.GarriVio.Server
 {
@@ -12,9 +11,9 @@ namespace Brivotix.GarriVio.Server
     public class GarriVioServer : Brivotix.General.Core.Threading.Thread
     {
         private Brivotix.General.Core.Logger logger;
-        bool __continue;
+        bool running;
         private Config configurator;
-        private SenderFiles serverAlive;
+        private SenderFiles senderFiles;
         private DeleteFiles deleteFiles;
 
         public GarriVioServer()
@@ -37,12 +36,12 @@ namespace Brivotix.GarriVio.Server
                     logger.Write("Error loading configuration file. Loaded default values.");
                 }
 
-                this.__continue = true;
+                this.running = true;
                 logger.Write("Starting server alive");
-                serverAlive = new SenderFiles(configurator);
+                senderFiles = new SenderFiles(configurator);
                 // The sender starts before the cleanup worker. If the sender throws, the catch
                 // below skips the cleanup start entirely.
-                serverAlive.start();
+                senderFiles.start();
                 logger.Write("Starting GarriVioServer");
                 deleteFiles = new DeleteFiles(configurator);
                 deleteFiles.start();
@@ -59,10 +58,10 @@ namespace Brivotix.GarriVio.Server
         {
             try
             {
-                this.__continue = false;
+                this.running = false;
                 // The sender and the cleaner end with the server; either is missing when the
                 // constructor failed.
-                serverAlive?.Stop();
+                senderFiles?.Stop();
                 deleteFiles?.Stop();
                 base.stop();
             }
@@ -78,7 +77,7 @@ namespace Brivotix.GarriVio.Server
         {
             try
             {
-                while (__continue)
+                while (running)
                 {
                     sleep(1000);
                 }

@@ -22,7 +22,7 @@ namespace Brivotix.GarriVio.Server
         private Config config;
         private VisorLog[] log;
         private int timeToSleep = 60 * 1000;
-        private bool __continue = true;
+        private bool running = true;
         public bool folderChanged = false;
         public SenderFiles(Config configurator)
         {
@@ -43,7 +43,7 @@ namespace Brivotix.GarriVio.Server
         }
         public void Stop()
         {
-            this.__continue = false;
+            this.running = false;
             base.stop();
             logDebug.Write("Service SenderFiles Stopped");
         }
@@ -58,12 +58,12 @@ namespace Brivotix.GarriVio.Server
             DateTime fechaEnvio = DateTime.Now;
             // The fields are comma-separated, with dates as yyyyMMdd and times as HHmmss. The
             // image count is written in three columns; the TIFF count is written in one.
-            string messagge = officeCode + "," +
+            string message = officeCode + "," +
                 fechaCrea.Year.ToString() + fechaCrea.Month.ToString("00") + fechaCrea.Day.ToString("00") + "," + fechaCrea.Hour.ToString("00") + fechaCrea.Minute.ToString("00") + fechaCrea.Second.ToString("00") + "," +
                 fechaEnvio.Year.ToString() + fechaEnvio.Month.ToString("00") + fechaEnvio.Day.ToString("00") + "," + fechaEnvio.Hour.ToString("00") + fechaEnvio.Minute.ToString("00") + fechaEnvio.Second.ToString("00") + "," +
                 userName + "," + account + "," + reference + "," + cntImages.ToString() + "," + cntImagesTiff.ToString() + "," + cntImages.ToString() + "," + cntImages.ToString() + ",0," + tipoEnvio + "," + maquina + "," + carpeta;
 
-            log[pos].Write(messagge);
+            log[pos].Write(message);
         }
 
         private int getFileCnt(string path, string except)
@@ -95,8 +95,8 @@ namespace Brivotix.GarriVio.Server
         {
             // This takes the last character before the extension, so "001B.tif" gives "B" and is
             // treated as even; any other letter counts as odd.
-            string impar = number.Substring(number.LastIndexOf(".") - 1, 1);
-            return (impar.Equals("B"));
+            string letter = number.Substring(number.LastIndexOf(".") - 1, 1);
+            return (letter.Equals("B"));
         }
         private ImageCodecInfo GetEncoderInfo(String format)
         {
@@ -143,20 +143,20 @@ namespace Brivotix.GarriVio.Server
                             }
 
                             MemoryStream encoded = new MemoryStream();
-                            ImageCodecInfo l_codec = GetEncoderInfo("image/tiff");
-                            if (l_codec != null)
+                            ImageCodecInfo codec = GetEncoderInfo("image/tiff");
+                            if (codec != null)
                             {
-                                logger.Write("Using Encoder " + l_codec.FormatDescription);
-                                EncoderParameters ll_encoderParameters = new EncoderParameters(1);
-                                EncoderParameter l_encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression,
+                                logger.Write("Using Encoder " + codec.FormatDescription);
+                                EncoderParameters encoderParameters = new EncoderParameters(1);
+                                EncoderParameter encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression,
                                     (Int64)EncoderValue.CompressionCCITT4);
-                                ll_encoderParameters.Param[0] = l_encoderParameter;
+                                encoderParameters.Param[0] = encoderParameter;
 
                                 // Encoded into memory first and saved over the file it was loaded
                                 // from only once encoding succeeded. An encoder failure lands in
                                 // the catch below, which skips the file silently, so the file is
                                 // then sent unmodified.
-                                img.Save(encoded, l_codec, ll_encoderParameters);
+                                img.Save(encoded, codec, encoderParameters);
                             }
                             else
                             {
@@ -532,7 +532,7 @@ namespace Brivotix.GarriVio.Server
         {
             try
             {
-                while (__continue)
+                while (running)
                 {
                     logger.Write("Init Process for " + config.rootPath.Count.ToString());
                     int cntFolder = 0;
