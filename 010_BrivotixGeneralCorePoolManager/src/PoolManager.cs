@@ -29,7 +29,7 @@ namespace Brivotix.General.Core.PoolManager
             return this.item;
         }
 
-        public void _lock()
+        public void take()
         {
             this.status = eStatusItem.BUSY;
         }
@@ -111,18 +111,18 @@ namespace Brivotix.General.Core.PoolManager
         /// </summary>
         public object Get()
         {
-            int _ret = 0;
-            while (_ret < this.retry)
+            int tries = 0;
+            while (tries < this.retry)
             {
-                _ret++;
-                object o_ = this.get();
-                if (o_ == null)
+                tries++;
+                object item = this.get();
+                if (item == null)
                 {
                     Thread.Sleep(this.sleep);
                 }
                 else
                 {
-                    return o_;
+                    return item;
                 }
             }
             throw new Exception("Object not available now.");
@@ -141,7 +141,7 @@ namespace Brivotix.General.Core.PoolManager
                 {
                     if (item.getStatus() == eStatusItem.FREE)
                     {
-                        item._lock();
+                        item.take();
                         return item.getItem();
                     }
                 }

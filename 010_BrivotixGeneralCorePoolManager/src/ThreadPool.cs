@@ -7,85 +7,85 @@ namespace Brivotix.General.Core.PoolManager
 {
     public class ThreadPool : Thread
     {
-        ArrayList __collection, __collectionThread;
+        ArrayList queue, runningThreads;
         short cntThreadsRunning;
 
-        volatile bool __continue;
+        volatile bool running;
 
         public ThreadPool(ArrayList collection, short cntThreadsRunning)
         {
-            this.__continue = false;
-            this.__collection = collection;
+            this.running = false;
+            this.queue = collection;
             this.cntThreadsRunning = cntThreadsRunning;
-            this.__collectionThread = new ArrayList(cntThreadsRunning);
+            this.runningThreads = new ArrayList(cntThreadsRunning);
         }
 
         public ThreadPool(short cntThreadsRunning)
         {
-            this.__continue = false;
-            this.__collection = new ArrayList();
+            this.running = false;
+            this.queue = new ArrayList();
             this.cntThreadsRunning = cntThreadsRunning;
-            this.__collectionThread = new ArrayList(cntThreadsRunning);
+            this.runningThreads = new ArrayList(cntThreadsRunning);
         }
 
-        public void Add(Thread __thread)
+        public void Add(Thread thread)
         {
             // The queue is shared with the pool's own thread, which takes jobs from it.
-            lock (this.__collection)
-                this.__collection.Add(__thread);
+            lock (this.queue)
+                this.queue.Add(thread);
         }
 
         private void fillCollectionThreads()
         {
             // Starts only enough queued jobs to bring the running set up to cntThreadsRunning, and
             // stops early once the queue is empty.
-            int missing = this.cntThreadsRunning - this.__collectionThread.Count;
+            int missing = this.cntThreadsRunning - this.runningThreads.Count;
             for (int i = 0; i < missing; i++)
             {
                 Thread t = this.getNextThread();
                 if (t == null) return;
                 t.start();
-                this.__collectionThread.Add(t);
+                this.runningThreads.Add(t);
             }
         }
 
         private Thread getNextThread()
         {
-            lock (this.__collection)
+            lock (this.queue)
             {
-                if (this.__collection.Count <= 0) return null;
+                if (this.queue.Count <= 0) return null;
 
                 // Jobs are taken first in, first out, and each one is removed from the queue when
                 // it is handed out.
-                Thread __thread = (Thread) this.__collection[0];
-                this.__collection.RemoveAt(0);
+                Thread thread = (Thread) this.queue[0];
+                this.queue.RemoveAt(0);
 
-                return __thread;
+                return thread;
             }
         }
 
         private void updateThreads()
         {
-            if (this.__collectionThread.Count < this.cntThreadsRunning && this.__collection.Count > 0)
+            if (this.runningThreads.Count < this.cntThreadsRunning && this.queue.Count > 0)
             {
                 this.fillCollectionThreads();
             }
 
-            for (int i = 0; i < this.__collectionThread.Count; i++)
+            for (int i = 0; i < this.runningThreads.Count; i++)
             {
-                Thread t = (Thread) this.__collectionThread[i];
+                Thread t = (Thread) this.runningThreads[i];
                 // A finished or aborted job gives its slot to the next queued job. The index is
                 // stepped back because RemoveAt shifts the later entries down one place, and the
                 // new job is appended at the end.
                 if (t.getStatus() == StatusThread.FINISHED || t.getStatus() == StatusThread.STOPPED)
                 {
-                    Thread __thread = this.getNextThread();
+                    Thread next = this.getNextThread();
                     // With an empty queue, the scan stops and ended jobs keep their slots until
                     // more jobs arrive.
-                    if (__thread == null) return;
-                    __thread.start();
-                    this.__collectionThread.RemoveAt(i);
-                    this.__collectionThread.Add(__thread);
+                    if (next == null) return;
+                    next.start();
+                    this.runningThreads.RemoveAt(i);
+                    this.runningThreads.Add(next);
                     --i;
                 }
             }
@@ -93,14 +93,14 @@ namespace Brivotix.General.Core.PoolManager
 
         public void finish()
         {
-            this.__continue = false;
+            this.running = false;
         }
 
         private void finishAllThreads()
         {
-            for (int i = 0; i < this.__collectionThread.Count; i++)
+            for (int i = 0; i < this.runningThreads.Count; i++)
             {
-                Thread t = (Thread) this.__collectionThread[i];
+                Thread t = (Thread) this.runningThreads[i];
                 if (t != null)
                 {
                     t.stop();
@@ -115,12 +115,12 @@ namespace Brivotix.General.Core.PoolManager
         /// </summary>
         public override void run()
         {
-            this.__continue = true;
+            this.running = true;
 
             //** RENOVAR THREAD
-            while (this.__continue)
+            while (this.running)
             {
-                if (this.__collection.Count > 0)
+                if (this.queue.Count > 0)
                 {
                     this.updateThreads();
                 }
