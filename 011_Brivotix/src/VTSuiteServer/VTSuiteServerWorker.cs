@@ -13,7 +13,7 @@ using Exception = System.Exception;
 using Thread = Brivotix.General.Core.Threading.Thread;
 using Parameter = Brivotix.VTSuite.Core.Parameter;
 
-namespace VTSuiteServer
+namespace Brivotix.VTSuite.Server
 {
     internal class VTSuiteServerWorker : Thread
     {
@@ -21,7 +21,7 @@ namespace VTSuiteServer
 
         private readonly Socket socket;
         private Logger logger;
-        private Logger logger_I_AM_ALIVE;
+        private Logger loggerIAmAlive;
         
         private Config configurator;
 
@@ -30,11 +30,11 @@ namespace VTSuiteServer
         #region constructors
 
         // definicion del constructor de la clase
-        public VTSuiteServerWorker(Socket socket, Logger logger, Logger logger_I_AM_ALIVE, Config configurator)
+        public VTSuiteServerWorker(Socket socket, Logger logger, Logger loggerIAmAlive, Config configurator)
         {
             this.socket = socket;
             this.logger = logger;
-            this.logger_I_AM_ALIVE = logger_I_AM_ALIVE;
+            this.loggerIAmAlive = loggerIAmAlive;
 
             this.configurator = configurator;
         }
@@ -126,9 +126,9 @@ namespace VTSuiteServer
             return "";
         }
 
-        public string FillVariables(string data, string _user, string _mac, string _quota, string _usedQuota, string _machine)
+        public string FillVariables(string data, string user, string mac, string quota, string usedQuota, string machine)
         {
-            return data.Replace("$USER", _user).Replace("$MACHINE", _machine).Replace("$MAC", _mac).Replace("$CURRENTQUOTA", _quota).Replace("$USEDQUOTA", _usedQuota);
+            return data.Replace("$USER", user).Replace("$MACHINE", machine).Replace("$MAC", mac).Replace("$CURRENTQUOTA", quota).Replace("$USEDQUOTA", usedQuota);
         }
 
         public void Process(String dataReceive, Communicator communicator)
@@ -162,7 +162,7 @@ namespace VTSuiteServer
                 switch (dm.Command)
                 {
                     case "ECHO":
-                        logger_I_AM_ALIVE.Write("MFP:" + socket.RemoteEndPoint.ToString() + "-" + dm.MFPIdentificator + "-Serial:" + dm.Description + "-" + dm.UserName);
+                        loggerIAmAlive.Write("MFP:" + socket.RemoteEndPoint.ToString() + "-" + dm.MFPIdentificator + "-Serial:" + dm.Description + "-" + dm.UserName);
                         dm.Result = "00";
                         dm.Description = "";
                         break;

@@ -18,7 +18,7 @@ namespace Brivotix.VTSuite.Server
 		private Config configurator;
 		private ArrayList IPs ;
 		private Brivotix.General.Core.Logger logger ;
-		private bool __continue=false;
+		private bool running=false;
 
 		public MFPAlives(Config configurator)
 		{ 
@@ -34,14 +34,14 @@ namespace Brivotix.VTSuite.Server
 			{
 				foreach (string line in File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, this.configurator.MFPMonitorIPFile)))
 					IPs.Add(line);
-				// Without the file __continue stays false, so run() returns at once after start().
-				this.__continue=true;
+				// Without the file running stays false, so run() returns at once after start().
+				this.running=true;
 				logger.Write("MFPAlives created!");
 			}
 		}
 		public void Stop()
 		{
-			this.__continue=false;
+			this.running=false;
 			base.stop();
 		}
 		public void doPing()
@@ -82,7 +82,7 @@ namespace Brivotix.VTSuite.Server
 		{
 			try
 			{
-				while (this.__continue)
+				while (this.running)
 				{
 					if (configurator.MFPMonitorActive)
 						this.doPing(); 

@@ -18,7 +18,7 @@ namespace Brivotix.VTSuite.Server
 
 		private Brivotix.General.Core.PoolManager.PoolManager connections=null;
 
-		private bool __continue = true;
+		private bool running = true;
 
 		public ServerAlive(int timeToSleep, VTSuiteServer server, Brivotix.General.Core.PoolManager.PoolManager connections, bool saveLog)
 		{ 
@@ -31,7 +31,7 @@ namespace Brivotix.VTSuite.Server
 
 		public void Stop()
 		{
-			this.__continue=false;
+			this.running=false;
 			base.stop();
 		}
 
@@ -39,7 +39,7 @@ namespace Brivotix.VTSuite.Server
 		{
 			try
 			{ 
-				while(this.__continue)
+				while(this.running)
 				{
 					// With saveLog false the loop still runs and sleeps, so the closing "downing"
 					// line is always written.
@@ -47,7 +47,7 @@ namespace Brivotix.VTSuite.Server
 						this.logger.Write("It's alive->"+this.server.getStatus().ToString()+" - Connections:"+this.connections.getCount()+this.connections);
 					base.sleep(this.timeToSleep); 
 				}
-				// Reached only after Stop() clears __continue and the current sleep ends.
+				// Reached only after Stop() clears running and the current sleep ends.
 				this.logger.Write("It's downing->"+this.server.getStatus().ToString()+" - Connections:"+this.connections.getCount()+this.connections);
 			}
 			catch(Exception e)

@@ -1,6 +1,5 @@
 using System;
 using System.Net.Sockets;
-using Brivotix.VTSuite.Server;
 using Brivotix.General.Core;
 using Brivotix.General.Core.Threading;
 using Brivotix.LicenseManager;
@@ -14,8 +13,8 @@ namespace Brivotix.VTSuite.Server
 		private Socket server = null;
 		private Brivotix.General.Core.Logger logger = null;
 		private Brivotix.General.Core.Logger loggerMFP = null;
-		private Brivotix.General.Core.Logger logger_IM_Alive = null;
-		private bool __continue=false;
+		private Brivotix.General.Core.Logger loggerIAmAlive = null;
+		private bool running=false;
 		private Brivotix.VTSuite.Core.Config configurator;
 		private ServerAlive serverAlive;
 		private MFPAlives mfpAlives;
@@ -26,7 +25,7 @@ namespace Brivotix.VTSuite.Server
 			try
 			{
 				this.loggerMFP = new Brivotix.General.Core.Logger("VTSuite.MFPAttendance");
-				this.logger_IM_Alive = new Brivotix.General.Core.Logger("VTSuite.MFP_I_AM_ALIVE");
+				this.loggerIAmAlive = new Brivotix.General.Core.Logger("VTSuite.MFP_I_AM_ALIVE");
 				this.logger.Write("Go to read parameters");
 
 				//carga datos de configuracion
@@ -54,7 +53,7 @@ namespace Brivotix.VTSuite.Server
 					System.Environment.Exit(1);
 				}
 				// Set only after a successful bind, so run() never loops on an unbound socket.
-				this.__continue = true;
+				this.running = true;
 
 				User user = new User("admin", "", configurator.Connections, logger);
 				user.UserId = 1;
@@ -82,7 +81,7 @@ namespace Brivotix.VTSuite.Server
 		{
 			try
 			{
-				this.__continue = false; 
+				this.running = false; 
 				// The heartbeat and the printers' ping end with the server.
 				this.serverAlive.Stop();
 				this.mfpAlives.Stop();
@@ -103,13 +102,13 @@ namespace Brivotix.VTSuite.Server
 		{
 			try
 			{ 
-				while(this.__continue)
+				while(this.running)
 				{
 					
 					// Blocks until a device connects; each connection gets its own worker thread,
 					// and the loop does not wait for it.
 					Socket socket = this.server.Accept(); 
-					(new global::VTSuiteServer.VTSuiteServerWorker(socket,this.logger,this.logger_IM_Alive,this.configurator)).start();
+					(new VTSuiteServerWorker(socket,this.logger,this.loggerIAmAlive,this.configurator)).start();
 				}
 			}
 			catch(Exception e)
