@@ -7,7 +7,7 @@ namespace Brivotix.VTSuite.Service
     [RunInstaller(true)]
     public class ProjectInstaller : Installer
     {
-        private ServiceProcessInstaller CaptureServiceInstaller;
+        private ServiceProcessInstaller ProcessInstaller;
         private ServiceInstaller ServiceInstaller;
         private IContainer components = null;
         
@@ -27,13 +27,13 @@ namespace Brivotix.VTSuite.Service
 
         private void InitializeComponent()
         {
-            this.CaptureServiceInstaller = new ServiceProcessInstaller();
+            this.ProcessInstaller = new ServiceProcessInstaller();
             this.ServiceInstaller = new ServiceInstaller();
             
 
-            this.CaptureServiceInstaller.Account = ServiceAccount.LocalSystem;
-            this.CaptureServiceInstaller.Password = null;
-            this.CaptureServiceInstaller.Username = null;
+            this.ProcessInstaller.Account = ServiceAccount.LocalSystem;
+            this.ProcessInstaller.Password = null;
+            this.ProcessInstaller.Username = null;
             
             //
             // ServiceInstaller - Installer for the service. 
@@ -45,7 +45,7 @@ namespace Brivotix.VTSuite.Service
 
             // Add the 2 installers created above to the collection of installers
             // for this process installer.
-            Installers.AddRange(new System.Configuration.Install.Installer[]{this.CaptureServiceInstaller, this.ServiceInstaller});
+            Installers.AddRange(new System.Configuration.Install.Installer[]{this.ProcessInstaller, this.ServiceInstaller});
 
         }
     }

@@ -8,7 +8,7 @@ namespace Brivotix.VTSuite.Service
 {
     public class VTSuiteService : ServiceBase
     {
-        Brivotix.VTSuite.Server.VTSuiteServer server;
+        VTSuiteServer server;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -32,7 +32,7 @@ namespace Brivotix.VTSuite.Service
             catch (Exception)
             {
                 // ignore, recommend logging exception
-            };
+            }
         }
 
         protected override void OnStart(string[] args)
@@ -41,7 +41,7 @@ namespace Brivotix.VTSuite.Service
             // background thread, so OnStart returns to the service control manager at once.
             new Thread(() =>
             {
-                 try
+                try
                 {
                     EventLog.WriteEntry("Starting delay on VT", EventLogEntryType.Information);
                     // Sleeps 120000 ms, two minutes, before the server is created.
@@ -52,10 +52,10 @@ namespace Brivotix.VTSuite.Service
                 {
                     // ignore, recommend logging exception
                     EventLog.WriteEntry("Error on delay VT", EventLogEntryType.Information);
-                };
+                }
                 
                 // Created only here, so until the delay has passed the field is null.
-                server = new Brivotix.VTSuite.Server.VTSuiteServer();
+                server = new VTSuiteServer();
                 server.start();
 
                 try
@@ -65,7 +65,7 @@ namespace Brivotix.VTSuite.Service
                 catch (Exception)
                 {
                     // ignore, recommend logging exception
-                };
+                }
             }) { IsBackground = true }.Start();
         }
 
@@ -82,7 +82,7 @@ namespace Brivotix.VTSuite.Service
             catch (Exception)
             {
                 // ignore, recommend logging exception
-            };
+            }
         }
 
         protected override void Dispose(bool disposing)
