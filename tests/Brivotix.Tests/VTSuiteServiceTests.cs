@@ -34,7 +34,7 @@ namespace Brivotix.Tests
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            string shipped = Path.Combine(Vts.Root(), "012_BrivotixVTSuiteService");
+            string shipped = Path.Combine(Vts.Root(), "Brivotix.VTSuite.Service");
             File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "Brivotix.VTSuite.Server.Config.xml",
                 edit(File.ReadAllText(Path.Combine(shipped, "Brivotix.VTSuite.Server.Config.xml")).Replace("<PortServer>60503<", "<PortServer>" + Port + "<")
                     .Replace("<ServerAliveTimeToSleep>60<", "<ServerAliveTimeToSleep>1<").Replace("<MFPMonitorTimeToSleep>60000<", "<MFPMonitorTimeToSleep>1000<")
