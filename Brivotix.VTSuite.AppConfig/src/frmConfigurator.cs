@@ -358,7 +358,7 @@ namespace Brivotix.VTSuite.AppConfig {
                 // currentWidth stays 0 until Shown runs, so restores before then keep the current
                 // size. Since the form starts maximized, the size recorded in Shown is the
                 // maximized one.
-                if (currentWidth!=0 && currentWidth != 0) {
+                if (currentWidth != 0 && currentHeight != 0) {
                     this.Width = currentWidth;
                     this.Height = currentHeight;
                 }
