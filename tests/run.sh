@@ -18,6 +18,10 @@ runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')x
 total=0; failed=0; skipped=0; rc=0
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
   cp -n "$runner"/* "$(dirname "$dll")/"
+  # The tests host the VTSuite server in the runner's process: the service's legacy unhandled
+  # exception policy (its App.config) keeps a throw on the LDAP client's own thread from ending it.
+  config="$(dirname "$dll")/xunit.console.exe.config"
+  grep -q legacyUnhandledExceptionPolicy "$config" || sed -i 's|<runtime>|&\n    <legacyUnhandledExceptionPolicy enabled="1" />|' "$config"
   out=$(mono "$(dirname "$dll")/xunit.console.exe" "$dll" -noappdomain 2>&1); r=$?
   echo "$out"
   line=$(echo "$out" | grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' | tail -1)

@@ -533,8 +533,13 @@ namespace Brivotix.VTSuite.Core
         /// <summary>
         /// Entries and searchers are disposed, so that their connections are not left to the
         /// finalizer, which can race with the connection's reader thread under Mono. Disposing
-        /// races with it too: Mono's LDAP client then throws a NullReferenceException from its
-        /// Disconnect, after the answer is in hand.
+        /// races with it too, after the answer is in hand, in two ways: Mono's LDAP client throws
+        /// a NullReferenceException from its Disconnect, borne here, or its reader thread meets
+        /// the closed stream and throws an ObjectDisposedException there, where no catch of ours
+        /// reaches; the legacy unhandled exception policy in the service's App.config keeps that
+        /// one from ending the process. Disconnect also aborts the reader thread; inside the
+        /// AppDomain that mono-service runs the service in, Mono 6.8 now and then fails an
+        /// assertion on that abort and ends the process, which no setting here prevents.
         /// </summary>
         private static void Close(IDisposable directoryObject)
         {
